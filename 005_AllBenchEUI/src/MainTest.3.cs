@@ -1,0 +1,917 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+using System.IO;
+
+using Torvomex.Library;
+using TorvomexDevio;
+using ProgInfo;
+using Statistics;
+
+
+namespace AllBenchEUI
+{
+    public partial class MainTest : BasePage
+    {
+        private void ClearGridSelection()
+        {
+            try
+            {
+                dspTestSeqGrid.CancelEdit();
+                dspTestSeqGrid.ClearSelection();
+                dspTestSeqGrid.CurrentCell = dspTestSeqGrid[0, 0];
+                dspTestSeqGrid.CurrentCell = null;
+
+                dspCurrTestGrid.CancelEdit();
+                dspCurrTestGrid.ClearSelection();
+                dspCurrTestGrid.CurrentCell = dspCurrTestGrid[0, 0];
+                dspCurrTestGrid.CurrentCell = null;
+            }
+            catch (Exception) { }
+        }
+
+
+        // Sets the cell colours for failures
+        private bool CheckTestStepLimits(bool bUpdateStatus)
+        {
+            double
+                lower,
+                upper;
+
+            bool bI;
+            bool bSI;
+
+            TestDataTypes.TStepDAQ stepDAQ = AppDat.GetTStepDAQ(m_CurrStep);
+            TestDataTypes.TPlanStep stepPLN = AppDat.GetTPlanStep(m_CurrStep);
+
+            Speed speedDAQ = stepDAQ.DriveSpeedDAQ;
+            double injCylSVal = speedDAQ.GetValueAs(Speed.Units.rpm);
+
+            DataGridViewRow dataGridView1_row2 = dspCurrTestGrid.Rows[ROW_BASE_LIMIT];
+
+            InjectorInfo injectorInf1 = AppDat.GetInjInfo(0);
+            InjectorInfo injectorInf2 = AppDat.GetInjInfo(1);
+            bool bOk = true;
+
+            lower = stepPLN.DriveSpeedDAQLimits.Lower.GetValueAs(Speed.Units.rpm);
+            upper = stepPLN.DriveSpeedDAQLimits.Upper.GetValueAs(Speed.Units.rpm);
+            // A limit pair of exactly zero and zero means "no limit", and the reading passes
+            // whatever its value.
+            bI = (lower == 0.0 && upper == 0.0) || stepPLN.DriveSpeedDAQLimits.InRange(stepDAQ.DriveSpeedDAQ);
+            dataGridView1_row2.Cells[COL_DriveSpeedDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
+            if (bUpdateStatus)
+            {
+                stepDAQ.DriveSpeedDAQStatus = bI ? COLOR_GREEN : COLOR_RED;
+                if (stepDAQ.DriveSpeedDAQStatus == COLOR_RED) bOk = false;
+            }
+
+            TestDataTypes.TPlanStep plStep0 = AppDat.GetTPlanStep(0);
+            lower = plStep0.Act1ResistDAQLimits.Lower.GetValueAs(Resistance.Units.ohms);
+            upper = plStep0.Act1ResistDAQLimits.Upper.GetValueAs(Resistance.Units.ohms);
+            // Coil resistance is always judged against step 0's limits and the values locked in,
+            // not against the current step's plan.
+            bI = (lower == 0.0 && upper == 0.0) || plStep0.Act1ResistDAQLimits.InRange(m_LockedResistanceValue1);
+            if (bUpdateStatus)
+            {
+                stepDAQ.Act1ResistDAQStatus = bI ? COLOR_GREEN : COLOR_RED;
+                if (stepDAQ.Act1ResistDAQStatus == COLOR_RED) bOk = false;
+            }
+
+            if (injectorInf2.ActEnabled)
+            {
+                lower = plStep0.Act2ResistDAQLimits.Lower.GetValueAs(Resistance.Units.ohms);
+                upper = plStep0.Act2ResistDAQLimits.Upper.GetValueAs(Resistance.Units.ohms);
+                // The second actuator's resistance only counts toward the result when that
+                // actuator is enabled; otherwise its status is left as it was.
+                bSI = (lower == 0.0 && upper == 0.0) || plStep0.Act2ResistDAQLimits.InRange(m_LockedResistanceValue2);
+                if (bUpdateStatus)
+                {
+                    stepDAQ.Act2ResistDAQStatus = bSI ? COLOR_GREEN : COLOR_RED;
+                    if (stepDAQ.Act2ResistDAQStatus == COLOR_RED) bOk = false;
+                }
+            }
+
+            lower = stepPLN.P2ResponseTimeDAQLimits.Lower.GetValueAs(Time.Units.us);
+            upper = stepPLN.P2ResponseTimeDAQLimits.Upper.GetValueAs(Time.Units.us);
+            bI = (lower == 0.0 && upper == 0.0) || stepPLN.P2ResponseTimeDAQLimits.InRange(stepDAQ.P2ResponseTimeDAQ);
+            dataGridView1_row2.Cells[COL_P2ResponseTime].Style.ForeColor = bI ? Color.Green : Color.Red;
+            if (bUpdateStatus)
+            {
+                stepDAQ.P2ResponseTimeDAQStatus = bI ? COLOR_GREEN : COLOR_RED;
+                if (stepDAQ.P2ResponseTimeDAQStatus == COLOR_RED) bOk = false;
+            }
+
+            lower = stepPLN.InjShotCountDAQLimits.Lower.GetValueAs(Natural.Units.Nat);
+            upper = stepPLN.InjShotCountDAQLimits.Upper.GetValueAs(Natural.Units.Nat);
+            bI = (lower == 0.0 && upper == 0.0) || stepPLN.InjShotCountDAQLimits.InRange(stepDAQ.InjShotCountDAQ);
+            dataGridView1_row2.Cells[COL_InjShotCountDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
+            if (bUpdateStatus)
+            {
+                stepDAQ.InjShotCountDAQStatus = bI ? COLOR_GREEN : COLOR_RED;
+                if (stepDAQ.InjShotCountDAQStatus == COLOR_RED) bOk = false;
+            }
+
+            // Delivery per stroke is converted at the measured drive speed, so the same limits
+            // give different numbers at different speeds.
+            lower = stepPLN.InjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.mm3perstk, injCylSVal);
+            upper = stepPLN.InjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.mm3perstk, injCylSVal);
+            bI = (lower == 0 && upper == 0) || stepPLN.InjQuantityDAQLimits.InRange(stepDAQ.InjQuantityDAQ);
+            // This cell is indexed by m_MaxSteps rather than a named column constant, so changing
+            // the step count moves the cell that is coloured here.
+            dataGridView1_row2.Cells[m_MaxSteps].Style.ForeColor = bI ? Color.Green : Color.Red;
+            if (bUpdateStatus)
+            {
+                stepDAQ.InjQuantityDAQStatus = bI ? COLOR_GREEN : COLOR_RED;
+                if (stepDAQ.InjQuantityDAQStatus == COLOR_RED) bOk = false;
+            }
+
+            lower = stepPLN.CalInjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.mm3, injCylSVal);
+            upper = stepPLN.CalInjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.mm3, injCylSVal);
+            bI = (lower == 0.0 && upper == 0.0) || stepPLN.CalInjQuantityDAQLimits.InRange(stepDAQ.CalInjQuantityDAQ);
+            dataGridView1_row2.Cells[COL_CalInjQuantityDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
+            if (bUpdateStatus)
+            {
+                stepDAQ.CalInjQuantityDAQStatus = bI ? COLOR_GREEN : COLOR_RED;
+                if (stepDAQ.CalInjQuantityDAQStatus == COLOR_RED) bOk = false;
+            }
+
+            // Cell colours are always updated, but step status, tick/cross images and the returned
+            // pass only feed the stored status when bUpdateStatus is set.
+            if (bUpdateStatus)
+            {
+                stepDAQ.StepStatus = bOk ? COLOR_GREEN : COLOR_RED;
+                dspCurrTestGrid.Rows[ROW_BASE_LIMIT].Cells[0].Value = bOk ? m_TickImage : m_CrossImage;
+                dspTestSeqGrid.Rows[m_CurrStep].Cells[0].Value = bOk ? m_TickImage : m_CrossImage;
+            }
+
+            // Once step 0 passes, resistance values are locked so later steps are judged against
+            // the readings from that step.
+            if (m_CurrStep == 0)
+            {
+                if (stepDAQ.StepStatus == COLOR_GREEN)
+                {
+                    m_lockResistanceValues = true;
+                }
+            }
+
+            return bOk;
+        }
+
+
+        // Sends the current test info to the overall status GUI bitmap
+        // 
+        private int UpdateOverallStatus()
+        {
+            // Starts at the "pass" code 4; any blank valid step stops the scan and wins over red,
+            // so the overall result stays blank until every valid step has run.
+            int intStatus = 4;
+            int iStep = 0;
+            for (iStep = 0; iStep < m_MaxSteps; iStep++)
+            {
+                TestDataTypes.TStepDAQ stepDAQ = AppDat.GetTStepDAQ(iStep);
+                TestDataTypes.TPlanStep stepPLN = (TestDataTypes.TPlanStep)AppDat.GetTPlanStep(iStep);
+                if (IsValidStep(iStep))
+                {
+                    if (stepDAQ.StepStatus == COLOR_BLANK)
+                    {
+                        intStatus = COLOR_BLANK;
+                        break;
+                    }
+
+                    if (stepDAQ.StepStatus == COLOR_RED)
+                    {
+                        intStatus = COLOR_RED;
+                    }
+                }
+            }
+
+            Bitmap img;
+
+            // Codes 4, 5 and 6 are taken to match COLOR_GREEN, COLOR_RED and COLOR_BLANK; any
+            // other code shows the blank image.
+            switch (intStatus)
+            {
+                case 4: img = m_TickImage;
+                    break;
+
+                case 5: img = m_CrossImage;
+                    break;
+
+                case 6: img = m_BlankImage;
+                    break;
+
+                default: img = m_BlankImage;
+                    break;
+            }
+
+            dspOverallStatus.Image = img;
+            // The same overall status is written to both the test details and the result details
+            // so they cannot disagree.
+            AppDat.GetTDetails().OverTestStatus = AppDat.GetResTDetails().OverTestStatus = intStatus;
+
+            return intStatus;
+        }
+
+
+        // Returns TRUE if any sub-test has run
+        //      
+        private bool CheckAStepHasRun()
+        {
+            bool bOk = false;
+
+            for (int iStep = 0; iStep < m_MaxSteps; iStep++)
+            {
+                if (IsValidStep(iStep))
+                {
+                    TestDataTypes.TPlanStep stepPLN = (TestDataTypes.TPlanStep)AppDat.GetTPlanStep(iStep);
+                    // Reads the status from the plan step, not from the DAQ step that RunStepSeq
+                    // writes, so the two must be kept in step.
+                    int status = stepPLN.StepStatus;
+                    if (status != COLOR_BLANK)
+                    {
+                        bOk = true;
+                        break;
+                    }
+                }
+            }
+
+            return bOk;
+        }
+
+
+
+        // Called on loading a new testplan
+        // Blanks all the sub-tests and clears all the readback
+        private void ResetAllTestStatus()
+        {
+            // Every slot up to m_MaxSteps is cleared, including invalid steps, so no stale
+            // readback survives a plan change.
+            for (int iStep = 0; iStep < m_MaxSteps; iStep++)
+            {
+                TestDataTypes.TStepDAQ stepDAQ = AppDat.GetTStepDAQ(iStep);
+                stepDAQ.StepStatus = COLOR_BLANK;
+
+                stepDAQ.ClearDAQvalues();
+                stepDAQ.InitialiseDAQStatus();
+            }
+
+            AppDat.GetTDetails().OverTestStatus = COLOR_BLANK;
+
+            dspOverallStatus.Image = m_BlankImage;
+            // Unlocking here lets step 0 capture fresh resistance values for the new plan.
+            m_lockResistanceValues = false;
+        }
+
+
+
+        // Blank the tick/cross images for the current step
+        private void ResetTestStepInfo()
+        {
+            dspCurrTestGrid.Rows[ROW_BASE_LIMIT].Cells[0].Value = m_BlankImage;
+            dspTestSeqGrid.Rows[m_CurrStep].Cells[0].Value = m_BlankImage;
+        }
+
+        // Run the current selected test step 
+        private void RunStepSeq()
+        {
+            // Nothing runs until an injector file is loaded and the page is in the step-running
+            // stage; the page state is refreshed either way.
+            if ((AppDat.InjFileName != string.Empty) &&
+                (TestStage == StageDefn.StepRunning))
+            {
+                if (m_StepSelected)
+                {
+                    try
+                    {
+                        // Each call advances a two-stage cycle: the first press checks interlocks
+                        // and sends the step, the second reads results, grades them and ends the
+                        // step.
+                        switch (StepStage)
+                        {
+                            case StageStepDefn.NotActive:
+                                // Interlocks are checked in order guard, cable, demand overload,
+                                // thermal load, open coil; only the first failure is reported and
+                                // the step is not started.
+                                if (!AppDat.GuardClosed())
+                                {
+                                    Narrative.Message(Localise.Translate("@GuardOpenError"));
+                                }
+                                else if (!AppDat.CableIdOk())
+                                {
+                                    Narrative.Message(Localise.Translate("@IncorrectCableFitted"));
+                                }
+                                else if (CheckOverloadACB())
+                                {
+                                    // message printed in method
+                                }
+                                else
+                                {
+                                    if (m_ThermalLoadValue > _thermaLoadWarn)
+                                    {
+                                        Narrative.Message(Localise.Translate("@ThermalOverLoadError"));
+                                    }
+                                    else if (m_resistanceError)
+                                    {
+                                        Narrative.Message(Localise.Translate("@SolenoidOpen"));
+                                    }
+                                    else
+                                    {
+                                        Narrative.Message(Localise.Translate("@StartMeteringEnter"));
+                                        SelectEditCells(true);
+
+                                        // Bench settings go out once only; later steps send only
+                                        // their step data.
+                                        if (!m_bACBSetUpSent)
+                                        {
+                                            AppDat.SendSettingsACB();
+                                            m_bACBSetUpSent = true;
+                                        }
+
+                                        AppDat.SendTestStepACB(m_CurrStep);
+                                        ResetResponseTimeSDParams();
+                                        StepStage = StageStepDefn.UserEntry;
+                                        ResetTestStepInfo();
+                                    }
+                                }
+                                break;
+
+                            case StageStepDefn.UserEntry:
+                                SelectEditCells(true);
+
+                                Narrative.Message(Localise.Translate("@OKRunStep"));
+
+                                // The stage returns to NotActive before the results are read, so
+                                // an exception below still leaves the cycle ready to start again.
+                                StepStage = StageStepDefn.NotActive;
+
+                                TestDataTypes.TStepDAQ stepDAQ = AppDat.GetTStepDAQ(m_CurrStep);
+                                TestDataTypes.TPlanStep stepPLAN = AppDat.GetTPlanStep(m_CurrStep);
+                                TestDataTypes.TestSettingsBase setBase = AppDat.GetTSetBase();
+
+                                ReadTPlanFields(stepPLAN);
+                                ReadTestStep(dspTestSeqGrid, stepDAQ, m_CurrStep);
+
+                                // The step status set inside CheckTestStepLimits is written again
+                                // here with the same outcome.
+                                if (CheckTestStepLimits(true))
+                                {
+                                    stepDAQ.StepStatus = COLOR_GREEN;
+                                }
+                                else
+                                {
+                                    stepDAQ.StepStatus = COLOR_RED;
+                                }
+
+                                AssignCurrToTestGrid();
+                                UpdateOverallStatus();
+
+                                // Results may only be generated once at least one valid step has a
+                                // non-blank status.
+                                AppDat.GenResults = CheckAStepHasRun();
+                                ReadMainTestInfo(setBase);
+                                ClearGridSelection();
+
+                                // Any exception in either stage is swallowed, so the end-of-step
+                                // command is skipped if an earlier call throws.
+                                ACBCommand.SendEndStep();
+                                
+                                break;
+                        }
+                    }
+                    catch (Exception) { }
+                }
+ 
+            }
+            SetPageState(true);
+        }
+
+        // Initialises the test info on the main test page
+        private void InitTestData()
+        {
+            if (AppDat.InjFileName != string.Empty)
+            {
+                InjectorInfo inj_i1 = AppDat.GetInjInfo(0);
+                InjectorInfo inj_i2 = AppDat.GetInjInfo(1);
+                TestDataTypes.TestSettingsBase setBase = AppDat.GetTSetBase();
+
+                dspManuType.Text = inj_i1.ManuType;
+                dspInjectorType.Text = inj_i1.SelectType;
+
+                dspTestplan.Text = Path.GetFileName(AppDat.TPName);
+
+                TestDataTypes.TPlanStep plStep0 = AppDat.GetTPlanStep(0);
+
+                Resistance infLow = new Resistance(0.0, Resistance.Units.ohms);
+
+                Resistance lowRes = plStep0.Act1ResistDAQLimits.Lower;
+                Resistance upRes = plStep0.Act1ResistDAQLimits.Upper;
+                // Zero-to-zero plan limits fall back to the injector's own resistance limits; the
+                // new bounds object is created so the stored limits are replaced rather than
+                // edited in place.
+                if (lowRes == infLow && upRes == infLow && inj_i1 != null)
+                {
+                    lowRes = inj_i1.ResistanceLimits.Lower;
+                    upRes = inj_i1.ResistanceLimits.Upper;
+                    // We don't want to change the PlanStep by reference
+                    plStep0.Act1ResistDAQLimits = new SIBounds<Resistance>(upRes, lowRes);
+                }
+
+                dspResistMin1.Text = lowRes.GetValueAs(Resistance.Units.ohms).ToString("0.00");
+                dspResistMax1.Text = upRes.GetValueAs(Resistance.Units.ohms).ToString("0.00");
+                dspResist1.ResistanceLimits = plStep0.Act1ResistDAQLimits;
+
+                lowRes = plStep0.Act2ResistDAQLimits.Lower;
+                upRes = plStep0.Act2ResistDAQLimits.Upper;
+                if (lowRes == infLow && upRes == infLow && inj_i2 != null)
+                {
+                    lowRes = inj_i2.ResistanceLimits.Lower;
+                    upRes = inj_i2.ResistanceLimits.Upper;
+                    // We don't want to change the PlanStep by reference
+                    plStep0.Act2ResistDAQLimits = new SIBounds<Resistance>(upRes, lowRes);
+                }
+
+                dspResistMin2.Text = lowRes.GetValueAs(Resistance.Units.ohms).ToString("0.00");
+                dspResistMax2.Text = upRes.GetValueAs(Resistance.Units.ohms).ToString("0.00");
+                dspResist2.ResistanceLimits = plStep0.Act2ResistDAQLimits;
+                // Step 0's resistance limits are copied to every step after any fallback has been
+                // applied.
+                CopyResist1LimitsAllSteps();
+                dspResist1.MaxResistance = _maxSCVResistance;
+                dspResist2.MaxResistance = _maxNCVResistance;
+
+                // Zero high and low limits leave the speed feedback display without limits.
+                dspSpeedFB.HighLimit = 0;
+                dspSpeedFB.LowLimit = 0;
+
+                LoadGridTestInfo(setBase);
+            }
+        }
+
+        private void AutoUpdateTPLimits()
+        {
+            for (int iStep = 0; iStep < m_MaxSteps; iStep++)
+            {
+                // Stops at the first invalid step, so valid steps after a gap in the plan never
+                // get derived limits.
+                if (!IsValidStep(iStep))
+                    break;
+
+                TestDataTypes.TPlanStep plStep = AppDat.GetTPlanStep(iStep);
+                TestDataTypes.TStepDAQ daqStep = AppDat.GetTStepDAQ(iStep);
+                double daqInjQ;
+                double lower, upper;
+
+                // Calculate limits
+                plStep.DriveSpeedDAQLimits = CalculateSpeedLimits(plStep.DriveSpeedDMD);
+
+                double daqP2time = daqStep.P2ResponseTimeDAQ.GetValueAs(Time.Units.us);
+                CalcTolerance(out lower, out upper, daqP2time);
+                plStep.P2ResponseTimeDAQLimits =
+                    new SIBounds<Time>(
+                        new Time(lower, Time.Units.us),
+                        new Time(upper, Time.Units.us));
+
+                double daqSpeed = daqStep.DriveSpeedDAQ.GetValueAs(Speed.Units.rpm);
+                daqInjQ = daqStep.InjQuantityDAQ.GetValueAs(Delivery.Units.mm3perstk, daqSpeed);
+                // Each limit is derived from this step's own measured value, so a step that has
+                // not run yields bounds from whatever the cleared readback holds.
+                CalcTolerance(out lower, out upper, daqInjQ);
+                plStep.InjQuantityDAQLimits =
+                    new SIBounds<Delivery>(
+                        new Delivery(lower, daqSpeed, Delivery.Units.mm3perstk),
+                        new Delivery(upper, daqSpeed, Delivery.Units.mm3perstk));
+
+                daqSpeed = daqStep.DriveSpeedDAQ.GetValueAs(Speed.Units.rpm);
+                daqInjQ = daqStep.CalInjQuantityDAQ.GetValueAs(Delivery.Units.mm3, daqSpeed);
+                CalcTolerance(out lower, out upper, daqInjQ);
+                plStep.CalInjQuantityDAQLimits =
+                    new SIBounds<Delivery>(
+                        new Delivery(lower, daqSpeed, Delivery.Units.mm3),
+                        new Delivery(upper, daqSpeed, Delivery.Units.mm3));
+
+            }
+            // Update grids
+            LoadTPlanDAQGrid(m_CurrStep);
+            // Passing false recolours the grid against the new limits without touching any step or
+            // overall status.
+            CheckTestStepLimits(false);
+        }
+
+        /// <summary>
+        /// The out parameters are declared (upper, lower) but callers pass (out lower, out upper),
+        /// so the first argument receives value plus the percentage and the second value minus it;
+        /// the sum is value * (1 ± percentage / _thermalLoadMax), then the minus side is clamped at
+        /// zero.
+        /// </summary>
+        private void CalcTolerance(out double upper, out double lower, double value)
+        {
+            double percentage = (double)dspGLimPercent.Value;
+            // With value 500, percentage 10 and a divisor of 100 this gives 550 and 450; a
+            // percentage at or above the divisor drives the minus side to zero or below, and the
+            // clamp holds it at zero.
+            upper = value + value * (percentage / _thermalLoadMax);
+            lower = value - value * (percentage / _thermalLoadMax);
+            if (lower < 0.0) lower = 0.0;
+        }
+
+        private void EnableMainPanels(bool bEnabled)
+        {
+            dspTestSeqGrid.Enabled = bEnabled;
+            dspCurrTestGrid.Enabled = bEnabled;
+            dspSpeedFBPanel.Enabled = bEnabled;
+            dspTestInfoPanel.Enabled = bEnabled;
+            // The menu keys
+            FnKeys.SetKeyState(1, bEnabled);
+            FnKeys.SetKeyState(2, bEnabled);
+            FnKeys.SetKeyState(3, bEnabled);
+            FnKeys.SetKeyState(5, bEnabled);
+            FnKeys.SetKeyState(6, bEnabled);
+        }
+
+        /// <summary>
+        /// Checks to see if the ACB would be overloaded with the wdt. 
+        /// </summary>
+        /// <returns>True if there is an overload problem.</returns>
+        public bool CheckOverloadACB()
+        {
+            InjectorInfo injectorInf1 = AppDat.GetInjInfo(0);
+            InjectorInfo injectorInf2 = AppDat.GetInjInfo(1);
+            TestDataTypes.TPlanStep step = AppDat.GetTPlanStep(m_CurrStep);
+            bool bOverload = false;
+            double angle1 = 0.0;
+            double angle2 = 0.0;
+            // The check only applies while a step is running and the ACB link exists; otherwise it
+            // reports no overload.
+            if ((COMs.ACB != null) && (TestStage == StageDefn.StepRunning))
+            {
+                // note that all these values should have already been checked and within
+                // their respective limits!
+                double driveSpeedRPM = step.DriveSpeedDMD.GetValueAs(Speed.Units.rpm);
+                double inj1PulseWtus = step.Act1PulseWdtDMD.GetValueAs(Time.Units.us);
+                double inj2PulseWtus = step.Act2PulseWdtDMD.GetValueAs(Time.Units.us);
+                double solDelayus = step.PulseDelayDMD.GetValueAs(Time.Units.us);
+
+                // At zero demand speed no angle can be turned into a time, so no overload is
+                // reported.
+                if (driveSpeedRPM > 0.0)
+                {
+                    angle1 = injectorInf1.MaxPulseAngle.GetValueAs(Angle.Units.degrees);
+                    RotationalDelta maxPulseWtAngle1 = new RotationalDelta(angle1, driveSpeedRPM, RotationalDelta.Units.deg);
+                    angle2 = injectorInf2.MinOverlapAngle.GetValueAs(Angle.Units.degrees);
+                    RotationalDelta maxPulseWtAngle2 = new RotationalDelta(angle2, driveSpeedRPM, RotationalDelta.Units.deg);
+                    // angle2 is reused here for the first injector's overlap angle; the second
+                    // injector's value has already been taken into maxPulseWtAngle2.
+                    angle2 = injectorInf1.MinOverlapAngle.GetValueAs(Angle.Units.degrees);
+                    RotationalDelta minOverlapWdtAngle = new RotationalDelta(angle2, driveSpeedRPM, RotationalDelta.Units.deg);
+
+                    double maxPulseWtusMicroSecs = maxPulseWtAngle1.GetValueAs(RotationalDelta.Units.us, driveSpeedRPM);
+                    double maxPulseWtusMicroSecs2 = maxPulseWtAngle2.GetValueAs(RotationalDelta.Units.us, driveSpeedRPM);
+                    double minOverlapWdtusMicroSecs = minOverlapWdtAngle.GetValueAs(RotationalDelta.Units.us, driveSpeedRPM);
+                    // Time from the end of the first actuator's pulse to the end of the second:
+                    // for widths 3000 and 2000 us with a 1500 us delay this is 2000 + 1500 - 3000
+                    // = 500 us.
+                    double sumPeakToAct2End = inj2PulseWtus + solDelayus - inj1PulseWtus;
+
+                    // The overlap rules apply only with the second actuator enabled; the
+                    // pulse-width rule always applies. Only the first failing rule is reported.
+                    if (solDelayus > minOverlapWdtusMicroSecs && injectorInf2.ActEnabled)
+                    {
+
+                        Narrative.Message(Localise.Translate("@MinOverlapError"));
+                        bOverload = true;
+                    }
+                    else if (sumPeakToAct2End < maxPulseWtusMicroSecs2 && injectorInf2.ActEnabled)
+                    {
+                        Narrative.Message(Localise.Translate("@MinOverlapError"));
+                        bOverload = true;
+                    }
+                    else if (inj1PulseWtus > maxPulseWtusMicroSecs)
+                    {
+                        Narrative.Message(Localise.Translate("@MaxPulseWidthError"));
+                        bOverload = true;
+                    }
+                }
+
+                if (bOverload)
+                {
+                    // On any overload the bench is told to stop the test.
+                    AppDat.StopTestACB();
+                }
+            }
+
+            return bOverload;
+        }
+
+        private void SetTPHardLimits()
+        {
+            m_tpl = new TPLimits();
+            // SIBounds takes upper then lower: demand speed must lie between 120 and 2400 rpm.
+            m_tpl.DriveSpeedDMDLimits = new SIBounds<Speed>(
+                        new Speed(2400.0, Speed.Units.rpm),
+                        new Speed(120.0, Speed.Units.rpm));
+
+            m_tpl.Act1PulseWdtDMDLimits = new SIBounds<Time>(
+                new Time(22000.0, Time.Units.us),
+                new Time(0.0, Time.Units.us));
+
+            m_tpl.Act2PulseWdtDMDLimits = new SIBounds<Time>(
+                new Time(22000.0, Time.Units.us),
+                new Time(0.0, Time.Units.us));
+
+            m_tpl.PulseDelayDMDLimits = new SIBounds<Time>(
+                new Time(100000.0, Time.Units.us),
+                new Time(0.0, Time.Units.us));
+
+            m_tpl.DriveSpeedDAQLimits = new SIBounds<Speed>(
+                new Speed(4000.0, Speed.Units.rpm),
+                new Speed(0.0, Speed.Units.rpm));
+
+            m_tpl.P1ResponseTimeDAQLimits = new SIBounds<Time>(
+                new Time(9999.0, Time.Units.us),
+                new Time(0.0, Time.Units.us));
+
+            m_tpl.P2ResponseTimeDAQLimits = new SIBounds<Time>(
+                new Time(9999.0, Time.Units.us),
+                new Time(0.0, Time.Units.us));
+
+            m_tpl.InjShotCountDAQLimits = new SIBounds<Natural>(
+                new Natural(5000.0, Natural.Units.Nat),
+                new Natural(0.0, Natural.Units.Nat));
+
+            m_tpl.InjShotCountDAQLimits = new SIBounds<Natural>(
+                new Natural(5000.0, Natural.Units.Nat),
+                new Natural(0.0, Natural.Units.Nat));
+
+            // Delivery limits are left as default-constructed values; CheckCellsLimits tests the
+            // delivery columns with fixed ranges instead.
+            m_tpl.InjQuantityDAQLimits = new SIBounds<Delivery>(
+                SIDataFactory.Create<Delivery>(), SIDataFactory.Create<Delivery>());
+
+            m_tpl.CalInjQuantityDAQLimits = new SIBounds<Delivery>(
+                SIDataFactory.Create<Delivery>(), SIDataFactory.Create<Delivery>());
+
+            m_tpl.ResistanceDAQLimits = new SIBounds<Resistance>(
+                new Resistance(200.0, Resistance.Units.ohms),
+                new Resistance(0.0, Resistance.Units.ohms));
+        }
+
+        /// <summary>
+        /// Check - checks the DataGrid (TestPlan) values for any out of bounds parameters. 
+        /// 
+        /// </summary>
+        /// <returns>True if the value entered is OK correct, False if it exceeds system limits.</returns>
+        private bool CheckCellsLimits(double value, int colId, ref string dpfmt, ref string outOfRangeMsg)
+        {
+            bool bOk = false;
+
+            switch (colId)
+            {
+                case COL_DriveSpeedDMD:
+                    Speed speedDMD = new Speed(value, Speed.Units.rpm);
+                    // A speed demand must also not exceed the first injector's maximum speed, as
+                    // well as the fixed bounds.
+                    bOk = m_tpl.DriveSpeedDMDLimits.InRange(speedDMD) &&
+                        speedDMD <= AppDat.GetInjInfo(0).MaxSpeed;
+                    dpfmt = "F0";
+                    outOfRangeMsg = Localise.Translate("@ID_Speed_Demand_Out_Of_range");
+                    break;
+
+                case COL_Act1PulseWdt:
+                    Time act1PulseWdt = new Time(value, Time.Units.us);
+                    bOk = m_tpl.Act1PulseWdtDMDLimits.InRange(act1PulseWdt);
+                    dpfmt = "F0";
+                    outOfRangeMsg = Localise.Translate("@ID_Actuator1_Pulse_Width_Out_Of_Range");
+                    break;
+
+                case COL_Act2PulseWdt:
+                    Time act2PulseWdt = new Time(value, Time.Units.us);
+                    bOk = m_tpl.Act2PulseWdtDMDLimits.InRange(act2PulseWdt);
+                    dpfmt = "F0";
+                    outOfRangeMsg = Localise.Translate("@ID_Actuator2_Pulse_Width_Out_Of_Range");
+                    break;
+
+                case COL_PulseDelay:
+                    Time solenoidDelay = new Time(value, Time.Units.us);
+                    bOk = m_tpl.PulseDelayDMDLimits.InRange(solenoidDelay);
+                    dpfmt = "F0";
+                    outOfRangeMsg = Localise.Translate("@ID_Actuator1_Delay_Range_Error");
+                    break;
+
+                case COL_DriveSpeedDAQ:
+                    Speed speed = new Speed(value, Speed.Units.rpm);
+                    bOk = m_tpl.DriveSpeedDAQLimits.InRange(speed);
+                    dpfmt = "F0";
+                    outOfRangeMsg = "";
+                    break;
+
+                case COL_P2ResponseTime:
+                    Time p2responeTime = new Time(value, Time.Units.us);
+                    bOk = m_tpl.P2ResponseTimeDAQLimits.InRange(p2responeTime);
+                    dpfmt = "F0";
+                    outOfRangeMsg = "";
+                    break;
+
+                case COL_InjShotCountDAQ:
+                    Natural noShots = new Natural(value, Natural.Units.Nat);
+                    bOk = m_tpl.InjShotCountDAQLimits.InRange(noShots);
+                    dpfmt = "F0";
+                    outOfRangeMsg = "";
+                    break;
+
+                case COL_InjQuantityDAQ:
+                    // Delivery entries only need to lie between 0 and 1000000; the format differs,
+                    // two decimals here and one for calibration.
+                    bOk = (value >= 0.0 && value <= 1000000.0);
+                    dpfmt = "F2";
+                    outOfRangeMsg = "";
+                    break;
+
+                case COL_CalInjQuantityDAQ:
+                    bOk = (value >= 0.0 && value <= 1000000.0);
+                    dpfmt = "F1";
+                    outOfRangeMsg = "";
+                    break;
+
+                // Columns without a rule always pass and leave dpfmt as the caller passed it.
+                default:
+                    bOk = true;
+                    outOfRangeMsg = "";
+                    break;
+            }
+            return bOk;
+        }
+
+        private double CovertAngleToMicroSecs(Angle a, Speed s)
+        {
+            double lv = a.GetValueAs(Angle.Units.degrees);
+            double rv = s.GetValueAs(Speed.Units.rpm);
+            RotationalDelta rtl = new RotationalDelta(lv, rv, RotationalDelta.Units.deg);
+            // At 1000 rpm one revolution takes 60000 us, so 36 degrees would be 6000 us, assuming
+            // a linear degree-to-time conversion.
+            double rd = rtl.GetValueAs(RotationalDelta.Units.us, rv);
+            return rd;
+        }
+
+        // Check to see if all the set parameters are within the bounds for a calibration point.
+        private bool CheckSetPointLimits(int row, int col)
+        {
+
+            bool bOverload = false;
+            InjectorInfo injectorInf1 = AppDat.GetInjInfo(0);
+            InjectorInfo injectorInf2 = AppDat.GetInjInfo(1);
+            TestDataTypes.TPlanStep step = AppDat.GetTPlanStep(m_CurrStep);
+            TestDataTypes.TStepDAQ stepDAQ = AppDat.GetTStepDAQ(m_CurrStep);
+            double max_W_Pulse_Width_Us = 22000.0;
+            double driveSpeedRPM = 0.0;
+            double inj1PulseWtus = 0.0;
+            double inj2PulseWtus = 0.0;
+            double solDelayus = 0.0;
+            double solDelayus_2 = 0.0;
+
+            // Only edits to the demand columns of the limit row are checked; any other cell
+            // reports no overload.
+            if (row == ROW_BASE_LIMIT &&
+                col >= COL_DriveSpeedDMD &&
+                col <= COL_PulseDelay)
+            {
+                Object value = dspCurrTestGrid.Rows[ROW_BASE_LIMIT].Cells[COL_DriveSpeedDMD].Value;
+                // Missing or unparsable cells count as zero.
+                if (value == null
+                    || !double.TryParse(value.ToString(), out driveSpeedRPM))
+                {
+                    driveSpeedRPM = 0.0;
+                }
+
+                value = dspCurrTestGrid.Rows[ROW_BASE_LIMIT].Cells[COL_Act1PulseWdt].Value;
+                if (value == null
+                    || !double.TryParse(value.ToString(), out inj1PulseWtus))
+                    inj1PulseWtus = 0.0;
+
+                value = dspCurrTestGrid.Rows[ROW_BASE_LIMIT].Cells[COL_Act2PulseWdt].Value;
+                if (value == null
+                    || !double.TryParse(value.ToString(), out inj2PulseWtus))
+                    inj2PulseWtus = 0.0;
+
+                value = dspCurrTestGrid.Rows[ROW_BASE_LIMIT].Cells[COL_PulseDelay].Value;
+                if (value == null
+                    || !double.TryParse(value.ToString(), out solDelayus))
+                    solDelayus = 0.0;
+
+
+
+                double resistMax2 = injectorInf1.MaxSpeed.GetValueAs(Speed.Units.rpm);
+                double injReactionTusMicroSecs = injectorInf2.ReactionTime.GetValueAs(Time.Units.us);
+                // These angle conversions use the speed stored in the plan step, not the speed
+                // just read from the grid.
+                double drvCamOffsetRPM = CovertAngleToMicroSecs(injectorInf1.CamOff, step.DriveSpeedDMD);
+                double maxPulseWtusMicroSecs = CovertAngleToMicroSecs(injectorInf1.MaxPulseAngle, step.DriveSpeedDMD);
+                double minOverlapWdtusMicroSecs = CovertAngleToMicroSecs(injectorInf2.MinOverlapAngle, step.DriveSpeedDMD);
+                double sumPeakToAct2End = inj1PulseWtus - inj2PulseWtus;
+
+                // Operator precedence makes this (!bOverload && speed < 120) || speed > max;
+                // bOverload is always false here, so the result equals either bound failing.
+                if (!bOverload && driveSpeedRPM < 120.0 || driveSpeedRPM > resistMax2)
+                {
+
+                    Narrative.Message(Localise.Translate("@ID_Speed_Demand_Out_Of_range"));
+                    bOverload = true;
+                }
+                if (!bOverload)
+                {
+                    // A width of zero is allowed as "off"; otherwise it must lie between
+                    // _thermalLoadMax and 22000 us.
+                    if (inj1PulseWtus < _thermalLoadMax && inj1PulseWtus != 0 || inj1PulseWtus > max_W_Pulse_Width_Us)
+                    {
+                        Narrative.Message(Localise.Translate("@ID_Actuator1_Pulse_Width_Out_Of_Range"));
+                        bOverload = true;
+                    }
+                    else
+                    {
+                        // Delay is the cam offset time less the second injector's reaction time
+                        // and must fall between 0 and 1000000 us; it is kept for the second
+                        // actuator's check.
+                        double SolenoidDelaySelector = drvCamOffsetRPM - injReactionTusMicroSecs;
+                        solDelayus_2 = SolenoidDelaySelector;
+                        if (SolenoidDelaySelector < 0 || SolenoidDelaySelector > 1000000.0)
+                        {
+
+                            Narrative.Message(Localise.Translate("@ID_Actuator1_Delay_Range_Error"));
+                            bOverload = true;
+                        }
+                    }
+                }
+                if (!bOverload && inj1PulseWtus > maxPulseWtusMicroSecs)
+                {
+                    Narrative.Message(Localise.Translate("@ID_MaxPulseWidthError"));
+                    bOverload = true;
+                }
+                if (!bOverload && injectorInf2.ActEnabled)
+                {
+                    if (inj2PulseWtus < _thermalLoadMax && inj2PulseWtus != 0 || inj2PulseWtus > max_W_Pulse_Width_Us)
+                    {
+                        Narrative.Message(Localise.Translate("@ID_Actuator2_Pulse_Width_Out_Of_Range"));
+                        bOverload = true;
+                    }
+
+                    if (!bOverload)
+                    {
+                        // The second actuator's delay is the entered delay added to the first
+                        // actuator's derived delay.
+                        double SolenoidDelaySelector_2 = solDelayus + solDelayus_2;
+                        if (SolenoidDelaySelector_2 < 0.0 || SolenoidDelaySelector_2 > 1000000.0)
+                        {
+                             Narrative.Message(Localise.Translate("@ID_Actuator2_Pulse_Width_Out_Of_Range"));
+                            bOverload = true;
+                        }
+                    }
+
+
+                    if (!bOverload && sumPeakToAct2End < minOverlapWdtusMicroSecs)
+                    {
+                        Narrative.Message(Localise.Translate("@ID_MinOverlapError"));
+                        bOverload = true;
+                    }
+                }
+            }
+            return bOverload;
+        }
+
+        /// <summary>
+        /// GetNewTestStep returns the next step in sequences (i.e. the next empty row).
+        /// 
+        /// </summary>
+        /// <returns>The first invalid step number</returns>
+        private int GetNewTestStep()
+        {
+            // If every slot is valid the loop runs out and returns m_MaxSteps, which is one past
+            // the last index.
+            int iStep;
+            for (iStep = 0; iStep < m_MaxSteps; iStep++)
+            {
+                AppDat.GetTPlanStep(iStep);
+
+                if (!IsValidStep(iStep))
+                    break;
+            }
+
+            return iStep;
+        }
+
+        /// <summary>
+        /// Checks to see if the given test step (0-based index) is valid.
+        /// 
+        /// </summary>
+        /// <param name="sI">Step no.</param>
+        /// <returns>True if valid.</returns>
+        private bool IsValidStep(int sI)
+        {
+            bool res = false;
+
+            TestDataTypes.TPlanStep stepPLAN = AppDat.GetTPlanStep(sI);
+            // A step counts as valid only with a non-negative number and a non-empty name.
+            res = ((stepPLAN.StepNum >= 0) && (stepPLAN.StepName != string.Empty));
+
+            return res;
+        }
+    }
+}

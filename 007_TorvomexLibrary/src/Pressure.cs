@@ -1,0 +1,397 @@
+using System;
+
+namespace Torvomex.Library
+{
+    /// <summary>
+    /// Holds a pressure reading in the unit it was set with. Conversion is a single multiply by a
+    /// table factor.
+    /// </summary>
+    public struct Pressure
+    {
+        // Inclusion structure means that some things have to be repeated
+        public enum Units : int
+        {
+            /// <summary>
+            /// These enum values index m_Title, both dimensions of slope and m_DefaultDP, so all
+            /// three need eight entries in this order.
+            /// </summary>
+            bar = 0,
+            MPa,
+            psi,
+            mmHg,
+            mbar,
+            hPa,
+            kPa,
+            kgfpercm2,
+        }
+        /// <summary>
+        /// The limits are copied once when the type is initialised, so later changes to the Render
+        /// limits are not seen here.
+        /// </summary>
+        private static int m_minPrecision = Torvomex.Library.Render.MinDecPlaces;
+        private static int m_maxPrecision = Torvomex.Library.Render.MaxDecPlaces;
+        private double m_value;
+        private Units m_units;
+
+        private static string[] m_Title = { "@bar", "@MPa", "@psi", "@mmHg", "@mbar",
+                                            "@hPa", "@kPa", "@kgfpercm2" };
+
+        /// <summary>
+        /// The row is the stored unit and the column is the target unit, so 2 bar times 14.50376177
+        /// gives 29.00752354 psi. The mbar and hPa rows and columns are identical, so converting
+        /// between those two returns the same number.
+        /// </summary>
+        private static double[,] slope = {
+/* bar*/   {1.0, 0.10, 14.50376177, 750.0511, 1000, 1000, 100, 1.019718501}, //A
+/* MPa*/   {10.0, 1.0, 145.0376177, 7500.511, 10000, 10000, 1000, 10.19718501}, //B
+/*psi */  {0.06894763, 0.006894763, 1, 51.71433, 68.94763, 68.94763, 6.894763, 0.070307171},
+/*mmHg*/  {0.001333242495, 0.0001333242495, 0.0193370, 1, 1.333242495, 1.333242495, 0.1333242495, 0.001359532115}, // D
+/*mbar*/  {0.001, 0.0001, 0.01450376177, 0.7500511, 1, 1, 0.1, 0.001019718501},
+/*hPa*/   {0.001, 0.0001, 0.01450376177, 0.7500511, 1, 1, 0.1, 0.001019718501},
+/*kPa*/   {0.01, 0.001, 0.1450376177, 7.500511, 10, 10, 1, 0.01019718501},
+/*kgfpercm2*/ {0.9806628, 0.09806628, 14.2233002, 735.54717, 980.6628, 980.6628, 98.06628, 1.0} };
+        /// <summary>
+        /// These defaults are static, so changing them changes the output of every Pressure.
+        /// </summary>
+        private static int[] m_DefaultDP = { 3, 2, 1, 1, 1, 1, 2, 3 };      // Number of decimal places to show in ToString
+
+        // Constructors
+        // The default one gives m_value = m_units = 0
+        public Pressure(double t, Units u)
+        {
+            m_value = t;
+            m_units = u;
+        }
+
+        public Pressure(double t, string un)
+        {
+            m_value = t;
+            m_units = UnitFor(un);
+        }
+
+        public void SetValueTo(double t, Units u)
+        {
+            m_units = u;
+            m_value = t;
+        }
+        public void SetValueTo(double t, string un)
+        {
+            m_units = UnitFor(un);
+            m_value = t;
+        }
+        // Convert to u units first with higher precision
+        // Precision is that of m_value regardless of conversion of units
+        public double GetValueAs(Units u, int DecPlaces)
+        {
+            // Math.Round rounds half to even, so 1.25 at 1 place gives 1.2. DecPlaces outside 0 to
+            // 15 throws.
+            return (double)Math.Round(GetValueAs(u), DecPlaces);
+        }
+
+        public double GetValueAs(Units u)
+        {
+            int ms = (int)m_units;
+            int myu = (int)u;
+            double retval;
+            // When the unit is the same, m_value is returned unchanged with no multiplication.
+            if (myu != ms)
+            {
+                double mulConversion = slope[ms, myu];
+                retval = mulConversion * m_value;
+            }
+            else retval = m_value;
+            return retval;
+        }
+        // Render it in the current culture format and appropriate units for this
+        public override string ToString()
+        {
+            return m_value.ToString(Render.ToDecPlaces(m_DefaultDP[(int)m_units])) + " " + Localise.Translate(m_Title[(int)m_units]);
+        }
+
+        public string ToStringRaw()
+        {
+            return m_value.ToString() + " " + UnitRawName(m_units);
+        }
+        // Render it in the current culture's appropriate units with the given format
+        public string ToString(string format)
+        {
+            return m_value.ToString(format) + " " + Localise.Translate(m_Title[(int)m_units]);
+        }
+
+        // Render it in the current culture format with the specified units but with the given number of decimal places
+        // (DecPlaces will be subject to MinDecPlaces and MaxDecPlaces)
+        public string ToString(int DecPlaces)
+        {
+            return m_value.ToString(Render.ToDecPlaces(DecPlaces)) + " " + Localise.Translate(m_Title[(int)m_units]);
+        }
+        /// <summary>
+        /// Formats with the target unit's default decimal places rather than this unit's.
+        /// </summary>
+        public string ToStringAs(Units u)
+        {
+            Torvomex.Library.Pressure tmp = new Pressure(GetValueAs(u), u);
+            return tmp.ToString(m_DefaultDP[(int)u]);
+        }
+        public string ToStringAs(Units u, int DecPlaces)
+        {
+            Torvomex.Library.Pressure tmp = new Pressure(GetValueAs(u), u);
+            return tmp.ToString(DecPlaces);
+        }
+
+        /// <summary>
+        /// Writes the untranslated "@" tag, so UnitFor can read the unit back in any culture. The
+        /// number uses the current culture format.
+        /// </summary>
+        public string ToStringTagId()
+        {
+            return m_value.ToString() + " " + m_Title[(int)m_units];
+        }
+
+        public string ToStringTagId(int DecPlaces)
+        {
+            return m_value.ToString(Render.ToDecPlaces(DecPlaces)) + " " + m_Title[(int)m_units];
+        }
+
+        public string ToStringTagIdAs(Units u)
+        {
+            Torvomex.Library.Pressure tmp = new Pressure(GetValueAs(u), u);
+            return tmp.ToStringTagId(m_DefaultDP[(int)u]);
+        }
+        public string ToStringTagIdAs(Units u, int DecPlaces)
+        {
+            Torvomex.Library.Pressure tmp = new Pressure(GetValueAs(u), u);
+            return tmp.ToStringTagId(DecPlaces);
+        }
+
+        public Units Unit
+        {
+            get
+            {
+                return m_units;
+            }
+        }
+
+        // Operators - use straight value rather than converting each time
+        public static Pressure operator +(Pressure lhs, Pressure rhs)
+        {
+            // The result takes the unit of lhs, and only rhs is converted, so 1 bar + 500 mbar
+            // gives 1.5 bar.
+            Pressure.Units lhsu = lhs.m_units;
+            return new Pressure(lhs.m_value + rhs.GetValueAs(lhsu), lhsu);
+        }
+        public static Pressure operator -(Pressure lhs, Pressure rhs)
+        {
+            Pressure.Units lhsu = lhs.m_units;
+            return new Pressure(lhs.m_value - rhs.GetValueAs(lhsu), lhsu);
+        }
+
+        /// <summary>
+        /// The comparisons convert rhs into the unit of lhs, so the result can depend on which side
+        /// is converted.
+        /// </summary>
+        public static bool operator >(Pressure lhs, Pressure rhs)
+        {
+            Pressure.Units lhsu = lhs.m_units;
+            return (lhs.m_value > rhs.GetValueAs(lhsu));
+        }
+        public static bool operator <(Pressure lhs, Pressure rhs)
+        {
+            Pressure.Units lhsu = lhs.m_units;
+            return (lhs.m_value < rhs.GetValueAs(lhsu));
+        }
+        public static bool operator >=(Pressure lhs, Pressure rhs)
+        {
+            Pressure.Units lhsu = lhs.m_units;
+            return (lhs.m_value >= rhs.GetValueAs(lhsu));
+        }
+        public static bool operator <=(Pressure lhs, Pressure rhs)
+        {
+            Pressure.Units lhsu = lhs.m_units;
+            return (lhs.m_value <= rhs.GetValueAs(lhsu));
+        }
+        /// <summary>
+        /// Because rhs is converted first, 1 bar == 1000 mbar is true. Equals compares the raw
+        /// value and unit and returns false for that pair.
+        /// </summary>
+        public static bool operator ==(Pressure lhs, Pressure rhs)
+        {
+            Pressure.Units lhsu = lhs.m_units;
+            return (lhs.m_value == rhs.GetValueAs(lhsu));
+        }
+        public static bool operator !=(Pressure lhs, Pressure rhs)
+        {
+            Pressure.Units lhsu = lhs.m_units;
+            return !(lhs.m_value == rhs.GetValueAs(lhsu));
+        }
+        /// <summary>
+        /// obj must be a Pressure; any other type throws InvalidCastException at the cast.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (obj == null)
+                return false;
+
+            return (m_value == ((Pressure)obj).m_value)
+                && (m_units == ((Pressure)obj).m_units);
+        }
+        public override int GetHashCode()
+        {
+            return base.GetHashCode();
+        }
+        public static string[] UnitNames
+        {
+            get
+            {
+                int cnt = m_Title.Length;
+                string[] names = new string[cnt];
+                for (int i = 0; i < cnt; i++) names[i] = Localise.Translate(m_Title[i]);
+                return names;
+            }
+        }
+
+        public static string UnitName(Units u)
+        {
+            return Localise.Translate(m_Title[(int)u]);
+        }
+        public static string UnitRawName(Units u)
+        {
+            return Enum.GetName(typeof(Units), u);
+        }
+        public static string[] UnitRawNames
+        {
+            get
+            {
+                // The count comes from m_Title, so there must be one title per enum member.
+                int cnt = m_Title.Length;
+                string[] names = new string[cnt];
+                for (int i = 0; i < cnt; i++) names[i] = Enum.GetName(typeof(Units), i);
+                return names;
+            }
+        }
+        /// <summary>
+        /// Each unit in turn is tried as its translated name, its "@" tag, then its
+        /// default-language translation. Enum names are tried only after all of those fail. The
+        /// first match wins, and an unknown name throws ArgumentOutOfRangeException.
+        /// </summary>
+        public static Units UnitFor(string name)
+        {
+            int unitCount = Enum.GetNames(typeof(Units)).Length;
+            int ret = -1;
+            bool found = false;
+            for (ret = 0; ret < unitCount; ret++)
+            {			//Look for Localised version of name
+                if (name == (Localise.Translate(m_Title[ret])))
+                {
+                    found = true;
+                    break;
+                }
+                if (name == m_Title[ret])
+                {
+                    found = true;
+                    break;
+                }
+                if (name == Localise.TranslateToDefault(m_Title[ret]))
+                {
+                    found = true;
+                    break;
+                }
+            }
+            if (!found)
+            {	//now try the raw name (which is UK English only)
+                string[] ename = Enum.GetNames(typeof(Units));
+                for (ret = 0; ret < unitCount; ret++)
+                {
+                    if (name == ename[ret])
+                    {
+                        found = true;
+                        break;
+                    }
+                }
+            }
+            if (!found) throw new ArgumentOutOfRangeException("Pressure", "Name " + name + " is not a known pressure unit.");
+            return (Torvomex.Library.Pressure.Units)ret;
+        }
+        public static Units UnitFor(int ix)
+        {
+            Array unitCount = Enum.GetValues(typeof(Units));
+            // This relies on the enum values running from 0 with no gaps.
+            if ((ix >= 0) && (ix < unitCount.Length)) return (Torvomex.Library.Pressure.Units)ix;
+            throw new ArgumentOutOfRangeException("Pressure", "Unit index " + (ix).ToString() + " is outside the set of pressure units.");
+        }
+
+        public static int GetUnitDefaultDP(Units u)
+        {
+            int i = (int)u;
+            int cnt = m_DefaultDP.Length;
+            int result = -1;
+            if ((i >= 0) && (i < cnt))
+            {
+                result = m_DefaultDP[i];
+            }
+            else
+            {
+                throw new ArgumentOutOfRangeException("Pressure", "Unit " + u.ToString() + " is outside the set of Pressure units.");
+            }
+            return result;
+        }
+        public static void SetUnitDefaultDP(Units u, int NumDPs)
+        {
+            int i = (int)u;
+            int cnt = m_DefaultDP.Length;
+            // Precision is checked before the unit, so a bad precision is reported even when the
+            // unit is also bad.
+            if ((NumDPs >= m_minPrecision) && (NumDPs <= m_maxPrecision))
+            {
+                if ((i >= 0) && (i < cnt))
+                {
+                    m_DefaultDP[i] = NumDPs;
+                }
+                else
+                {
+                    throw new ArgumentOutOfRangeException("Pressure", "Unit " + u.ToString() + " is outside the set of Pressure units.");
+                }
+            }
+            else
+            {
+                throw new ArgumentOutOfRangeException("Pressure", NumDPs.ToString() + " is an inappropriate precision for Unit " + u.ToString());
+            }
+            return;
+        }
+
+        public static int[] GetAllDefaultDP()
+        {
+            int[] a = new int[m_DefaultDP.Length];
+            Array.Copy(m_DefaultDP, a, m_DefaultDP.Length);
+            return a;
+        }
+        /// <summary>
+        /// The array length must equal the unit count, and -1 leaves that unit unchanged. Entries
+        /// before an out-of-range one are already stored when it throws.
+        /// </summary>
+        public static void SetAllDefaultDP(int[] NumDPs)
+        {
+            if (m_DefaultDP.Length == NumDPs.Length)
+            {
+                for (int i = 0; i < NumDPs.Length; i++)
+                {
+                    if (NumDPs[i] != -1)
+                    {
+                        if ((NumDPs[i] >= m_minPrecision) && (NumDPs[i] <= m_maxPrecision))
+                        {
+                            m_DefaultDP[i] = NumDPs[i];
+                        }
+                        else
+                        {
+                            throw new ArgumentOutOfRangeException("Pressure", "Decimal places " + NumDPs[i].ToString() + " is inappropriate for Unit index " + i.ToString());
+                        }
+                    }
+                }
+            }
+            else
+            {
+                throw new ArgumentOutOfRangeException("Pressure", " Incorrect number of values " + NumDPs.Length.ToString() + " for Unit set ");
+            }
+            return;
+        }
+    }
+}
