@@ -1,5 +1,4 @@
-using System; using Torvomex.DataVault;
-using Torvomex.CheckSupport;
+using System;
 
 namespace Torvomex.Library
 {

@@ -1,5 +1,4 @@
 using System;
-using Localise;
 
 namespace Torvomex.Library
 {
@@ -123,7 +122,7 @@ namespace Torvomex.Library
 		public override string ToString()
 		{
 			return m_value.ToString(Render.ToDecPlaces(m_DefaultDP[(int)m_units]))
-				+ " " + Localise.Localise.Translate(m_Title[(int)m_units]);
+				+ " " + Localise.Translate(m_Title[(int)m_units]);
 		}
 		public string ToStringRaw()
 		{
@@ -138,7 +137,7 @@ namespace Torvomex.Library
 		public string ToString(string format)
 		{
 			// The string is converted in the current localisation language.
-			return m_value.ToString(format) + " " + Localise.Localise.Translate(m_Title[(int)m_units]);
+			return m_value.ToString(format) + " " + Localise.Translate(m_Title[(int)m_units]);
 		}
 		/// <summary>
 		/// ToString, to the supplied number of decimal places.
@@ -149,7 +148,7 @@ namespace Torvomex.Library
 		public string ToString(int DecPlaces)
 		{
 			return m_value.ToString(Render.ToDecPlaces(DecPlaces)) 
-				+ " " + Localise.Localise.Translate(m_Title[(int)m_units]);
+				+ " " + Localise.Translate(m_Title[(int)m_units]);
 		}
 		public string ToStringAs(Units u)
 		{
@@ -285,7 +284,7 @@ namespace Torvomex.Library
 				string[] TransStrings = new string[Length];
 				for (int i = 0; i < Length; i++)
 				{
-					TransStrings[i] = Localise.Localise.Translate(m_Title[i]);
+					TransStrings[i] = Localise.Translate(m_Title[i]);
 				}
 				return TransStrings;
 			}
@@ -293,7 +292,7 @@ namespace Torvomex.Library
 		public static string UnitName(Units u)
 		{
 			// TRANS: this is a display-only situation
-			return Localise.Localise.Translate(m_Title[(int)u]);
+			return Localise.Translate(m_Title[(int)u]);
 		}
 		/// <summary>
 		/// Returns a straightforward translation of the enumerated name of the units.
@@ -338,13 +337,13 @@ namespace Torvomex.Library
 			for (i = 0; i < Length; i++)
 			{
 				// Look for the translated title
-				if (name == Localise.Localise.Translate(m_Title[i]))
+				if (name == Localise.Translate(m_Title[i]))
 				{ found = true; break; }
 				// Look for the 'magic string' with '@'
 				if (name == m_Title[i])
 				{ found = true; break; }
 				// Accept the EN version if there's a language mismatch
-				if (name == Localise.Localise.TranslateToDefault(m_Title[i]))
+				if (name == Localise.TranslateToDefault(m_Title[i]))
 				{ found = true; break; }
 			}
 			
@@ -727,7 +726,7 @@ namespace Torvomex.Library
 		public override string ToString()
 		{
 			return m_value.ToString(Render.ToDecPlaces(m_DefaultDP[(int)m_units]))
-				+ " " + Localise.Localise.Translate(m_Title[(int)m_units]);
+				+ " " + Localise.Translate(m_Title[(int)m_units]);
 		}
 		/// <summary>
 		/// Formats the double with its default formatting and names the plain enum member, without
@@ -746,7 +745,7 @@ namespace Torvomex.Library
 		public string ToString(string format)
 		{
 			// The string is converted in the current localisation language.
-			return m_value.ToString(format) + " " + Localise.Localise.Translate(m_Title[(int)m_units]);
+			return m_value.ToString(format) + " " + Localise.Translate(m_Title[(int)m_units]);
 		}
 		/// <summary>
 		/// ToString, to the supplied number of decimal places.
@@ -757,7 +756,7 @@ namespace Torvomex.Library
 		public string ToString(int DecPlaces)
 		{
 			return m_value.ToString(Render.ToDecPlaces(DecPlaces)) 
-				+ " " + Localise.Localise.Translate(m_Title[(int)m_units]);
+				+ " " + Localise.Translate(m_Title[(int)m_units]);
 		}
 		/// <summary>
 		/// Converts first, then formats with the target unit's own default. 1500 ohms as kiloohms
@@ -895,7 +894,7 @@ namespace Torvomex.Library
 				string[] TransStrings = new string[Length];
 				for (int i = 0; i < Length; i++)
 				{
-					TransStrings[i] = Localise.Localise.Translate(m_Title[i]);
+					TransStrings[i] = Localise.Translate(m_Title[i]);
 				}
 				return TransStrings;
 			}
@@ -903,7 +902,7 @@ namespace Torvomex.Library
 		public static string UnitName(Units u)
 		{
 			// TRANS: this is a display-only situation
-			return Localise.Localise.Translate(m_Title[(int)u]);
+			return Localise.Translate(m_Title[(int)u]);
 		}
 		/// <summary>
 		/// Returns a straightforward translation of the enumerated name of the units.
@@ -946,13 +945,13 @@ namespace Torvomex.Library
 			for (i = 0; i < Length; i++)
 			{
 				// Look for the translated title
-				if (name == Localise.Localise.Translate(m_Title[i]))
+				if (name == Localise.Translate(m_Title[i]))
 				{ found = true; break; }
 				// Look for the 'magic string' with '@'
 				if (name == m_Title[i])
 				{ found = true; break; }
 				// Accept the EN version if there's a language mismatch
-				if (name == Localise.Localise.TranslateToDefault(m_Title[i]))
+				if (name == Localise.TranslateToDefault(m_Title[i]))
 				{ found = true; break; }
 			}
 			
@@ -1191,7 +1190,7 @@ namespace Torvomex.Library
 		public override string ToString()
 		{
 			return m_value.ToString(Render.ToDecPlaces(m_DefaultDP[(int)m_units]))
-				+ " " + Localise.Localise.Translate(m_Title[(int)m_units]);
+				+ " " + Localise.Translate(m_Title[(int)m_units]);
 		}
 		public string ToStringRaw()
 		{
@@ -1206,7 +1205,7 @@ namespace Torvomex.Library
 		public string ToString(string format)
 		{
 			// The string is converted in the current localisation language.
-			return m_value.ToString(format) + " " + Localise.Localise.Translate(m_Title[(int)m_units]);
+			return m_value.ToString(format) + " " + Localise.Translate(m_Title[(int)m_units]);
 		}
 		/// <summary>
 		/// ToString, to the supplied number of decimal places.
@@ -1217,7 +1216,7 @@ namespace Torvomex.Library
 		public string ToString(int DecPlaces)
 		{
 			return m_value.ToString(Render.ToDecPlaces(DecPlaces)) 
-				+ " " + Localise.Localise.Translate(m_Title[(int)m_units]);
+				+ " " + Localise.Translate(m_Title[(int)m_units]);
 		}
 		/// <summary>
 		/// Formats with the target unit's own default. 1500 hertz as kilohertz is 1.5, shown to 3
@@ -1353,7 +1352,7 @@ namespace Torvomex.Library
 				string[] TransStrings = new string[Length];
 				for (int i = 0; i < Length; i++)
 				{
-					TransStrings[i] = Localise.Localise.Translate(m_Title[i]);
+					TransStrings[i] = Localise.Translate(m_Title[i]);
 				}
 				return TransStrings;
 			}
@@ -1361,7 +1360,7 @@ namespace Torvomex.Library
 		public static string UnitName(Units u)
 		{
 			// TRANS: this is a display-only situation
-			return Localise.Localise.Translate(m_Title[(int)u]);
+			return Localise.Translate(m_Title[(int)u]);
 		}
 		/// <summary>
 		/// Returns a straightforward translation of the enumerated name of the units.
@@ -1403,13 +1402,13 @@ namespace Torvomex.Library
 			for (i = 0; i < Length; i++)
 			{
 				// Look for the translated title
-				if (name == Localise.Localise.Translate(m_Title[i]))
+				if (name == Localise.Translate(m_Title[i]))
 				{ found = true; break; }
 				// Look for the 'magic string' with '@'
 				if (name == m_Title[i])
 				{ found = true; break; }
 				// Accept the EN version if there's a language mismatch
-				if (name == Localise.Localise.TranslateToDefault(m_Title[i]))
+				if (name == Localise.TranslateToDefault(m_Title[i]))
 				{ found = true; break; }
 			}
 			

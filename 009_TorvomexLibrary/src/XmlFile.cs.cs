@@ -3,7 +3,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml;
 using System.IO;
-using HSIdata;
 
 namespace Torvomex.Library
 {
@@ -346,9 +345,9 @@ namespace Torvomex.Library
                         Temperature temperature = new Temperature(siVal.Number, siVal.UnitName);
                         returnVal = (T)(Object)temperature;
                     }
-                    else if (typeof(T) == typeof(HSIdata.Time))
+                    else if (typeof(T) == typeof(Time))
                     {
-                        HSIdata.Time time = new HSIdata.Time(siVal.Number, siVal.UnitName);
+                        Time time = new Time(siVal.Number, siVal.UnitName);
                         returnVal = (T)(Object)time;
                     }
                     else if (typeof(T) == typeof(Voltage))
