@@ -26,14 +26,14 @@ namespace AllBenchEUI
         actType m_actType;          /*PIEZO/COIL*/
 
         //Supply parameters - piezo actuator
-        Torvomex.Library.Voltage m_PiezoMaxChargeVolts = new Torvomex.Library.Voltage(0.0, Torvomex.Library.Voltage.Units.uV);   /*Max trickle or full charge volts*/
-        Torvomex.Library.Current m_PiezoMaxChargeCurrent = new Torvomex.Library.Current(0.0, Torvomex.Library.Current.Units.uA);  /*Max current that will be used to reach m_PiezoMaxChargeVolts*/
-        Torvomex.Library.Time m_PiezoChargeTimeout = new Torvomex.Library.Time(0.0, Torvomex.Library.Time.Units.uS); /*Time-out for m_maxChargeVolts being reached*/
+        Torvomex.Library.Voltage m_PiezoMaxChargeVolts = new Torvomex.Library.Voltage(0.0, Torvomex.Library.Voltage.Units.microvolts);   /*Max trickle or full charge volts*/
+        Torvomex.Library.Current m_PiezoMaxChargeCurrent = new Torvomex.Library.Current(0.0, Torvomex.Library.Current.Units.microAmps);  /*Max current that will be used to reach m_PiezoMaxChargeVolts*/
+        Torvomex.Library.Time m_PiezoChargeTimeout = new Torvomex.Library.Time(0.0, Torvomex.Library.Time.Units.MicroSeconds); /*Time-out for m_maxChargeVolts being reached*/
 
         //Supply parameters - coil actuator
-        Torvomex.Library.Current m_CoilPeakCurrent = new Torvomex.Library.Current(0.0, Torvomex.Library.Current.Units.uA);    /*Max, Peak current*/
-        Torvomex.Library.Current m_CoilHoldCurrent = new Torvomex.Library.Current(0.0, Torvomex.Library.Current.Units.uA);     /*Hold current - applied at end of m_CoilPeakTime*/
-        Torvomex.Library.Time m_CoilPeakTime = new Torvomex.Library.Time(0.0, Torvomex.Library.Time.Units.uS);       /*Peak current duration prior to switching to m_CoilHoldCurrent*/
+        Torvomex.Library.Current m_CoilPeakCurrent = new Torvomex.Library.Current(0.0, Torvomex.Library.Current.Units.microAmps);    /*Max, Peak current*/
+        Torvomex.Library.Current m_CoilHoldCurrent = new Torvomex.Library.Current(0.0, Torvomex.Library.Current.Units.microAmps);     /*Hold current - applied at end of m_CoilPeakTime*/
+        Torvomex.Library.Time m_CoilPeakTime = new Torvomex.Library.Time(0.0, Torvomex.Library.Time.Units.MicroSeconds);       /*Peak current duration prior to switching to m_CoilHoldCurrent*/
 
         /*Public access only to Get functions in this class*/
         public bool enabled
@@ -213,11 +213,11 @@ namespace AllBenchEUI
                         // setup the Time out values
                         Torvomex.Library.Time Temp1 = new Torvomex.Library.Time();
                         // Example: 2.0 with Units.s gives a two second comms timeout.
-                        Temp1.SetValueTo(_commsDataTOut, Torvomex.Library.Time.Units.s);
+                        Temp1.SetValueTo(_commsDataTOut, Torvomex.Library.Time.Units.Seconds);
                         m_acb.Board.CommsTimeOut = Temp1;
 
                         // setup the Time out values
-                        Temp1.SetValueTo(_commsWatchDog, Torvomex.Library.Time.Units.s);
+                        Temp1.SetValueTo(_commsWatchDog, Torvomex.Library.Time.Units.Seconds);
                         // The same Time object is set to the watchdog value after being assigned
                         // as CommsTimeOut.
                         m_acb.Board.CommsWatchDogTimeOut = Temp1;
@@ -531,7 +531,7 @@ namespace AllBenchEUI
             if (m_acb.Actuator_1.WidthLimit.InRange(tm) == false)
             {
                 // NOTE: Values passed are always uS. Always!!!
-                tm.SetValueTo(0.0, Torvomex.Library.Time.Units.uS);
+                tm.SetValueTo(0.0, Torvomex.Library.Time.Units.MicroSeconds);
             }
 
             // The width may already have been forced to zero above before it is written here.

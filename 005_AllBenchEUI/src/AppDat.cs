@@ -2,7 +2,6 @@
 
 using System;
 using System.Globalization;
-using HControlCCL;
 using Torvomex.Library;
 using System.Threading;
 using System.IO;
@@ -356,7 +355,7 @@ namespace AllBenchEUI
       // span of many years, so the first tick drives the load straight to a clamp.
       double deltaSampleTime = m_SampleTime - m_PrevSampleTime;
       double heatImpact = 0.0;
-      double rpm = COMs.ACB.Drive.SpeedFeedBack.GetValueAs(Speed.Units.Pulses_Per_Minute);
+      double rpm = COMs.ACB.Drive.SpeedFeedBack.GetValueAs(Speed.Units.rpm);
       double injectionTime_S = COMs.ACB.Actuator_1.Width.GetValueAs(Time.Units.Seconds);
       bool bInjectionEnable = COMs.ACB.Injector.Enable;
 
@@ -498,7 +497,7 @@ namespace AllBenchEUI
         {
             // The Piezo flag selects the actuator type. Both the piezo and the solenoid limits are
             // still passed, whichever type is chosen.
-            ActuatorInfo.actType ActType = m_injInfo[i].Piezo ? ActuatorInfo.actType.Piezo : ActuatorInfo.actType.Solenoid;
+            ActuatorInfo.actType ActType = m_injInfo[i].Piezo ? ActuatorInfo.actType.Piezo : ActuatorInfo.actType.Coil;
 
           m_ActuatorSettings[i] = new ActuatorInfo(
             m_injInfo[i].ActEnabled,                // Act1_Enabled
@@ -532,12 +531,12 @@ namespace AllBenchEUI
         TestDataTypes.TPlanStep m_CurrTStep = m_tplanStep[AppDat.CurrStep];
 
         // driveSpeed as Torvomex EventRate (RPM)
-        double driveSpeed = m_CurrTStep.DriveSpeedDMD.GetValueAs(Speed.Units.Pulses_Per_Minute);
-        EventRate driveSpeedSet = new EventRate(driveSpeed, EventRate.Units.RPM);
+        double driveSpeed = m_CurrTStep.DriveSpeedDMD.GetValueAs(Speed.Units.rpm);
+        EventRate driveSpeedSet = new EventRate(driveSpeed, EventRate.Units.ipm);
 
         // TimingOffset (in degrees as a Torvomex.RotationalDelta) 
-        double TimingOffsetInDegrees = m_injInfo[0].CamOff.GetValueAs(Angle.Units.Degrees);
-        RotationalDelta camOffset = new RotationalDelta(TimingOffsetInDegrees, driveSpeed, RotationalDelta.Units.Degrees);
+        double TimingOffsetInDegrees = m_injInfo[0].CamOff.GetValueAs(Angle.Units.degrees);
+        RotationalDelta camOffset = new RotationalDelta(TimingOffsetInDegrees, driveSpeed, RotationalDelta.Units.degrees);
 
         // Retrieving the clock pulses from the Rotational Delta
         double TimingOffsetInClockPulses = camOffset.GetValueAs(RotationalDelta.Units.ClockPulses, driveSpeed);

@@ -56,8 +56,8 @@ namespace AllBenchEUI
         /// </summary>
         void Page_EnabledChanged(Object sender, EventArgs e)
         {
-            string parent = FromParent;
-            string child = FromChild;
+            bool parent = FromParent;
+            bool child = FromChild;
 
             if (Enabled == true)
             {

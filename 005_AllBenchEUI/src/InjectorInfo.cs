@@ -277,11 +277,11 @@ namespace AllBenchEUI
                     }
 
                     // Validate Piezo charge time-out
-                    double dVal = PiezoCharPhaseTimeOut.GetValueAs(Time.Units.ms);
+                    double dVal = PiezoCharPhaseTimeOut.GetValueAs(Time.Units.Milliseconds);
 
                     if (dVal < MinPiezoCharGatePhase)
                     {   // error - minimum time-out is 100ms
-                        PiezoCharPhaseTimeOut = new Time(MinPiezoCharGatePhase, Time.Units.ms);
+                        PiezoCharPhaseTimeOut = new Time(MinPiezoCharGatePhase, Time.Units.Milliseconds);
                     }
                 }
                 else

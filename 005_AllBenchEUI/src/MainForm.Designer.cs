@@ -102,7 +102,7 @@ namespace AllBenchEUI
             // 
             this.picDortalixLogo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.picDortalixLogo.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.picDortalixLogo.Image = global::AllBenchEUI.Properties.Resources.dortalix_sharp;
+            this.picDortalixLogo.Image = global::AllBenchEUI.Properties.Resources.magmah_sharp;
             this.picDortalixLogo.InitialImage = null;
             this.picDortalixLogo.Location = new System.Drawing.Point(1024, -11);
             this.picDortalixLogo.Name = "picDortalixLogo";

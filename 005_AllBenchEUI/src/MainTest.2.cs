@@ -37,25 +37,25 @@ namespace AllBenchEUI
                     
                     value = g_row.Cells[2].Value;				// converted to rpm
                     if (value != null && double.TryParse(value.ToString(), out d))
-                        tstep.DriveSpeedDMD = new Speed(d, Speed.Units.RPM);
+                        tstep.DriveSpeedDMD = new Speed(d, Speed.Units.rpm);
 
                     value = g_row.Cells[3].Value;			// converted to μsec
                     if (value != null && double.TryParse(value.ToString(), out d))
-                        tstep.Act1PulseWdtDMD = new Time(d, Time.Units.uSEC);
+                        tstep.Act1PulseWdtDMD = new Time(d, Time.Units.MicroSeconds);
 
                     value = g_row.Cells[4].Value;			// converted to μsec
                     if (value != null && double.TryParse(value.ToString(), out d))
-                        tstep.Act2PulseWdtDMD = new Time(d, Time.Units.uSEC);
+                        tstep.Act2PulseWdtDMD = new Time(d, Time.Units.MicroSeconds);
 
                     value = g_row.Cells[5].Value;			// converted to μsec
                     if (value != null && double.TryParse(value.ToString(), out d))
-                        tstep.PulseDelayDMD = new Time(d, Time.Units.uSEC);
+                        tstep.PulseDelayDMD = new Time(d, Time.Units.MicroSeconds);
 
                     // Column 6 is a visual gap and is never read, so the feedback columns start at
                     // 7.
                     value = g_row.Cells[7].Value;			// converted to rpm
                     if (value != null && double.TryParse(value.ToString(), out d))
-                        tstep.DriveSpeedDAQ = new Speed(d, Speed.Units.RPM);
+                        tstep.DriveSpeedDAQ = new Speed(d, Speed.Units.rpm);
 
                     // Resistances come from the resistance displays, not from the grid. Actuator 2
                     // is read only when the second actuator is enabled, so with one actuator the
@@ -66,19 +66,19 @@ namespace AllBenchEUI
 
                     value = g_row.Cells[8].Value;		// converted to μsec
                     if (value != null && double.TryParse(value.ToString(), out d))
-                        tstep.P2ResponseTimeDAQ = new Time(d, Time.Units.uSEC);
+                        tstep.P2ResponseTimeDAQ = new Time(d, Time.Units.MicroSeconds);
 
                     value = g_row.Cells[9].Value;			// unitless
                     if (value != null && double.TryParse(value.ToString(), out d))
-                        tstep.InjShotCountDAQ = new Natural(d, Natural.Units.COUNT);
+                        tstep.InjShotCountDAQ = new Natural(d, Natural.Units.count);
 
                     value = g_row.Cells[10].Value;		// converted to mm3/inj cycle
                     if (value != null && double.TryParse(value.ToString(), out d))
-                        tstep.InjQuantityDAQ = new Delivery(d, 0, Delivery.Units.MM3_INJECTION);
+                        tstep.InjQuantityDAQ = new Delivery(d, 0, Delivery.Units.mm3perst);
 
                     value = g_row.Cells[11].Value;	// converted to mm3
                     if (value != null && double.TryParse(value.ToString(), out d))
-                        tstep.CalInjQuantityDAQ = new Delivery(d, 0, Delivery.Units.MM3);
+                        tstep.CalInjQuantityDAQ = new Delivery(d, 0, Delivery.Units.mm3perst);
                     // The step number is set from the current step, not from index. This is
                     // correct only when index equals m_CurrStep, as in UpdateDAQImageFeedback.
                     tstep.StepNum = m_CurrStep;
@@ -121,22 +121,22 @@ namespace AllBenchEUI
                 // Demand cells come from the middle row. A field is updated only when its cell
                 // parses, so a blank cell keeps the plan's earlier demand.
                 if (value != null && double.TryParse(value.ToString(), out d))
-                    tpStep.DriveSpeedDMD = new Speed(d, Speed.Units.RPM);
+                    tpStep.DriveSpeedDMD = new Speed(d, Speed.Units.rpm);
 
                 //Actuator 1 Pulse Width DMD
                 value = g_row.Cells[3].Value;			// in μsec
                 if (value != null && double.TryParse(value.ToString(), out d))
-                    tpStep.Act1PulseWdtDMD = new Time(d, Time.Units.uSEC);
+                    tpStep.Act1PulseWdtDMD = new Time(d, Time.Units.MicroSeconds);
 
                 //Actuator 2 Pulse Width DMD
                 value = g_row.Cells[4].Value;			// in μsec
                 if (value != null && double.TryParse(value.ToString(), out d))
-                    tpStep.Act2PulseWdtDMD = new Time(d, Time.Units.uSEC);
+                    tpStep.Act2PulseWdtDMD = new Time(d, Time.Units.MicroSeconds);
 
                 //Pulses Delay
                 value = g_row.Cells[5].Value;			// in μsec
                 if (value != null && double.TryParse(value.ToString(), out d))
-                    tpStep.PulseDelayDMD = new Time(d, Time.Units.uSEC);
+                    tpStep.PulseDelayDMD = new Time(d, Time.Units.MicroSeconds);
 
                 //DriveSpeedDAQ - in rpm
                 {
@@ -149,8 +149,8 @@ namespace AllBenchEUI
                     // Limits are replaced only when both the maximum and the minimum parse. One
                     // blank cell keeps the old pair, so a half-edited range is never stored.
                     if (double.TryParse(sValMax, out upper) && double.TryParse(sValMin, out lower))
-                        tpStep.DriveSpeedDAQLimits = new SIBounds<Speed>(new Speed(upper, Speed.Units.RPM),
-                                                                         new Speed(lower, Speed.Units.RPM)
+                        tpStep.DriveSpeedDAQLimits = new SIBounds<Speed>(new Speed(upper, Speed.Units.rpm),
+                                                                         new Speed(lower, Speed.Units.rpm)
 																		);
 				}
 
@@ -163,8 +163,8 @@ namespace AllBenchEUI
                     value = gmin_row.Cells[8].Value;
                     string sValMin = (value != null ? value.ToString() : string.Empty);
                     if (double.TryParse(sValMax, out upper) && double.TryParse(sValMin, out lower))
-                        tpStep.P2ResponseTimeDAQLimits = new SIBounds<Time>(new Time(upper, Time.Units.uSEC),
-                                                                            new Time(lower, Time.Units.uSEC)
+                        tpStep.P2ResponseTimeDAQLimits = new SIBounds<Time>(new Time(upper, Time.Units.MicroSeconds),
+                                                                            new Time(lower, Time.Units.MicroSeconds)
                                                                            );
                 }
 
@@ -177,8 +177,8 @@ namespace AllBenchEUI
                     value = gmin_row.Cells[9].Value;
                     string sValMin = (value != null ? value.ToString() : string.Empty);
                     if (double.TryParse(sValMax, out upper) && double.TryParse(sValMin, out lower))
-                        tpStep.InjShotCountDAQLimits = new SIBounds<Natural>(new Natural(upper, Natural.Units.COUNT),
-                                                                             new Natural(lower, Natural.Units.COUNT)
+                        tpStep.InjShotCountDAQLimits = new SIBounds<Natural>(new Natural(upper, Natural.Units.count),
+                                                                             new Natural(lower, Natural.Units.count)
                                                                             );
                 }
 
@@ -191,8 +191,8 @@ namespace AllBenchEUI
                     value = gmin_row.Cells[10].Value;
                     string sValMin = (value != null ? value.ToString() : string.Empty);
                     if (double.TryParse(sValMax, out upper) && double.TryParse(sValMin, out lower))
-                        tpStep.InjQuantityDAQLimits = new SIBounds<Delivery>(new Delivery(upper, 30, Delivery.Units.MM3_INJECTION),
-                                                                                                        new Delivery(lower, 30, Delivery.Units.MM3_INJECTION)
+                        tpStep.InjQuantityDAQLimits = new SIBounds<Delivery>(new Delivery(upper, 30, Delivery.Units.mm3perst),
+                                                                                                        new Delivery(lower, 30, Delivery.Units.mm3perst)
                                                                                             );
                 }
 
@@ -205,8 +205,8 @@ namespace AllBenchEUI
                     value = gmin_row.Cells[11].Value;
                     string sValMin = (value != null ? value.ToString() : string.Empty);
                     if (double.TryParse(sValMax, out upper) && double.TryParse(sValMin, out lower))
-                        tpStep.CalInjQuantityDAQLimits = new SIBounds<Delivery>(new Delivery(upper, 30, Delivery.Units.MM3),
-                                                                                                         new Delivery(lower, 30, Delivery.Units.MM3)
+                        tpStep.CalInjQuantityDAQLimits = new SIBounds<Delivery>(new Delivery(upper, 30, Delivery.Units.mm3perst),
+                                                                                                         new Delivery(lower, 30, Delivery.Units.mm3perst)
                                                                                                         );
                 }
 
@@ -244,8 +244,8 @@ namespace AllBenchEUI
                 if (double.TryParse(this.dspResistMax1.Text, out vmax) && 
 					double.TryParse(this.dspResistMin1.Text, out v))
                 {   //Injector 1 Actuator 1 Resistance 
-                    tmpstep.Act1ResistDAQLimits = new SIBounds<Resistance>(new Resistance(vmax, Resistance.Units.OHM),
-                                                                           new Resistance(v,    Resistance.Units.OHM)
+                    tmpstep.Act1ResistDAQLimits = new SIBounds<Resistance>(new Resistance(vmax, Resistance.Units.ohms),
+                                                                           new Resistance(v,    Resistance.Units.ohms)
                                                                         );
                     dspResist1.ResistanceLimits = tmpstep.Act1ResistDAQLimits;
 					success = true;
@@ -256,8 +256,8 @@ namespace AllBenchEUI
                     double.TryParse(this.dspResistMax2.Text, out vmax) && 
 					double.TryParse(this.dspResistMin2.Text, out v))
                 {   //Injector 1 Actuator 2 Resistance 
-                    tmpstep.Act2ResistDAQLimits = new SIBounds<Resistance>(new Resistance(vmax, Resistance.Units.OHM),
-                                                                           new Resistance(v,    Resistance.Units.OHM)
+                    tmpstep.Act2ResistDAQLimits = new SIBounds<Resistance>(new Resistance(vmax, Resistance.Units.ohms),
+                                                                           new Resistance(v,    Resistance.Units.ohms)
                                                                         );
                    dspResist2.ResistanceLimits = tmpstep.Act2ResistDAQLimits;                    
                    success = true;
@@ -295,7 +295,7 @@ namespace AllBenchEUI
             // This value is the demanded speed and is used only for the limit rows; line 306
             // reassigns it to the measured speed before the measured quantities are converted. The
             // two conversions therefore use different speeds on purpose, so keep this order.
-            double daqcc = TPStep.DriveSpeedDMD.GetValueAs(Speed.Units.RPM);
+            double daqcc = TPStep.DriveSpeedDMD.GetValueAs(Speed.Units.rpm);
             double fval;
             TPlanStep   tpstep;
 
@@ -303,20 +303,20 @@ namespace AllBenchEUI
             {
                 g_row.Cells[1].Value = g_trow.Cells[1].Value = TPStep.StepName;
 
-                g_row.Cells[2].Value = g_trow.Cells[2].Value = TPStep.DriveSpeedDMD.GetValueAs(Speed.Units.RPM).ToString("F0");
+                g_row.Cells[2].Value = g_trow.Cells[2].Value = TPStep.DriveSpeedDMD.GetValueAs(Speed.Units.rpm).ToString("F0");
 
-                g_row.Cells[3].Value = g_trow.Cells[3].Value = TPStep.Act1PulseWdtDMD.GetValueAs(Time.Units.uSEC).ToString("F0");
+                g_row.Cells[3].Value = g_trow.Cells[3].Value = TPStep.Act1PulseWdtDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0");
                 // With one actuator, columns 4 and 5 are left as they are; SelectEditCells blanks
                 // them.
                 if (ini2.ActEnabled)
                 {
-                    g_row.Cells[4].Value = g_trow.Cells[4].Value = TPStep.Act2PulseWdtDMD.GetValueAs(Time.Units.uSEC).ToString("F0");
-                    g_row.Cells[5].Value = g_trow.Cells[5].Value = TPStep.PulseDelayDMD.GetValueAs(Time.Units.uSEC).ToString("F0");
+                    g_row.Cells[4].Value = g_trow.Cells[4].Value = TPStep.Act2PulseWdtDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0");
+                    g_row.Cells[5].Value = g_trow.Cells[5].Value = TPStep.PulseDelayDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0");
                 }
 
-                fval = TPStep.DriveSpeedDAQLimits.Upper.GetValueAs(Speed.Units.RPM);
+                fval = TPStep.DriveSpeedDAQLimits.Upper.GetValueAs(Speed.Units.rpm);
                 dmax = fval;
-                fval = TPStep.DriveSpeedDAQLimits.Lower.GetValueAs(Speed.Units.RPM);
+                fval = TPStep.DriveSpeedDAQLimits.Lower.GetValueAs(Speed.Units.rpm);
                 dmin = fval;
                 gmax_row.Cells[7].Value         = dmax.ToString("F0");
                 g2_row.Cells[7].Value           = dmin.ToString("F0");
@@ -324,45 +324,45 @@ namespace AllBenchEUI
 				dspSpeedFB.HighLimit = dmax;
 				dspSpeedFB.LowLimit  = dmin;
 
-                gmax_row.Cells[8].Value   = TPStep.P2ResponseTimeDAQLimits.Upper.GetValueAs(Time.Units.uSEC).ToString("F0");
-                g2_row.Cells[8].Value     = TPStep.P2ResponseTimeDAQLimits.Lower.GetValueAs(Time.Units.uSEC).ToString("F0");
+                gmax_row.Cells[8].Value   = TPStep.P2ResponseTimeDAQLimits.Upper.GetValueAs(Time.Units.MicroSeconds).ToString("F0");
+                g2_row.Cells[8].Value     = TPStep.P2ResponseTimeDAQLimits.Lower.GetValueAs(Time.Units.MicroSeconds).ToString("F0");
 
-                fval = TPStep.InjShotCountDAQLimits.Upper.GetValueAs(Natural.Units.COUNT);
+                fval = TPStep.InjShotCountDAQLimits.Upper.GetValueAs(Natural.Units.count);
                 gmax_row.Cells[9].Value       = fval.ToString("F0");
-                fval = TPStep.InjShotCountDAQLimits.Lower.GetValueAs(Natural.Units.COUNT);
+                fval = TPStep.InjShotCountDAQLimits.Lower.GetValueAs(Natural.Units.count);
                 g2_row.Cells[9].Value         = fval.ToString("F0");
 
                 // Delivery quantities are converted with a speed, because a per-injection figure
                 // and a total in mm3 relate through the running speed.
-                fval = TPStep.InjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.MM3_INJECTION, daqcc);
+                fval = TPStep.InjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.mm3perst, daqcc);
                 gmax_row.Cells[10].Value   = fval.ToString("F2");
-                fval = TPStep.InjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.MM3_INJECTION, daqcc);
+                fval = TPStep.InjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.mm3perst, daqcc);
                 g2_row.Cells[10].Value     = fval.ToString("F2");
 
-                fval = TPStep.CalInjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.MM3, daqcc);
+                fval = TPStep.CalInjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.mm3perst, daqcc);
                 gmax_row.Cells[11].Value= fval.ToString("F1");
-                fval = TPStep.CalInjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.MM3, daqcc);
+                fval = TPStep.CalInjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.mm3perst, daqcc);
                 g2_row.Cells[11].Value  = fval.ToString("F1");
 
-                g_row.Cells[7].Value				= tstepDAQ.DriveSpeedDAQ.GetValueAs(Speed.Units.RPM).ToString("F0");
-                g_row.Cells[8].Value        = tstepDAQ.P2ResponseTimeDAQ.GetValueAs(Time.Units.uSEC).ToString("F0");
-                g_row.Cells[9].Value            = tstepDAQ.InjShotCountDAQ.GetValueAs(Natural.Units.COUNT).ToString("F0");
+                g_row.Cells[7].Value				= tstepDAQ.DriveSpeedDAQ.GetValueAs(Speed.Units.rpm).ToString("F0");
+                g_row.Cells[8].Value        = tstepDAQ.P2ResponseTimeDAQ.GetValueAs(Time.Units.MicroSeconds).ToString("F0");
+                g_row.Cells[9].Value            = tstepDAQ.InjShotCountDAQ.GetValueAs(Natural.Units.count).ToString("F0");
 				// The measured quantity cells are converted at the measured speed, not the
 				// demanded one, so the actual-row figures match what the drive really ran at.
-				daqcc = tstepDAQ.DriveSpeedDAQ.GetValueAs(Speed.Units.RPM);
-                g_row.Cells[10].Value        = tstepDAQ.InjQuantityDAQ.GetValueAs(Delivery.Units.MM3_INJECTION,daqcc).ToString("F2");
-                g_row.Cells[11].Value     = tstepDAQ.CalInjQuantityDAQ.GetValueAs(Delivery.Units.MM3,daqcc).ToString("F1");
+				daqcc = tstepDAQ.DriveSpeedDAQ.GetValueAs(Speed.Units.rpm);
+                g_row.Cells[10].Value        = tstepDAQ.InjQuantityDAQ.GetValueAs(Delivery.Units.mm3perst,daqcc).ToString("F2");
+                g_row.Cells[11].Value     = tstepDAQ.CalInjQuantityDAQ.GetValueAs(Delivery.Units.mm3perst,daqcc).ToString("F1");
 
                 //Resist 1
                 tpstep = AppDat.GetTPlanStep(0);
-                dspResistMin1.Text = tpstep.Act1ResistDAQLimits.Lower.GetValueAs(Resistance.Units.OHM).ToString("F2");
-                dspResistMax1.Text = tpstep.Act1ResistDAQLimits.Upper.GetValueAs(Resistance.Units.OHM).ToString("F2");
+                dspResistMin1.Text = tpstep.Act1ResistDAQLimits.Lower.GetValueAs(Resistance.Units.ohms).ToString("F2");
+                dspResistMax1.Text = tpstep.Act1ResistDAQLimits.Upper.GetValueAs(Resistance.Units.ohms).ToString("F2");
 
                 //Resist 2
                 if (ini2.ActEnabled)
                 {
-                    dspResistMin2.Text = tpstep.Act2ResistDAQLimits.Lower.GetValueAs(Resistance.Units.OHM).ToString("F2");
-                    dspResistMax2.Text = tpstep.Act2ResistDAQLimits.Upper.GetValueAs(Resistance.Units.OHM).ToString("F2");
+                    dspResistMin2.Text = tpstep.Act2ResistDAQLimits.Lower.GetValueAs(Resistance.Units.ohms).ToString("F2");
+                    dspResistMax2.Text = tpstep.Act2ResistDAQLimits.Upper.GetValueAs(Resistance.Units.ohms).ToString("F2");
                 }
             }
             catch (Exception e)
@@ -412,7 +412,7 @@ namespace AllBenchEUI
             tsDAQ.Act1ResistDAQ = m_LockedResistanceValue1;
             tsDAQ.Act2ResistDAQ = m_LockedResistanceValue2;
             tsDAQ.P1ResponseTimeDAQ = acb.Injector.Response[0];
-			double dValue = acb.Injector.Response[1].GetValueAs(Time.Units.uSEC);
+			double dValue = acb.Injector.Response[1].GetValueAs(Time.Units.MicroSeconds);
             pstep = AppDat.GetTStepDAQ(m_CurrStep);
             // The stored response time is kept by default. A new rolling average replaces it only
             // when the reading passes the mask check, so rejected readings never reach the grid or
@@ -421,12 +421,12 @@ namespace AllBenchEUI
             if (CheckResponseTimeMask(dValue))
             {
 				dValue = m_StdDev.RollingAvgValue;
-                tsDAQ.P2ResponseTimeDAQ = new Time(dValue, Time.Units.uSEC);
+                tsDAQ.P2ResponseTimeDAQ = new Time(dValue, Time.Units.MicroSeconds);
 
                 if (m_logInfo != null)
                     m_logInfo.WriteToLogFile(dValue.ToString() + ",");
             }
-            tsDAQ.InjCycleDAQ = new Natural(acb.Injector.CycleCount, Natural.Units.COUNT);
+            tsDAQ.InjCycleDAQ = new Natural(acb.Injector.CycleCount, Natural.Units.count);
 
             //Update image for current test if pressed.
             if (StepStage == StageStepDefn.UserEntry)
@@ -508,10 +508,10 @@ namespace AllBenchEUI
                valid = IsValidStep(i); 
                r.Cells[0].Value = m_BlankImage;
                r.Cells[1].Value = (valid ? step.StepName                        : "");
-               r.Cells[2].Value = (valid ? step.DriveSpeedDMD.GetValueAs(Speed.Units.RPM).ToString("F0")            : "");
-               r.Cells[3].Value = (valid ? step.Act1PulseWdtDMD.GetValueAs(Time.Units.uSEC).ToString("F0")   : "");
-               r.Cells[4].Value = (valid ? step.Act2PulseWdtDMD.GetValueAs(Time.Units.uSEC).ToString("F0")   : "");
-               r.Cells[5].Value = (valid? step.PulseDelayDMD.GetValueAs(Time.Units.uSEC).ToString("F0")     : "");
+               r.Cells[2].Value = (valid ? step.DriveSpeedDMD.GetValueAs(Speed.Units.rpm).ToString("F0")            : "");
+               r.Cells[3].Value = (valid ? step.Act1PulseWdtDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0")   : "");
+               r.Cells[4].Value = (valid ? step.Act2PulseWdtDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0")   : "");
+               r.Cells[5].Value = (valid? step.PulseDelayDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0")     : "");
                for (j = 7; j < 12; j++)
                    r.Cells[j].Value = "";
                // calculate speed limits for each step

@@ -4,9 +4,6 @@ using System.Drawing;
 using System.IO;
 
 using Torvomex.Library;
-using TorvomexDevio;
-using ProgInfo;
-using Statistics;
 
 
 namespace AllBenchEUI
@@ -91,8 +88,8 @@ namespace AllBenchEUI
                 }
             }
 
-            lower = stepPLN.P2ResponseTimeDAQLimits.Lower.GetValueAs(Time.Units.us);
-            upper = stepPLN.P2ResponseTimeDAQLimits.Upper.GetValueAs(Time.Units.us);
+            lower = stepPLN.P2ResponseTimeDAQLimits.Lower.GetValueAs(Time.Units.MicroSeconds);
+            upper = stepPLN.P2ResponseTimeDAQLimits.Upper.GetValueAs(Time.Units.MicroSeconds);
             bI = (lower == 0.0 && upper == 0.0) || stepPLN.P2ResponseTimeDAQLimits.InRange(stepDAQ.P2ResponseTimeDAQ);
             dataGridView1_row2.Cells[COL_P2ResponseTime].Style.ForeColor = bI ? Color.Green : Color.Red;
             if (bUpdateStatus)
@@ -101,8 +98,8 @@ namespace AllBenchEUI
                 if (stepDAQ.P2ResponseTimeDAQStatus == COLOR_RED) bOk = false;
             }
 
-            lower = stepPLN.InjShotCountDAQLimits.Lower.GetValueAs(Natural.Units.Nat);
-            upper = stepPLN.InjShotCountDAQLimits.Upper.GetValueAs(Natural.Units.Nat);
+            lower = stepPLN.InjShotCountDAQLimits.Lower.GetValueAs(Natural.Units.count);
+            upper = stepPLN.InjShotCountDAQLimits.Upper.GetValueAs(Natural.Units.count);
             bI = (lower == 0.0 && upper == 0.0) || stepPLN.InjShotCountDAQLimits.InRange(stepDAQ.InjShotCountDAQ);
             dataGridView1_row2.Cells[COL_InjShotCountDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
             if (bUpdateStatus)
@@ -113,8 +110,8 @@ namespace AllBenchEUI
 
             // Delivery per stroke is converted at the measured drive speed, so the same limits
             // give different numbers at different speeds.
-            lower = stepPLN.InjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.mm3perstk, injCylSVal);
-            upper = stepPLN.InjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.mm3perstk, injCylSVal);
+            lower = stepPLN.InjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.mm3perst, injCylSVal);
+            upper = stepPLN.InjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.mm3perst, injCylSVal);
             bI = (lower == 0 && upper == 0) || stepPLN.InjQuantityDAQLimits.InRange(stepDAQ.InjQuantityDAQ);
             // This cell is indexed by m_MaxSteps rather than a named column constant, so changing
             // the step count moves the cell that is coloured here.
@@ -125,8 +122,8 @@ namespace AllBenchEUI
                 if (stepDAQ.InjQuantityDAQStatus == COLOR_RED) bOk = false;
             }
 
-            lower = stepPLN.CalInjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.mm3, injCylSVal);
-            upper = stepPLN.CalInjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.mm3, injCylSVal);
+            lower = stepPLN.CalInjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.mm3perst, injCylSVal);
+            upper = stepPLN.CalInjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.mm3perst, injCylSVal);
             bI = (lower == 0.0 && upper == 0.0) || stepPLN.CalInjQuantityDAQLimits.InRange(stepDAQ.CalInjQuantityDAQ);
             dataGridView1_row2.Cells[COL_CalInjQuantityDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
             if (bUpdateStatus)
@@ -464,30 +461,30 @@ namespace AllBenchEUI
                 // Calculate limits
                 plStep.DriveSpeedDAQLimits = CalculateSpeedLimits(plStep.DriveSpeedDMD);
 
-                double daqP2time = daqStep.P2ResponseTimeDAQ.GetValueAs(Time.Units.us);
+                double daqP2time = daqStep.P2ResponseTimeDAQ.GetValueAs(Time.Units.MicroSeconds);
                 CalcTolerance(out lower, out upper, daqP2time);
                 plStep.P2ResponseTimeDAQLimits =
                     new SIBounds<Time>(
-                        new Time(lower, Time.Units.us),
-                        new Time(upper, Time.Units.us));
+                        new Time(lower, Time.Units.MicroSeconds),
+                        new Time(upper, Time.Units.MicroSeconds));
 
                 double daqSpeed = daqStep.DriveSpeedDAQ.GetValueAs(Speed.Units.rpm);
-                daqInjQ = daqStep.InjQuantityDAQ.GetValueAs(Delivery.Units.mm3perstk, daqSpeed);
+                daqInjQ = daqStep.InjQuantityDAQ.GetValueAs(Delivery.Units.mm3perst, daqSpeed);
                 // Each limit is derived from this step's own measured value, so a step that has
                 // not run yields bounds from whatever the cleared readback holds.
                 CalcTolerance(out lower, out upper, daqInjQ);
                 plStep.InjQuantityDAQLimits =
                     new SIBounds<Delivery>(
-                        new Delivery(lower, daqSpeed, Delivery.Units.mm3perstk),
-                        new Delivery(upper, daqSpeed, Delivery.Units.mm3perstk));
+                        new Delivery(lower, daqSpeed, Delivery.Units.mm3perst),
+                        new Delivery(upper, daqSpeed, Delivery.Units.mm3perst));
 
                 daqSpeed = daqStep.DriveSpeedDAQ.GetValueAs(Speed.Units.rpm);
-                daqInjQ = daqStep.CalInjQuantityDAQ.GetValueAs(Delivery.Units.mm3, daqSpeed);
+                daqInjQ = daqStep.CalInjQuantityDAQ.GetValueAs(Delivery.Units.mm3perst, daqSpeed);
                 CalcTolerance(out lower, out upper, daqInjQ);
                 plStep.CalInjQuantityDAQLimits =
                     new SIBounds<Delivery>(
-                        new Delivery(lower, daqSpeed, Delivery.Units.mm3),
-                        new Delivery(upper, daqSpeed, Delivery.Units.mm3));
+                        new Delivery(lower, daqSpeed, Delivery.Units.mm3perst),
+                        new Delivery(upper, daqSpeed, Delivery.Units.mm3perst));
 
             }
             // Update grids
@@ -547,26 +544,26 @@ namespace AllBenchEUI
                 // note that all these values should have already been checked and within
                 // their respective limits!
                 double driveSpeedRPM = step.DriveSpeedDMD.GetValueAs(Speed.Units.rpm);
-                double inj1PulseWtus = step.Act1PulseWdtDMD.GetValueAs(Time.Units.us);
-                double inj2PulseWtus = step.Act2PulseWdtDMD.GetValueAs(Time.Units.us);
-                double solDelayus = step.PulseDelayDMD.GetValueAs(Time.Units.us);
+                double inj1PulseWtus = step.Act1PulseWdtDMD.GetValueAs(Time.Units.MicroSeconds);
+                double inj2PulseWtus = step.Act2PulseWdtDMD.GetValueAs(Time.Units.MicroSeconds);
+                double solDelayus = step.PulseDelayDMD.GetValueAs(Time.Units.MicroSeconds);
 
                 // At zero demand speed no angle can be turned into a time, so no overload is
                 // reported.
                 if (driveSpeedRPM > 0.0)
                 {
                     angle1 = injectorInf1.MaxPulseAngle.GetValueAs(Angle.Units.degrees);
-                    RotationalDelta maxPulseWtAngle1 = new RotationalDelta(angle1, driveSpeedRPM, RotationalDelta.Units.deg);
+                    RotationalDelta maxPulseWtAngle1 = new RotationalDelta(angle1, driveSpeedRPM, RotationalDelta.Units.degrees);
                     angle2 = injectorInf2.MinOverlapAngle.GetValueAs(Angle.Units.degrees);
-                    RotationalDelta maxPulseWtAngle2 = new RotationalDelta(angle2, driveSpeedRPM, RotationalDelta.Units.deg);
+                    RotationalDelta maxPulseWtAngle2 = new RotationalDelta(angle2, driveSpeedRPM, RotationalDelta.Units.degrees);
                     // angle2 is reused here for the first injector's overlap angle; the second
                     // injector's value has already been taken into maxPulseWtAngle2.
                     angle2 = injectorInf1.MinOverlapAngle.GetValueAs(Angle.Units.degrees);
-                    RotationalDelta minOverlapWdtAngle = new RotationalDelta(angle2, driveSpeedRPM, RotationalDelta.Units.deg);
+                    RotationalDelta minOverlapWdtAngle = new RotationalDelta(angle2, driveSpeedRPM, RotationalDelta.Units.degrees);
 
-                    double maxPulseWtusMicroSecs = maxPulseWtAngle1.GetValueAs(RotationalDelta.Units.us, driveSpeedRPM);
-                    double maxPulseWtusMicroSecs2 = maxPulseWtAngle2.GetValueAs(RotationalDelta.Units.us, driveSpeedRPM);
-                    double minOverlapWdtusMicroSecs = minOverlapWdtAngle.GetValueAs(RotationalDelta.Units.us, driveSpeedRPM);
+                    double maxPulseWtusMicroSecs = maxPulseWtAngle1.GetValueAs(RotationalDelta.Units.microseconds, driveSpeedRPM);
+                    double maxPulseWtusMicroSecs2 = maxPulseWtAngle2.GetValueAs(RotationalDelta.Units.microseconds, driveSpeedRPM);
+                    double minOverlapWdtusMicroSecs = minOverlapWdtAngle.GetValueAs(RotationalDelta.Units.microseconds, driveSpeedRPM);
                     // Time from the end of the first actuator's pulse to the end of the second:
                     // for widths 3000 and 2000 us with a 1500 us delay this is 2000 + 1500 - 3000
                     // = 500 us.
@@ -611,36 +608,36 @@ namespace AllBenchEUI
                         new Speed(120.0, Speed.Units.rpm));
 
             m_tpl.Act1PulseWdtDMDLimits = new SIBounds<Time>(
-                new Time(22000.0, Time.Units.us),
-                new Time(0.0, Time.Units.us));
+                new Time(22000.0, Time.Units.MicroSeconds),
+                new Time(0.0, Time.Units.MicroSeconds));
 
             m_tpl.Act2PulseWdtDMDLimits = new SIBounds<Time>(
-                new Time(22000.0, Time.Units.us),
-                new Time(0.0, Time.Units.us));
+                new Time(22000.0, Time.Units.MicroSeconds),
+                new Time(0.0, Time.Units.MicroSeconds));
 
             m_tpl.PulseDelayDMDLimits = new SIBounds<Time>(
-                new Time(100000.0, Time.Units.us),
-                new Time(0.0, Time.Units.us));
+                new Time(100000.0, Time.Units.MicroSeconds),
+                new Time(0.0, Time.Units.MicroSeconds));
 
             m_tpl.DriveSpeedDAQLimits = new SIBounds<Speed>(
                 new Speed(4000.0, Speed.Units.rpm),
                 new Speed(0.0, Speed.Units.rpm));
 
             m_tpl.P1ResponseTimeDAQLimits = new SIBounds<Time>(
-                new Time(9999.0, Time.Units.us),
-                new Time(0.0, Time.Units.us));
+                new Time(9999.0, Time.Units.MicroSeconds),
+                new Time(0.0, Time.Units.MicroSeconds));
 
             m_tpl.P2ResponseTimeDAQLimits = new SIBounds<Time>(
-                new Time(9999.0, Time.Units.us),
-                new Time(0.0, Time.Units.us));
+                new Time(9999.0, Time.Units.MicroSeconds),
+                new Time(0.0, Time.Units.MicroSeconds));
 
             m_tpl.InjShotCountDAQLimits = new SIBounds<Natural>(
-                new Natural(5000.0, Natural.Units.Nat),
-                new Natural(0.0, Natural.Units.Nat));
+                new Natural(5000.0, Natural.Units.count),
+                new Natural(0.0, Natural.Units.count));
 
             m_tpl.InjShotCountDAQLimits = new SIBounds<Natural>(
-                new Natural(5000.0, Natural.Units.Nat),
-                new Natural(0.0, Natural.Units.Nat));
+                new Natural(5000.0, Natural.Units.count),
+                new Natural(0.0, Natural.Units.count));
 
             // Delivery limits are left as default-constructed values; CheckCellsLimits tests the
             // delivery columns with fixed ranges instead.
@@ -677,21 +674,21 @@ namespace AllBenchEUI
                     break;
 
                 case COL_Act1PulseWdt:
-                    Time act1PulseWdt = new Time(value, Time.Units.us);
+                    Time act1PulseWdt = new Time(value, Time.Units.MicroSeconds);
                     bOk = m_tpl.Act1PulseWdtDMDLimits.InRange(act1PulseWdt);
                     dpfmt = "F0";
                     outOfRangeMsg = Localise.Translate("@ID_Actuator1_Pulse_Width_Out_Of_Range");
                     break;
 
                 case COL_Act2PulseWdt:
-                    Time act2PulseWdt = new Time(value, Time.Units.us);
+                    Time act2PulseWdt = new Time(value, Time.Units.MicroSeconds);
                     bOk = m_tpl.Act2PulseWdtDMDLimits.InRange(act2PulseWdt);
                     dpfmt = "F0";
                     outOfRangeMsg = Localise.Translate("@ID_Actuator2_Pulse_Width_Out_Of_Range");
                     break;
 
                 case COL_PulseDelay:
-                    Time solenoidDelay = new Time(value, Time.Units.us);
+                    Time solenoidDelay = new Time(value, Time.Units.MicroSeconds);
                     bOk = m_tpl.PulseDelayDMDLimits.InRange(solenoidDelay);
                     dpfmt = "F0";
                     outOfRangeMsg = Localise.Translate("@ID_Actuator1_Delay_Range_Error");
@@ -705,14 +702,14 @@ namespace AllBenchEUI
                     break;
 
                 case COL_P2ResponseTime:
-                    Time p2responeTime = new Time(value, Time.Units.us);
+                    Time p2responeTime = new Time(value, Time.Units.MicroSeconds);
                     bOk = m_tpl.P2ResponseTimeDAQLimits.InRange(p2responeTime);
                     dpfmt = "F0";
                     outOfRangeMsg = "";
                     break;
 
                 case COL_InjShotCountDAQ:
-                    Natural noShots = new Natural(value, Natural.Units.Nat);
+                    Natural noShots = new Natural(value, Natural.Units.count);
                     bOk = m_tpl.InjShotCountDAQLimits.InRange(noShots);
                     dpfmt = "F0";
                     outOfRangeMsg = "";
@@ -745,10 +742,10 @@ namespace AllBenchEUI
         {
             double lv = a.GetValueAs(Angle.Units.degrees);
             double rv = s.GetValueAs(Speed.Units.rpm);
-            RotationalDelta rtl = new RotationalDelta(lv, rv, RotationalDelta.Units.deg);
+            RotationalDelta rtl = new RotationalDelta(lv, rv, RotationalDelta.Units.degrees);
             // At 1000 rpm one revolution takes 60000 us, so 36 degrees would be 6000 us, assuming
             // a linear degree-to-time conversion.
-            double rd = rtl.GetValueAs(RotationalDelta.Units.us, rv);
+            double rd = rtl.GetValueAs(RotationalDelta.Units.microseconds, rv);
             return rd;
         }
 
@@ -800,7 +797,7 @@ namespace AllBenchEUI
 
 
                 double resistMax2 = injectorInf1.MaxSpeed.GetValueAs(Speed.Units.rpm);
-                double injReactionTusMicroSecs = injectorInf2.ReactionTime.GetValueAs(Time.Units.us);
+                double injReactionTusMicroSecs = injectorInf2.ReactionTime.GetValueAs(Time.Units.MicroSeconds);
                 // These angle conversions use the speed stored in the plan step, not the speed
                 // just read from the grid.
                 double drvCamOffsetRPM = CovertAngleToMicroSecs(injectorInf1.CamOff, step.DriveSpeedDMD);

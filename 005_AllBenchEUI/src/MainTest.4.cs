@@ -1,6 +1,5 @@
 namespace AllBenchEUI
 {
-    using Torvomex.HBrdACB;
     using Torvomex.Library;
     using System;
     using System.Drawing;
@@ -49,7 +48,7 @@ namespace AllBenchEUI
                         if (row == (int)GridRowTypes.DyneoSpeed)
                         {
                             Speed driveSpeed;
-                            driveSpeed = new Speed(value, Speed.Units.RPM);
+                            driveSpeed = new Speed(value, Speed.Units.rpm);
                             tpStep.DriveSpeedDMD = driveSpeed;
                             // Speed limits are derived again from every new demanded speed, and
                             // the grid is reloaded so the new limits are shown.
@@ -60,7 +59,7 @@ namespace AllBenchEUI
                     case 3:
                         if (row == (int)GridRowTypes.DyneoSpeed)
                         {
-                            Time InjPulse1WidthDMD = new Time(value, Time.Units.uS);
+                            Time InjPulse1WidthDMD = new Time(value, Time.Units.MicroSeconds);
                             tpStep.Act1PulseWdtDMD = InjPulse1WidthDMD;
 
                         }
@@ -68,7 +67,7 @@ namespace AllBenchEUI
                     case 4:
                         if (row == (int)GridRowTypes.DyneoSpeed)
                         {
-                            Time InjPulse2WidthDMD = new Time(value, Time.Units.uS);
+                            Time InjPulse2WidthDMD = new Time(value, Time.Units.MicroSeconds);
                             tpStep.Act2PulseWdtDMD = InjPulse2WidthDMD;
 
                         }
@@ -76,7 +75,7 @@ namespace AllBenchEUI
                     case 5:
                         if (row == (int)GridRowTypes.DyneoSpeed)
                         {
-                            Time IPDelayDMD = new Time(value, Time.Units.uS);
+                            Time IPDelayDMD = new Time(value, Time.Units.MicroSeconds);
                             tpStep.PulseDelayDMD = IPDelayDMD;
                         }
                         break;
@@ -91,13 +90,13 @@ namespace AllBenchEUI
                                 // On the ActUpperLimits row the new value is stored as the lower
                                 // bound, and any other limit row sets the upper bound. Each limit
                                 // column from 8 to 11 follows this same mapping.
-                                low = new Time(value, Time.Units.uS);
+                                low = new Time(value, Time.Units.MicroSeconds);
                                 up = tpStep.P2ResponseTimeDAQLimits.Upper;
                             }
                             else
                             {
                                 low = tpStep.P2ResponseTimeDAQLimits.Lower;
-                                up = new Time(value, Time.Units.uS);
+                                up = new Time(value, Time.Units.MicroSeconds);
                             }
                             
                             // The step's bounds are rebuilt from both values, so the bound not
@@ -149,14 +148,14 @@ namespace AllBenchEUI
                             if (row == (int)GridRowTypes.ActUpperLimits)
                             {
                                 // Unlike column 10, this column gives an explicit
-                                // Delivery.Units.uul unit.
-                                low = new Delivery(value, 30.0, Delivery.Units.uul);
+                                // Delivery.Units.mm3perst unit.
+                                low = new Delivery(value, 30.0, Delivery.Units.mm3perst);
                                 up = tpStep.CalInjQuantityDAQLimits.Upper;
                             }
                             else
                             {
                                 low = tpStep.CalInjQuantityDAQLimits.Lower;
-                                up = new Delivery(value, 30.0, Delivery.Units.uul);
+                                up = new Delivery(value, 30.0, Delivery.Units.mm3perst);
                             }
                             tpStep.CalInjQuantityDAQLimits = new SIBounds<Delivery>(up, low);
                         }
@@ -521,7 +520,7 @@ namespace AllBenchEUI
                 bool ok = double.TryParse(fb.Text, out val);
                 if (ok)
                 {
-                    Resistance measured = new Resistance(val, Resistance.Units.Ohm);
+                    Resistance measured = new Resistance(val, Resistance.Units.ohms);
                     // The edited limit must itself lie within the current resistance DAQ limits;
                     // otherwise focus stays in the box.
                     if (!m_tpl.ResistanceDAQLimits.InRange(measured))

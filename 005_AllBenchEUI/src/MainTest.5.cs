@@ -1,8 +1,6 @@
 using System.Drawing;
 
 using Torvomex.Library;
-using Torvomex.Library.Forms;
-using Torvomex.Library.Devices;
 
 namespace AllBenchEUI
 {

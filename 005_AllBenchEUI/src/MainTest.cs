@@ -434,7 +434,7 @@ namespace AllBenchEUI
 			if (COMs.ACB != null)
 			{
 				speed = COMs.ACB.Drive.SpeedFeedBack;
-    			dspSpeedFB.Value = speed.ToStringAs(Speed.Units.rev_min_1);
+    			dspSpeedFB.Value = speed.ToStringAs(Speed.Units.rpm);
 			}
 
 			// Speed is judged only during a step's UserEntry stage. Otherwise the method returns
@@ -510,19 +510,19 @@ namespace AllBenchEUI
 
 			// The tolerance is 5% of demand, rounded to whole rpm. For example, 1000 rpm gives 50
 			// rpm and 1234 rpm gives 62 rpm.
-			double targetRPMTol = Math.Round(spdDemand.GetValueAs(Speed.Units.rev_min_1) * _spdTolerance);
+			double targetRPMTol = Math.Round(spdDemand.GetValueAs(Speed.Units.rpm) * _spdTolerance);
 
 			// get these from EP
 			// this should be the current injector selected
 			Speed tmpSpeed = AppDat.GetInjInfo(0).MaxSpeed;
-			hardmax = tmpSpeed.GetValueAs(Speed.Units.rev_min_1);
+			hardmax = tmpSpeed.GetValueAs(Speed.Units.rpm);
 
 			// this value is set from the max of the current teststeps against the hardmax above
 			Speed tmpSpeedUL = m_tpl.DriveSpeedDMDLimits.Upper;
-			userax = tmpSpeedUL.GetValueAs(Speed.Units.rev_min_1);
-			hardmin = m_tpl.DriveSpeedDMDLimits.Lower.GetValueAs(Speed.Units.rev_min_1);
+			userax = tmpSpeedUL.GetValueAs(Speed.Units.rpm);
+			hardmin = m_tpl.DriveSpeedDMDLimits.Lower.GetValueAs(Speed.Units.rpm);
 
-			demand = spdDemand.GetValueAs(Speed.Units.rev_min_1);
+			demand = spdDemand.GetValueAs(Speed.Units.rpm);
 			upper = demand + targetRPMTol;
 			lower = demand - targetRPMTol;
 
@@ -538,7 +538,7 @@ namespace AllBenchEUI
 			lower = Math.Max(hardmin, Math.Min(upper - 2 * margin, lower));
 
 			// keeping the user's range
-			return new SIBounds<Speed>(new Speed(upper, Speed.Units.rev_min_1), new Speed(lower, Speed.Units.rev_min_1));
+			return new SIBounds<Speed>(new Speed(upper, Speed.Units.rpm), new Speed(lower, Speed.Units.rpm));
 		}
 
 		#endregion
@@ -779,7 +779,7 @@ namespace AllBenchEUI
 			InjectorInfo injInfo = AppDat.GetInjInfo(0);
 			if (injInfo != null)
 			{
-				if (DAQValue >= injInfo.ResponseMinimum.GetValueAs(Time.Units.uSec))
+				if (DAQValue >= injInfo.ResponseMinimum.GetValueAs(Time.Units.MicroSeconds))
 				{
 					// Only samples at or above the response minimum enter the deviation window.
 					m_StdDev.Insert(DAQValue);
@@ -817,7 +817,7 @@ namespace AllBenchEUI
 			// The stored response time for the current step is zeroed together with the deviation
 			// window, so the next test starts from no samples.
 			DAQStep = AppDat.GetTStepDAQ(m_CurrStep);
-			DAQStep.P2ResponseTimeDAQ = new  Time(0, Time.Units.uSec);
+			DAQStep.P2ResponseTimeDAQ = new  Time(0, Time.Units.MicroSeconds);
 			m_StdDev.Reset();
 			// Marks the start of each test in the log so runs can be told apart.
 			m_logInfo.WriteToLogFile("----------- New Test ------------");
@@ -830,7 +830,7 @@ namespace AllBenchEUI
 		public void LoadGridTestInfo(TestDataTypes.TestSettingsBase tsb)
 		{
 			dspFuelSupplyPress.Text = tsb.FuelSupplyPressure.GetValueAs( Pressure.Units.bar ).ToString();
-			dspFuelSupplyTemp.Text = tsb.FuelSupplyTemperature.GetValueAs( Temperature.Units.celsius ).ToString();
+			dspFuelSupplyTemp.Text = tsb.FuelSupplyTemperature.GetValueAs( Temperature.Units.degC ).ToString();
 
 			// The cast to decimal is needed for NumericUpDown. A value outside the control's
 			// Minimum/Maximum makes it throw.
@@ -850,7 +850,7 @@ namespace AllBenchEUI
 				}
 				if (double.TryParse(dspFuelSupplyTemp.Text, out dblHolder))
 				{
-					tsb.FuelSupplyTemperature = new Temperature(dblHolder, Temperature.Units.celsius);
+					tsb.FuelSupplyTemperature = new Temperature(dblHolder, Temperature.Units.degC);
 				}
 				// The chained assignment keeps the page copy and the settings object equal.
 				tsb.GLimitPercent =  m_LimPercent = ((double)dspGLimPercent.Value);
@@ -870,7 +870,7 @@ namespace AllBenchEUI
 			DataGridViewCell	cell        = gridRow.Cells[7];
 			DataGridViewCell	cell1	   = gridRow1.Cells[7];
 			Speed speed = tstep.DriveSpeedDAQ;
-			double val = speed.GetValueAs(Speed.Units.rev_min_1);
+			double val = speed.GetValueAs(Speed.Units.rpm);
 			// Speed is shown as whole rpm, and response time below is shown as whole microseconds.
 			string strVal = val.ToString("F0");
 			object objVal = strVal;
@@ -881,7 +881,7 @@ namespace AllBenchEUI
 			DataGridViewCell	cell2       = gridRow.Cells[8];
 			DataGridViewCell	cell3	   = gridRow1.Cells[8];
 			Time DAQVal = tstep.P2ResponseTimeDAQ;
-			double val1 = DAQVal.GetValueAs(Time.Units.uSec);
+			double val1 = DAQVal.GetValueAs(Time.Units.MicroSeconds);
 			string strVal1 = val1.ToString("F0");
 			object objVal1 = strVal1;
 			cell3.Value	   = strVal1;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace AllBenchEUI
 {
-    public class TestPlanFile : Torvomex.Library.GenericFile
+    public class TestPlanFile : GenericFile
     {
         const string m_TestplansDir = @"C:\Torvomex\Applications\HK1400-EUI-EUP\Testplans\";
 

@@ -369,6 +369,13 @@ namespace Torvomex.Library {
             }
         }
     
+        /// <summary>
+        /// A delivery per stroke in mm3 at the given speed.
+        /// </summary>
+        public Delivery(double t, double s) : this(t, s, Units.mm3perst)
+        {
+        }
+
         public Delivery(double t, double s, Delivery.Units u) 
         {
             m_units = u;

@@ -54,6 +54,13 @@ namespace Torvomex.Library
 		#endregion
 
 		#region Class Natural - Constructors
+		/// <summary>
+		/// A plain count.
+		/// </summary>
+		public Natural(double t) : this(t, Units.count)
+		{
+		}
+
 		public Natural(double t, Units u)
 		{
 			m_value = t;

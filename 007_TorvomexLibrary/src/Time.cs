@@ -224,12 +224,15 @@ namespace Torvomex.Library
         // (From https://msdn.microsoft.com/en-us/library/system.enum%28v=vs.110%29.aspx)
         // Array of enum names as array of string
         // (return localised equivalent)
-        public enum Units { Days, Hours, Minutes, Seconds, Milliseconds, MicroSeconds }
+        /// <summary>
+        /// ClockPulses counts ticks of the controller board's 2 MHz timer clock, 0.5 microseconds each.
+        /// </summary>
+        public enum Units { Days, Hours, Minutes, Seconds, Milliseconds, MicroSeconds, ClockPulses }
         /// <summary>
         /// Order must match the Units enum. This array, slope and m_DefaultDP are all indexed by
         /// (int)unit.
         /// </summary>
-        private static string[] m_Title = { "@Days", "@Hours", "@Mins", "@Secs", "@mSecs", "@uSecs" };
+        private static string[] m_Title = { "@Days", "@Hours", "@Mins", "@Secs", "@mSecs", "@uSecs", "@ClockPulses" };
         public static string[] UnitNames	// as displayed to the user
         {
             get
@@ -340,16 +343,17 @@ namespace Torvomex.Library
         // Multipliers/divisors...
         private static double[,] slope = 
         {
-		    { 1.0		            , 24.00	                , 1440.00	            , 86400.0	            , 86.4e+6	, 86.4e+9 }, // <= days
-		    { 0.04166666666666667	, 1.0	                , 60.00		            , 3600.0 	            , 3.6e+6    , 3.6e+9 },  // <= hours
-	        { 0.0006944444444444444	, 0.01666666666666667	, 1.0	                , 60.000 	            , 60.000e+3	, 60.00e+6 }, // <= minutes
-	        { 1.157407407407407e-05	, 0.0002777777777777778	, 0.01666666666666667	, 1.000 	            , 1000		, 1.0e+6 },   // <= seconds
-	        { 1.157407407407407e-08	, 2.777777777777778e-07	, 1.666666666666667e-05	, 1.0e-3 	            , 1.0		, 1E+3 },    // <= milli seconds
-	        { 1.157407407407407e-11 , 2.777777777777778e-10	, 1.666666666666667e-08	, 1.0e-6 	            , 1.0e-3	, 1.0 }     // <= micro seconds
+		    { 1.0		            , 24.00	                , 1440.00	            , 86400.0	            , 86.4e+6	, 86.4e+9, 172.8e+9 }, // <= days
+		    { 0.04166666666666667	, 1.0	                , 60.00		            , 3600.0 	            , 3.6e+6    , 3.6e+9, 7.2e+9 },  // <= hours
+	        { 0.0006944444444444444	, 0.01666666666666667	, 1.0	                , 60.000 	            , 60.000e+3	, 60.00e+6, 120.0e+6 }, // <= minutes
+	        { 1.157407407407407e-05	, 0.0002777777777777778	, 0.01666666666666667	, 1.000 	            , 1000		, 1.0e+6, 2.0e+6 },   // <= seconds
+	        { 1.157407407407407e-08	, 2.777777777777778e-07	, 1.666666666666667e-05	, 1.0e-3 	            , 1.0		, 1E+3, 2.0e+3 },    // <= milli seconds
+	        { 1.157407407407407e-11 , 2.777777777777778e-10	, 1.666666666666667e-08	, 1.0e-6 	            , 1.0e-3	, 1.0, 2.0 },     // <= micro seconds
+	        { 5.787037037037037e-12 , 1.388888888888889e-10	, 8.333333333333333e-09	, 5.0e-7 	            , 5.0e-4	, 0.5, 1.0 }     // <= clock pulses
         };
 
         // Default DecPlaces for each enum member, set-up for display of default values, etc.
-        private static int[] m_DefaultDP = { 4, 3, 2, 3, 3, 1 };
+        private static int[] m_DefaultDP = { 4, 3, 2, 3, 3, 1, 0 };
 
         /// <summary>
         /// The range check catches Units values cast from out-of-range integers, which the enum
@@ -534,6 +538,9 @@ namespace Torvomex.Library
                         // infinity or NaN from the double division.
                         ultm = coeff * (m_value / speed);
                         break;
+                    case Factor.DscaleS:  // between the two time units, no speed needed
+                        ultm = coeff * m_value;
+                        break;
                     case Factor.DnullS:
                     default:	// unexpected
                         ultm = m_value;
@@ -698,8 +705,8 @@ namespace Torvomex.Library
         // (From https://msdn.microsoft.com/en-us/library/system.enum%28v=vs.110%29.aspx)
         // Array of enum names as array of string
         // (return localised equivalent)
-        public enum Units { degrees, microseconds }
-        private static string[] m_Title = { "@degrees", "@microseconds" };
+        public enum Units { degrees, microseconds, ClockPulses }
+        private static string[] m_Title = { "@degrees", "@microseconds", "@ClockPulses" };
         public static string[] UnitNames	// as displayed to the user
         {
             get
@@ -800,8 +807,9 @@ namespace Torvomex.Library
         // Multipliers/divisors...
         private static double[,] slope = 
         {
-		    { 1.0		    , 166666.6666666667 }, // <= degrees
-		    { 6.0e-6	, 1.0 }  // <= microseconds
+		    { 1.0		    , 166666.6666666667, 333333.3333333333 }, // <= degrees
+		    { 6.0e-6	, 1.0, 2.0 },  // <= microseconds
+		    { 3.0e-6	, 0.5, 1.0 }  // <= clock pulses (Time's 2 MHz clock)
         };
 
         // Type of factor numerator - to save lots of if-then-else
@@ -809,7 +817,8 @@ namespace Torvomex.Library
         {
             DmultS,
             DdivideS,
-            DnullS
+            DnullS,
+            DscaleS
         }
         private static Factor[,] Multiplier;
         /// <summary>
@@ -819,15 +828,19 @@ namespace Torvomex.Library
         /// </summary>
         static RotationalDelta()
         {
-            Factor[,] mytemp = new Factor[2, 2];
+            Factor[,] mytemp = new Factor[3, 3];
             mytemp[0, 0] = Factor.DnullS;
             mytemp[0, 1] = Factor.DdivideS;
             mytemp[1, 1] = Factor.DnullS;
+            mytemp[0, 2] = Factor.DdivideS;
+            mytemp[1, 2] = Factor.DscaleS;
+            mytemp[2, 1] = Factor.DscaleS;
+            mytemp[2, 2] = Factor.DnullS;
             Multiplier = mytemp;
         }
 
         // DecPlaces for each enum member, set-up for display of default values, etc.
-        private static int[] m_DefaultDP = { 2, 0 };
+        private static int[] m_DefaultDP = { 2, 0, 0 };
 
         public static int GetUnitDefaultDP(Units u)
         {
@@ -1112,8 +1125,8 @@ namespace Torvomex.Library
         // (From https://msdn.microsoft.com/en-us/library/system.enum%28v=vs.110%29.aspx)
         // Array of enum names as array of string
         // (return localised equivalent)
-        public enum Units { Amps, milliAmps }
-        private static string[] m_Title = { "@Amps", "@milliAmps" };
+        public enum Units { Amps, milliAmps, microAmps }
+        private static string[] m_Title = { "@Amps", "@milliAmps", "@microAmps" };
         public static string[] UnitNames	// as displayed to the user
         {
             get
@@ -1212,9 +1225,9 @@ namespace Torvomex.Library
         }
 
         // Multipliers/divisors...
-        private static double[,] slope = { { 1.0, 1000.0 }, { 0.001, 1.0 } };
+        private static double[,] slope = { { 1.0, 1000.0, 1.0e6 }, { 0.001, 1.0, 1000.0 }, { 1.0e-6, 0.001, 1.0 } };
         // DecPlaces for each enum member, set-up for display of default values, etc.
-        private static int[] m_DefaultDP = { 3, 0 };
+        private static int[] m_DefaultDP = { 3, 0, 0 };
 
         public static int GetUnitDefaultDP(Units u)
         {

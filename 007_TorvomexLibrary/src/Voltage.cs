@@ -20,9 +20,9 @@ namespace Torvomex.Library
         /// One title per Units member, in enum order. The enum value indexes this array,
         /// m_DefaultDP and slope, so all of them must grow together.
         /// </summary>
-        private static string[] m_Title = {	"@Volts", "@millivolts"};
+        private static string[] m_Title = {	"@Volts", "@millivolts", "@microvolts"};
 
-        public enum Units {Volts = 0, millivolts };
+        public enum Units {Volts = 0, millivolts, microvolts };
         public Voltage( double t, Voltage.Units u )	
 		{
 			m_value = t;
@@ -489,14 +489,16 @@ namespace Torvomex.Library
 			}
 		}
         /* conversions between units.*/
-        private static double[,] slope = {		/*	Volts	millivolts	*/
-									{1.0,		1000.0},	/* Volts */
-									{0.001,		1},	/* millivolts */
+        private static double[,] slope = {		/*	Volts	millivolts	microvolts */
+									{1.0,		1000.0,		1.0e6},	/* Volts */
+									{0.001,		1,		1000.0},	/* millivolts */
+									{1.0e-6,	0.001,		1},	/* microvolts */
 									};	
 
 		// n.b. had to put these here as C# can't initialise array consts
         static int[] m_DefaultDP = {1,	// Volts
-										0};	// millivolts
+										0,	// millivolts
+										0};	// microvolts
 
         private double m_value;
         private Voltage.Units m_units;

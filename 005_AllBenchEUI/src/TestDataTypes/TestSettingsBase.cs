@@ -1,5 +1,4 @@
 using Torvomex.Library;
-using TorvomexProductBase.Base;
 
 namespace AllBenchEUI.TestDataTypes {
     public class TestSettingsBase : Entity {
@@ -42,8 +41,8 @@ namespace AllBenchEUI.TestDataTypes {
             if (XDoc != null) {
                 // Pressure is always written in bar and temperature in degrees Celsius, so
                 // anything reading these nodes must expect those units.
-                XDoc.SetValue(Xpath + "FuelSupplyPressure/Value", FuelSupplyPressure.ToStringTagId(PressureTagId.baR));
-                XDoc.SetValue(Xpath + "FuelSupplyTemperature/Value", FuelSupplyTemperature.ToStringTagId(TemperatureTagId.C));
+                XDoc.SetValue(Xpath + "FuelSupplyPressure/Value", FuelSupplyPressure.ToStringTagIdAs(Pressure.Units.bar));
+                XDoc.SetValue(Xpath + "FuelSupplyTemperature/Value", FuelSupplyTemperature.ToStringTagIdAs(Temperature.Units.degC));
                 XDoc.SetValue(Xpath + "GLimitPercent/Value", GLimitPercent.ToString());
                 XDoc.SetValue(Xpath + "TimingUnits/Value", TimingUnits);
             }
