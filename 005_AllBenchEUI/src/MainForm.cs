@@ -65,6 +65,9 @@ namespace AllBenchEUI
                 tmrDataRefresh.Interval = 500;
                 tmrDataRefresh.Enabled = true;
 
+                // The clock loop starts the link tasks only once everything above is in place.
+                m_houseKeeping.EnableTasks();
+
                 IsLoadedOK = true;
             }
             catch (Exception ex)

@@ -37,16 +37,16 @@ namespace Torvomex.Library
     public class TimedTask : ITask
     {
         /// <summary>
-        /// Milliseconds between runs of the task from the master clock loop.
+        /// Seconds between runs of the task from the master clock loop.
         /// </summary>
         private double m_Interval;
 
         /// <summary>
         /// Creates an ITask to run at a set interval
-        /// in milliseconds
+        /// in seconds
         /// </summary>
         /// <param name="task">Task to run</param>
-        /// <param name="Interval">Interval in milliseconds</param>
+        /// <param name="Interval">Interval in seconds</param>
         public TimedTask(TaskAction task, double Interval)
         {
             m_Task = task;
@@ -56,7 +56,7 @@ namespace Torvomex.Library
         }
 
         /// <summary>
-        /// How often this task is run in milliseconds
+        /// How often this task is run in seconds
         /// </summary>
         public double Interval
         {
