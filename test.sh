@@ -1,7 +1,10 @@
 #!/usr/bin/env bash
-# Builds everything and runs all tests under Mono (in a virtual display, for the windows).
+# Builds everything and runs all tests under Mono, in a virtual display for the windows.
+# The runner is run from the test output folder, where the program's data files are.
 set -e
 cd "$(dirname "$0")"
 dotnet build AllBench.slnx -nologo -v q
-runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
-MONO_IOMAP=all xvfb-run -a mono "$runner" tests/AllBench.Tests/bin/Debug/net48/AllBench.Tests.dll "$@"
+out=tests/AllBench.Tests/bin/Debug/net48
+cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/* "$out"/
+cd "$out"
+MONO_IOMAP=all xvfb-run -a mono xunit.console.exe AllBench.Tests.dll "$@"

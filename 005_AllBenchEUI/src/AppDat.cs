@@ -272,6 +272,7 @@ namespace AllBenchEUI
         }
         else
         {
+          bOK = false;
           Narrative.Message(
             Localise.Translate("@NoManufactFileFound")
           );

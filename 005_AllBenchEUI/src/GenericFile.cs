@@ -114,4 +114,18 @@ namespace AllBenchEUI
         {
         }
     }
+
+    /// <summary>
+    /// Derived class that stores the machine settings
+    /// </summary> 
+    public class SettingsFile : GenericFile
+    {
+        /// <summary>
+        /// The object constructor
+        /// </summary> 
+        public SettingsFile(string fileName)
+            : base(fileName, "Settings")
+        {
+        }
+    }
 }

@@ -44,7 +44,7 @@ namespace AllBenchEUI
             Speed speedDAQ = stepDAQ.DriveSpeedDAQ;
             double injCylSVal = speedDAQ.GetValueAs(Speed.Units.rpm);
 
-            DataGridViewRow dataGridView1_row2 = dspCurrTestGrid.Rows[ROW_BASE_LIMIT];
+            DataGridViewRow dataGridView1_row2 = dspCurrTestGrid.Rows[(int)Row.Value];
 
             InjectorInfo injectorInf1 = AppDat.GetInjInfo(0);
             InjectorInfo injectorInf2 = AppDat.GetInjInfo(1);
@@ -55,11 +55,11 @@ namespace AllBenchEUI
             // A limit pair of exactly zero and zero means "no limit", and the reading passes
             // whatever its value.
             bI = (lower == 0.0 && upper == 0.0) || stepPLN.DriveSpeedDAQLimits.InRange(stepDAQ.DriveSpeedDAQ);
-            dataGridView1_row2.Cells[COL_DriveSpeedDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
+            dataGridView1_row2.Cells[(int)Column.DriveSpeedDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
             if (bUpdateStatus)
             {
-                stepDAQ.DriveSpeedDAQStatus = bI ? COLOR_GREEN : COLOR_RED;
-                if (stepDAQ.DriveSpeedDAQStatus == COLOR_RED) bOk = false;
+                stepDAQ.DriveSpeedDAQStatus = bI ? PassTest : FailTest;
+                if (stepDAQ.DriveSpeedDAQStatus == FailTest) bOk = false;
             }
 
             TestDataTypes.TPlanStep plStep0 = AppDat.GetTPlanStep(0);
@@ -70,8 +70,8 @@ namespace AllBenchEUI
             bI = (lower == 0.0 && upper == 0.0) || plStep0.Act1ResistDAQLimits.InRange(m_LockedResistanceValue1);
             if (bUpdateStatus)
             {
-                stepDAQ.Act1ResistDAQStatus = bI ? COLOR_GREEN : COLOR_RED;
-                if (stepDAQ.Act1ResistDAQStatus == COLOR_RED) bOk = false;
+                stepDAQ.Act1ResistDAQStatus = bI ? PassTest : FailTest;
+                if (stepDAQ.Act1ResistDAQStatus == FailTest) bOk = false;
             }
 
             if (injectorInf2.ActEnabled)
@@ -83,29 +83,29 @@ namespace AllBenchEUI
                 bSI = (lower == 0.0 && upper == 0.0) || plStep0.Act2ResistDAQLimits.InRange(m_LockedResistanceValue2);
                 if (bUpdateStatus)
                 {
-                    stepDAQ.Act2ResistDAQStatus = bSI ? COLOR_GREEN : COLOR_RED;
-                    if (stepDAQ.Act2ResistDAQStatus == COLOR_RED) bOk = false;
+                    stepDAQ.Act2ResistDAQStatus = bSI ? PassTest : FailTest;
+                    if (stepDAQ.Act2ResistDAQStatus == FailTest) bOk = false;
                 }
             }
 
             lower = stepPLN.P2ResponseTimeDAQLimits.Lower.GetValueAs(Time.Units.MicroSeconds);
             upper = stepPLN.P2ResponseTimeDAQLimits.Upper.GetValueAs(Time.Units.MicroSeconds);
             bI = (lower == 0.0 && upper == 0.0) || stepPLN.P2ResponseTimeDAQLimits.InRange(stepDAQ.P2ResponseTimeDAQ);
-            dataGridView1_row2.Cells[COL_P2ResponseTime].Style.ForeColor = bI ? Color.Green : Color.Red;
+            dataGridView1_row2.Cells[(int)Column.P2ResponseTimeDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
             if (bUpdateStatus)
             {
-                stepDAQ.P2ResponseTimeDAQStatus = bI ? COLOR_GREEN : COLOR_RED;
-                if (stepDAQ.P2ResponseTimeDAQStatus == COLOR_RED) bOk = false;
+                stepDAQ.P2ResponseTimeDAQStatus = bI ? PassTest : FailTest;
+                if (stepDAQ.P2ResponseTimeDAQStatus == FailTest) bOk = false;
             }
 
             lower = stepPLN.InjShotCountDAQLimits.Lower.GetValueAs(Natural.Units.count);
             upper = stepPLN.InjShotCountDAQLimits.Upper.GetValueAs(Natural.Units.count);
             bI = (lower == 0.0 && upper == 0.0) || stepPLN.InjShotCountDAQLimits.InRange(stepDAQ.InjShotCountDAQ);
-            dataGridView1_row2.Cells[COL_InjShotCountDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
+            dataGridView1_row2.Cells[(int)Column.InjShotCountDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
             if (bUpdateStatus)
             {
-                stepDAQ.InjShotCountDAQStatus = bI ? COLOR_GREEN : COLOR_RED;
-                if (stepDAQ.InjShotCountDAQStatus == COLOR_RED) bOk = false;
+                stepDAQ.InjShotCountDAQStatus = bI ? PassTest : FailTest;
+                if (stepDAQ.InjShotCountDAQStatus == FailTest) bOk = false;
             }
 
             // Delivery per stroke is converted at the measured drive speed, so the same limits
@@ -118,26 +118,26 @@ namespace AllBenchEUI
             dataGridView1_row2.Cells[m_MaxSteps].Style.ForeColor = bI ? Color.Green : Color.Red;
             if (bUpdateStatus)
             {
-                stepDAQ.InjQuantityDAQStatus = bI ? COLOR_GREEN : COLOR_RED;
-                if (stepDAQ.InjQuantityDAQStatus == COLOR_RED) bOk = false;
+                stepDAQ.InjQuantityDAQStatus = bI ? PassTest : FailTest;
+                if (stepDAQ.InjQuantityDAQStatus == FailTest) bOk = false;
             }
 
             lower = stepPLN.CalInjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.mm3perst, injCylSVal);
             upper = stepPLN.CalInjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.mm3perst, injCylSVal);
             bI = (lower == 0.0 && upper == 0.0) || stepPLN.CalInjQuantityDAQLimits.InRange(stepDAQ.CalInjQuantityDAQ);
-            dataGridView1_row2.Cells[COL_CalInjQuantityDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
+            dataGridView1_row2.Cells[(int)Column.CalInjQuantityDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
             if (bUpdateStatus)
             {
-                stepDAQ.CalInjQuantityDAQStatus = bI ? COLOR_GREEN : COLOR_RED;
-                if (stepDAQ.CalInjQuantityDAQStatus == COLOR_RED) bOk = false;
+                stepDAQ.CalInjQuantityDAQStatus = bI ? PassTest : FailTest;
+                if (stepDAQ.CalInjQuantityDAQStatus == FailTest) bOk = false;
             }
 
             // Cell colours are always updated, but step status, tick/cross images and the returned
             // pass only feed the stored status when bUpdateStatus is set.
             if (bUpdateStatus)
             {
-                stepDAQ.StepStatus = bOk ? COLOR_GREEN : COLOR_RED;
-                dspCurrTestGrid.Rows[ROW_BASE_LIMIT].Cells[0].Value = bOk ? m_TickImage : m_CrossImage;
+                stepDAQ.StepStatus = bOk ? PassTest : FailTest;
+                dspCurrTestGrid.Rows[(int)Row.Value].Cells[0].Value = bOk ? m_TickImage : m_CrossImage;
                 dspTestSeqGrid.Rows[m_CurrStep].Cells[0].Value = bOk ? m_TickImage : m_CrossImage;
             }
 
@@ -145,7 +145,7 @@ namespace AllBenchEUI
             // the readings from that step.
             if (m_CurrStep == 0)
             {
-                if (stepDAQ.StepStatus == COLOR_GREEN)
+                if (stepDAQ.StepStatus == PassTest)
                 {
                     m_lockResistanceValues = true;
                 }
@@ -169,22 +169,22 @@ namespace AllBenchEUI
                 TestDataTypes.TPlanStep stepPLN = (TestDataTypes.TPlanStep)AppDat.GetTPlanStep(iStep);
                 if (IsValidStep(iStep))
                 {
-                    if (stepDAQ.StepStatus == COLOR_BLANK)
+                    if (stepDAQ.StepStatus == NotRunTest)
                     {
-                        intStatus = COLOR_BLANK;
+                        intStatus = NotRunTest;
                         break;
                     }
 
-                    if (stepDAQ.StepStatus == COLOR_RED)
+                    if (stepDAQ.StepStatus == FailTest)
                     {
-                        intStatus = COLOR_RED;
+                        intStatus = FailTest;
                     }
                 }
             }
 
             Bitmap img;
 
-            // Codes 4, 5 and 6 are taken to match COLOR_GREEN, COLOR_RED and COLOR_BLANK; any
+            // Codes 4, 5 and 6 are taken to match PassTest, FailTest and NotRunTest; any
             // other code shows the blank image.
             switch (intStatus)
             {
@@ -221,10 +221,9 @@ namespace AllBenchEUI
                 if (IsValidStep(iStep))
                 {
                     TestDataTypes.TPlanStep stepPLN = (TestDataTypes.TPlanStep)AppDat.GetTPlanStep(iStep);
-                    // Reads the status from the plan step, not from the DAQ step that RunStepSeq
-                    // writes, so the two must be kept in step.
-                    int status = stepPLN.StepStatus;
-                    if (status != COLOR_BLANK)
+                    // Reads the status from the DAQ step, which RunStepSeq writes.
+                    int status = AppDat.GetTStepDAQ(iStep).StepStatus;
+                    if (status != NotRunTest)
                     {
                         bOk = true;
                         break;
@@ -246,13 +245,13 @@ namespace AllBenchEUI
             for (int iStep = 0; iStep < m_MaxSteps; iStep++)
             {
                 TestDataTypes.TStepDAQ stepDAQ = AppDat.GetTStepDAQ(iStep);
-                stepDAQ.StepStatus = COLOR_BLANK;
+                stepDAQ.StepStatus = NotRunTest;
 
                 stepDAQ.ClearDAQvalues();
                 stepDAQ.InitialiseDAQStatus();
             }
 
-            AppDat.GetTDetails().OverTestStatus = COLOR_BLANK;
+            AppDat.GetTDetails().OverTestStatus = NotRunTest;
 
             dspOverallStatus.Image = m_BlankImage;
             // Unlocking here lets step 0 capture fresh resistance values for the new plan.
@@ -264,7 +263,7 @@ namespace AllBenchEUI
         // Blank the tick/cross images for the current step
         private void ResetTestStepInfo()
         {
-            dspCurrTestGrid.Rows[ROW_BASE_LIMIT].Cells[0].Value = m_BlankImage;
+            dspCurrTestGrid.Rows[(int)Row.Value].Cells[0].Value = m_BlankImage;
             dspTestSeqGrid.Rows[m_CurrStep].Cells[0].Value = m_BlankImage;
         }
 
@@ -352,11 +351,11 @@ namespace AllBenchEUI
                                 // here with the same outcome.
                                 if (CheckTestStepLimits(true))
                                 {
-                                    stepDAQ.StepStatus = COLOR_GREEN;
+                                    stepDAQ.StepStatus = PassTest;
                                 }
                                 else
                                 {
-                                    stepDAQ.StepStatus = COLOR_RED;
+                                    stepDAQ.StepStatus = FailTest;
                                 }
 
                                 AssignCurrToTestGrid();
@@ -663,7 +662,7 @@ namespace AllBenchEUI
 
             switch (colId)
             {
-                case COL_DriveSpeedDMD:
+                case (int)Column.DriveSpeedDMD:
                     Speed speedDMD = new Speed(value, Speed.Units.rpm);
                     // A speed demand must also not exceed the first injector's maximum speed, as
                     // well as the fixed bounds.
@@ -673,49 +672,49 @@ namespace AllBenchEUI
                     outOfRangeMsg = Localise.Translate("@ID_Speed_Demand_Out_Of_range");
                     break;
 
-                case COL_Act1PulseWdt:
+                case (int)Column.Act1PulseWdtDMD:
                     Time act1PulseWdt = new Time(value, Time.Units.MicroSeconds);
                     bOk = m_tpl.Act1PulseWdtDMDLimits.InRange(act1PulseWdt);
                     dpfmt = "F0";
                     outOfRangeMsg = Localise.Translate("@ID_Actuator1_Pulse_Width_Out_Of_Range");
                     break;
 
-                case COL_Act2PulseWdt:
+                case (int)Column.Act2PulseWdtDMD:
                     Time act2PulseWdt = new Time(value, Time.Units.MicroSeconds);
                     bOk = m_tpl.Act2PulseWdtDMDLimits.InRange(act2PulseWdt);
                     dpfmt = "F0";
                     outOfRangeMsg = Localise.Translate("@ID_Actuator2_Pulse_Width_Out_Of_Range");
                     break;
 
-                case COL_PulseDelay:
+                case (int)Column.PulseDelayDMD:
                     Time solenoidDelay = new Time(value, Time.Units.MicroSeconds);
                     bOk = m_tpl.PulseDelayDMDLimits.InRange(solenoidDelay);
                     dpfmt = "F0";
                     outOfRangeMsg = Localise.Translate("@ID_Actuator1_Delay_Range_Error");
                     break;
 
-                case COL_DriveSpeedDAQ:
+                case (int)Column.DriveSpeedDAQ:
                     Speed speed = new Speed(value, Speed.Units.rpm);
                     bOk = m_tpl.DriveSpeedDAQLimits.InRange(speed);
                     dpfmt = "F0";
                     outOfRangeMsg = "";
                     break;
 
-                case COL_P2ResponseTime:
+                case (int)Column.P2ResponseTimeDAQ:
                     Time p2responeTime = new Time(value, Time.Units.MicroSeconds);
                     bOk = m_tpl.P2ResponseTimeDAQLimits.InRange(p2responeTime);
                     dpfmt = "F0";
                     outOfRangeMsg = "";
                     break;
 
-                case COL_InjShotCountDAQ:
+                case (int)Column.InjShotCountDAQ:
                     Natural noShots = new Natural(value, Natural.Units.count);
                     bOk = m_tpl.InjShotCountDAQLimits.InRange(noShots);
                     dpfmt = "F0";
                     outOfRangeMsg = "";
                     break;
 
-                case COL_InjQuantityDAQ:
+                case (int)Column.InjQuantityDAQ:
                     // Delivery entries only need to lie between 0 and 1000000; the format differs,
                     // two decimals here and one for calibration.
                     bOk = (value >= 0.0 && value <= 1000000.0);
@@ -723,7 +722,7 @@ namespace AllBenchEUI
                     outOfRangeMsg = "";
                     break;
 
-                case COL_CalInjQuantityDAQ:
+                case (int)Column.CalInjQuantityDAQ:
                     bOk = (value >= 0.0 && value <= 1000000.0);
                     dpfmt = "F1";
                     outOfRangeMsg = "";
@@ -767,11 +766,11 @@ namespace AllBenchEUI
 
             // Only edits to the demand columns of the limit row are checked; any other cell
             // reports no overload.
-            if (row == ROW_BASE_LIMIT &&
-                col >= COL_DriveSpeedDMD &&
-                col <= COL_PulseDelay)
+            if (row == (int)Row.Value &&
+                col >= (int)Column.DriveSpeedDMD &&
+                col <= (int)Column.PulseDelayDMD)
             {
-                Object value = dspCurrTestGrid.Rows[ROW_BASE_LIMIT].Cells[COL_DriveSpeedDMD].Value;
+                Object value = dspCurrTestGrid.Rows[(int)Row.Value].Cells[(int)Column.DriveSpeedDMD].Value;
                 // Missing or unparsable cells count as zero.
                 if (value == null
                     || !double.TryParse(value.ToString(), out driveSpeedRPM))
@@ -779,17 +778,17 @@ namespace AllBenchEUI
                     driveSpeedRPM = 0.0;
                 }
 
-                value = dspCurrTestGrid.Rows[ROW_BASE_LIMIT].Cells[COL_Act1PulseWdt].Value;
+                value = dspCurrTestGrid.Rows[(int)Row.Value].Cells[(int)Column.Act1PulseWdtDMD].Value;
                 if (value == null
                     || !double.TryParse(value.ToString(), out inj1PulseWtus))
                     inj1PulseWtus = 0.0;
 
-                value = dspCurrTestGrid.Rows[ROW_BASE_LIMIT].Cells[COL_Act2PulseWdt].Value;
+                value = dspCurrTestGrid.Rows[(int)Row.Value].Cells[(int)Column.Act2PulseWdtDMD].Value;
                 if (value == null
                     || !double.TryParse(value.ToString(), out inj2PulseWtus))
                     inj2PulseWtus = 0.0;
 
-                value = dspCurrTestGrid.Rows[ROW_BASE_LIMIT].Cells[COL_PulseDelay].Value;
+                value = dspCurrTestGrid.Rows[(int)Row.Value].Cells[(int)Column.PulseDelayDMD].Value;
                 if (value == null
                     || !double.TryParse(value.ToString(), out solDelayus))
                     solDelayus = 0.0;

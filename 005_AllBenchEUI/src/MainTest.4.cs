@@ -24,9 +24,9 @@ namespace AllBenchEUI
             // true return. Callers in this file ignore the result.
             bool err = false;
             int currStep = m_CurrStep;
-            DataGridViewRow driveRow = dspCurrTestGrid.Rows[(int)GridRowTypes.DyneoSpeed];
-            DataGridViewRow limRow = dspCurrTestGrid.Rows[(int)GridRowTypes.ActUpperLimits];
-            DataGridViewRow limLowrow = dspCurrTestGrid.Rows[(int)GridRowTypes.ActLowerLimits];
+            DataGridViewRow driveRow = dspCurrTestGrid.Rows[(int)Row.Value];
+            DataGridViewRow limRow = dspCurrTestGrid.Rows[(int)Row.MaxLimit];
+            DataGridViewRow limLowrow = dspCurrTestGrid.Rows[(int)Row.MinLimit];
             AllBenchEUI.TestDataTypes.TPlanStep tpStep = AppDat.GetTPlanStep(currStep);
             
             try
@@ -37,7 +37,7 @@ namespace AllBenchEUI
                     case 0:
                         return false;
                     case 1:
-                        if (row == (int)GridRowTypes.DyneoSpeed)
+                        if (row == (int)Row.Value)
                         {
                             // The step name arrives in str; value is ignored for this column.
                             tpStep.StepName = str;
@@ -45,7 +45,7 @@ namespace AllBenchEUI
                         }
                         break;
                     case 2:
-                        if (row == (int)GridRowTypes.DyneoSpeed)
+                        if (row == (int)Row.Value)
                         {
                             Speed driveSpeed;
                             driveSpeed = new Speed(value, Speed.Units.rpm);
@@ -57,7 +57,7 @@ namespace AllBenchEUI
                         }
                         break;
                     case 3:
-                        if (row == (int)GridRowTypes.DyneoSpeed)
+                        if (row == (int)Row.Value)
                         {
                             Time InjPulse1WidthDMD = new Time(value, Time.Units.MicroSeconds);
                             tpStep.Act1PulseWdtDMD = InjPulse1WidthDMD;
@@ -65,7 +65,7 @@ namespace AllBenchEUI
                         }
                         break;
                     case 4:
-                        if (row == (int)GridRowTypes.DyneoSpeed)
+                        if (row == (int)Row.Value)
                         {
                             Time InjPulse2WidthDMD = new Time(value, Time.Units.MicroSeconds);
                             tpStep.Act2PulseWdtDMD = InjPulse2WidthDMD;
@@ -73,7 +73,7 @@ namespace AllBenchEUI
                         }
                         break;
                     case 5:
-                        if (row == (int)GridRowTypes.DyneoSpeed)
+                        if (row == (int)Row.Value)
                         {
                             Time IPDelayDMD = new Time(value, Time.Units.MicroSeconds);
                             tpStep.PulseDelayDMD = IPDelayDMD;
@@ -82,13 +82,13 @@ namespace AllBenchEUI
 
 
                     case 8:
-                        if (row != (int)GridRowTypes.DyneoSpeed)
+                        if (row != (int)Row.Value)
                         {
                             Time up, low;
-                            if (row == (int)GridRowTypes.ActUpperLimits)
+                            if (row == (int)Row.MinLimit)
                             {
-                                // On the ActUpperLimits row the new value is stored as the lower
-                                // bound, and any other limit row sets the upper bound. Each limit
+                                // On the minimum row the new value is stored as the lower
+                                // bound, and the maximum row sets the upper bound. Each limit
                                 // column from 8 to 11 follows this same mapping.
                                 low = new Time(value, Time.Units.MicroSeconds);
                                 up = tpStep.P2ResponseTimeDAQLimits.Upper;
@@ -105,10 +105,10 @@ namespace AllBenchEUI
                         }
                         break;
                     case 9:
-                        if (row != (int)GridRowTypes.DyneoSpeed)
+                        if (row != (int)Row.Value)
                         {
                             Natural low, up;
-                            if (row == (int)GridRowTypes.ActUpperLimits)
+                            if (row == (int)Row.MinLimit)
                             {
                                 low = new Natural(value);
                                 up = tpStep.InjShotCountDAQLimits.Upper;
@@ -122,10 +122,10 @@ namespace AllBenchEUI
                         }
                         break;
                     case 10:
-                        if (row != (int)GridRowTypes.DyneoSpeed)
+                        if (row != (int)Row.Value)
                         {
                             Delivery up, low;
-                            if (row == (int)GridRowTypes.ActUpperLimits)
+                            if (row == (int)Row.MinLimit)
                             {
                                 // 30.0 is passed as the second Delivery argument in both the upper
                                 // and lower paths, so both bounds are built the same way.
@@ -142,10 +142,10 @@ namespace AllBenchEUI
                         break;
 
                     case 11:
-                        if (row != (int)GridRowTypes.DyneoSpeed)
+                        if (row != (int)Row.Value)
                         {
                             Delivery up, low;
-                            if (row == (int)GridRowTypes.ActUpperLimits)
+                            if (row == (int)Row.MinLimit)
                             {
                                 // Unlike column 10, this column gives an explicit
                                 // Delivery.Units.mm3perst unit.
@@ -202,7 +202,7 @@ namespace AllBenchEUI
             // its Reset stage. Outside these states the click is ignored even if validation
             // failed.
             if ((TestStage == StageDefn.StepRunning) && (StepStage == StageStepDefn.Reset) 
-                && (e.ColumnIndex == (int)GridColumnTypes.StepName))
+                && (e.ColumnIndex == (int)Column.Description))
             {
                 if (!ok)
                 {
@@ -257,7 +257,7 @@ namespace AllBenchEUI
             e.Handled = false;
             // Columns from InjectorNum onward accept only digits, the decimal separator and
             // Backspace, so minus signs and exponents cannot be typed.
-            if (col >= (int)GridColumnTypes.InjectorNum)
+            if (col >= (int)Column.DriveSpeedDMD)
             {
                 bool isNumeric = Char.IsDigit(ch) || ch == dp || ch == (char)Keys.Back;
                 e.Handled = !isNumeric;
@@ -291,7 +291,7 @@ namespace AllBenchEUI
             double value = 0.0;
             // Numeric columns are checked only when the cell is editable and a step is running;
             // otherwise no limit check is made.
-            if ((col >= (int)GridColumnTypes.InjectorNum) && 
+            if ((col >= (int)Column.DriveSpeedDMD) && 
                 !dspCurrTestGrid.Rows[row].Cells[col].ReadOnly && (TestStage == StageDefn.StepRunning))
             {
                 string fmt = "F1";
@@ -309,7 +309,7 @@ namespace AllBenchEUI
                     UpdateTPFromGridCell(row, col, value, null);
                     dspCurrTestGrid.Rows[row].Cells[col].Value = value.ToString(fmt);
                     // Update Sequence grid (Var P2, Shots, Inj Q) with the new Demanded parameters
-                    if (row == (int)GridRowTypes.DyneoSpeed)
+                    if (row == (int)Row.Value)
                     {
                         // The demand row mirrors into the sequence grid's row for the current
                         // step, using the same column index.
@@ -318,23 +318,23 @@ namespace AllBenchEUI
                         // Calculation for expected Inj. Q/P2 given shot count and inj Q/P2T
                         double InjPPD = 0.0, ShotCount = 0.0;
                         bool ExpInjQStepCalc = false;
-                        if (col == (int)GridColumnTypes.InjQuantity)
+                        if (col == (int)Column.InjQuantityDAQ)
                         { 
                             InjPPD = value; //us
                             // The shot count is read back from the displayed text of the
                             // P2ResponseTime column on the demand row, so it is only as current as
                             // the last value written to that cell.
-                            var ShotCountStr = dspCurrTestGrid.Rows[(int)GridRowTypes.DyneoSpeed].Cells[(int)GridColumnTypes.P2ResponseTime].Value as string;
+                            var ShotCountStr = dspCurrTestGrid.Rows[(int)Row.Value].Cells[(int)Column.InjShotCountDAQ].Value as string;
                             ExpInjQStepCalc = Double.TryParse(ShotCountStr, out ShotCount) && (ShotCount>0);
                         }
-                        if(col == (int)GridColumnTypes.P2ResponseTime)
+                        if(col == (int)Column.InjShotCountDAQ)
                         {
                             InjPPD = 0.0;
                             // The P2ResponseTime column on the demand row carries the shot count,
                             // so the newly entered value is used directly and InjQuantity is
                             // re-read from its cell.
                             ShotCount = value;
-                            var InjPPDStr = dspCurrTestGrid.Rows[(int)GridRowTypes.DyneoSpeed].Cells[(int)GridColumnTypes.InjQuantity].Value as string;
+                            var InjPPDStr = dspCurrTestGrid.Rows[(int)Row.Value].Cells[(int)Column.InjQuantityDAQ].Value as string;
                             ExpInjQStepCalc = Double.TryParse(InjPPDStr, out InjPPD) && (ShotCount > 0);
                         }
 
@@ -345,23 +345,23 @@ namespace AllBenchEUI
                             // count must be greater than zero, which rules out division by zero;
                             // without both values parsing the cell is left unchanged.
                             double InjQ = (InjPPD * 1000.0) / ShotCount;
-                            dspCurrTestGrid.Rows[(int)GridRowTypes.DyneoSpeed].Cells[(int)GridColumnTypes.PulseWdt1].Value = InjQ.ToString("F1");
-                            dspTestSeqGrid.Rows[m_CurrStep].Cells[(int)GridColumnTypes.PulseWdt1].Value = InjQ.ToString("F1");
+                            dspCurrTestGrid.Rows[(int)Row.Value].Cells[(int)Column.CalInjQuantityDAQ].Value = InjQ.ToString("F1");
+                            dspTestSeqGrid.Rows[m_CurrStep].Cells[(int)Column.CalInjQuantityDAQ].Value = InjQ.ToString("F1");
                         }
                     }
 
                     // Limit rows hold no values in the demand columns -> Make them blank
-                    if((row == (int)GridRowTypes.ActUpperLimits) || (row == (int)GridRowTypes.ActLowerLimits))
+                    if((row == (int)Row.MaxLimit) || (row == (int)Row.MinLimit))
                     {
                         // On the limit rows, the demand columns up to PulseDel are cleared, so no
                         // value remains in them.
-                        if(col <= (int)GridColumnTypes.PulseDel)
+                        if(col <= (int)Column.PulseDelayDMD)
                         dspCurrTestGrid.Rows[row].Cells[col].Value = string.Empty;
                     }
                     dspCurrTestGrid.RefreshEdit();
                 }
             }
-            else if (row == (int)GridRowTypes.DyneoSpeed && col == (int)GridColumnTypes.StepName
+            else if (row == (int)Row.Value && col == (int)Column.Description
                 && !dspCurrTestGrid.Rows[row].Cells[col].ReadOnly)
             {
                 string s = e.FormattedValue as string;

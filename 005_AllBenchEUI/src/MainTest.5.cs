@@ -59,8 +59,23 @@ namespace AllBenchEUI
       private enum StageStepDefn
       {
          NotActive,
+         /// <summary>
+         /// The stage between steps, when a step may be chosen from the sequence grid: the same
+         /// stage as NotActive, which RunStepSeq and LoadTestToGrid return to.
+         /// </summary>
+         Reset = NotActive,
+         UserEntry,
+         SpeedSet,
+         PumpPriming,
+         HTVLightedHTFDelay,
+         SampleDelay,
+         PumpNeedle,
+         DAQacq,
+         LTVLightedLTFDelay,
          MeteringComplete,
-         UserEntry
+         CalcResults,
+         CalcResponseTime,
+         Finished
       }
       private static StdDevAvg m_StdDev = null;
       /// <summary>

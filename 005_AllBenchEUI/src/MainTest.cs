@@ -55,11 +55,9 @@ namespace AllBenchEUI
 		const double _spdTolerance = 0.05;
 
 		// Use to hold the Stage that Test is on
-		enum StageDefn {NotActive, WaitStart, StepRunning }
 		private int	m_CurrStep = 0;
 		private bool m_StepSelected = false;	// Sets true when one of the Steps in the Grid has been selected
 
-		enum StageStepDefn {NotActive, UserEntry, SpeedSet, PumpPriming, HTVLightedHTFDelay, SampleDelay, PumpNeedle, DAQacq, LTVLightedLTFDelay, CalcResults, CalcResponseTime, Finished}
 		// Keep this for end user to match
 		private double m_LimPercent = 0;		// Default for now, but will use the value in the TestPlan
 
@@ -478,7 +476,7 @@ namespace AllBenchEUI
 
 			// Family and size are kept so that only the style toggles between bold and regular.
 			float fontSize = dspThermLoad.Font.Size;
-			string fontFamily = dspThermLoad.Font.FontFamily.ToString();
+			string fontFamily = dspThermLoad.Font.FontFamily.Name;
 
 			dspThermLoad.Text = m_ThermalLoadValue.ToString("F0");
 			if (m_ThermalLoadValue > _thermaLoadWarn)

@@ -211,6 +211,8 @@ namespace AllBenchEUI.TestDataTypes
 
                 this.DateTime = XDoc.GetValue<string>(Xpath + "DateTime/Value");
 
+                this.CustomerName = XDoc.GetValue<string>(Xpath + "CustomerName/Value");
+
                 this.CustomerRef = XDoc.GetValue<string>(Xpath + "CustomerRef/Value");
 
                 this.TestComment = XDoc.GetValue<string>(Xpath + "TestComment/Value");

@@ -1,0 +1,331 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using AllBenchEUI;
+using Torvomex.Library;
+using Xunit;
+
+namespace AllBench.Tests.Program
+{
+    /// <summary>
+    /// The program's window, as Program.Main builds it, linked to the board stand-in on a free
+    /// port. One for the whole class: the program keeps its state in statics.
+    /// </summary>
+    public sealed class BenchFixture : IDisposable
+    {
+        public readonly MainForm Form;
+        public readonly MainTest Page;
+        readonly Process m_Board;
+
+        public BenchFixture()
+        {
+            string standIn = StandInPath();
+            int port = FreePort();
+            m_Board = Process.Start(new ProcessStartInfo("mono", "\"" + standIn + "\" --port " + port)
+                { UseShellExecute = false, RedirectStandardOutput = true, CreateNoWindow = true });
+            m_Board.StandardOutput.ReadLine();              // listening
+
+            Machineinfo.IPAddress = "127.0.0.1";
+            Machineinfo.NetPort = port;
+            Form = new MainForm();
+            Form.Show();
+            Page = (MainTest)Form.Controls.Find("MainTest", true).Single();
+            SimpleLED link = (SimpleLED)Form.Controls.Find("dspACBStatus", true).Single();
+            Assert.True(MainTestTests.WaitFor(() => link.Value == SimpleLED.States.GREEN, 20), "no link to the board stand-in");
+        }
+
+        public void Dispose()
+        {
+            Form.Close();
+            Form.Dispose();
+            if (!m_Board.HasExited)
+                m_Board.Kill();
+            m_Board.Dispose();
+        }
+
+        static string StandInPath()
+        {
+            for (DirectoryInfo d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
+            {
+                string p = Path.Combine(d.FullName, "stubs/BoardStandIn/bin/Debug/net48/BoardStandIn.exe");
+                if (File.Exists(p))
+                    return p;
+            }
+            throw new FileNotFoundException("BoardStandIn.exe");
+        }
+
+        static int FreePort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+    }
+
+    public class MainTestTests : IClassFixture<BenchFixture>
+    {
+        const int PassTest = 4, FailTest = 5, NotRunTest = 6;
+        const int Value = 1, SpeedCol = 7, ResponseCol = 8, ShotsCol = 9, QuantityCol = 10, CalQuantityCol = 11;
+
+        readonly BenchFixture m_Bench;
+        readonly MainTest m_Page;
+        readonly DataGridView m_Steps, m_Current;
+
+        public MainTestTests(BenchFixture bench)
+        {
+            m_Bench = bench;
+            m_Page = bench.Page;
+            m_Steps = Find<DataGridView>("dspTestSeqGrid");
+            m_Current = Find<DataGridView>("dspCurrTestGrid");
+            if (LogOn.LoggedIn)
+                LogOn.Logoff();
+            AppDat.ThermalLoad = 0;
+
+            // A plan and its manufacturer file, loaded as the test plan page loads them; the main
+            // test page takes it up when it is next shown.
+            AppDat.TPName = Path.Combine(Environ.ConfigRoot, "Testplans", "Example.tp.xml");
+            Assert.False(AppDat.LoadTestFiles(), "plan or manufacturer file not loaded");
+            AppDat.GenResults = false;
+            AppDat.TPChange = true;
+            BasePage.SetActivePage("MainTest");
+            Pump(0.2);
+        }
+
+        // ---- job 4: start, run the steps on the board, stop and save -------------------------
+
+        [Fact]
+        public void StartRunsThePlanStepsOnTheBoardAndStopSavesTheResults()
+        {
+            StartTest();
+            int steps = Enumerable.Range(0, 10).Count(i => AppDat.GetTPlanStep(i).StepName != string.Empty);
+            Assert.True(steps > 0);
+            for (int i = 0; i < steps; i++)
+            {
+                RunStep(i);
+
+                // the board runs the step sent: its drive follows the demanded speed and its
+                // response time follows the pulse width (stand-in: 200 us + width / 10)
+                var step = AppDat.GetTPlanStep(i);
+                double demand = step.DriveSpeedDMD.GetValueAs(Speed.Units.rpm);
+                double response = 200 + step.Act1PulseWdtDMD.GetValueAs(Time.Units.MicroSeconds) / 10;
+                Assert.True(WaitFor(() => Math.Abs(Cell(m_Current, Value, SpeedCol) - demand) < 1
+                                          && Cell(m_Current, Value, ResponseCol) == response, 10), "no feedback of the step");
+                Assert.Equal(Cell(m_Current, Value, SpeedCol), Cell(m_Steps, i, SpeedCol));
+
+                // the operator's shot count and quantity give the calibrated quantity per shot
+                Assert.True(Enter(ShotsCol, "500"));
+                Assert.True(Enter(QuantityCol, "12.5"));
+                Assert.Equal(25.0, Cell(m_Current, Value, CalQuantityCol));
+
+                Key(6);                                     // end of step: read, judge, stop firing
+                Assert.Equal(PassTest, AppDat.GetTStepDAQ(i).StepStatus);
+                Assert.Same(PageImage("m_TickImage"), m_Steps[0, i].Value);
+            }
+            Assert.Equal(PassTest, AppDat.GetTDetails().OverTestStatus);
+            Assert.Same(PageImage("m_TickImage"), Find<PictureBox>("dspOverallStatus").Image);
+
+            Key(1);                                         // stop and save results
+            Assert.Equal("ResultsSave", BasePage.GetActivePage().Name);
+            string[] before = Results();
+            Key(1);
+            string saved = Results().Except(before).Single();
+            Assert.Contains("<TestStep", File.ReadAllText(saved));
+            File.Delete(saved);
+        }
+
+        // ---- the rules the job rests on -------------------------------------------------------
+
+        [Fact]
+        public void AMeasuredValueOutsideItsLimitsFailsTheStepAndTheTest()
+        {
+            AppDat.GetTPlanStep(0).P2ResponseTimeDAQLimits =
+                new SIBounds<Time>(new Time(100, Time.Units.MicroSeconds), new Time(50, Time.Units.MicroSeconds));
+            StartTest();
+            RunStep(0);
+            Assert.True(WaitFor(() => Cell(m_Current, Value, ResponseCol) > 100, 10), "no response time");
+            Assert.Equal(Color.Red, m_Current[ResponseCol, Value].Style.ForeColor);
+            Assert.Equal(Color.Green, m_Current[SpeedCol, Value].Style.ForeColor);
+            Key(6);
+            Assert.Equal(FailTest, AppDat.GetTStepDAQ(0).StepStatus);
+            Assert.Equal(FailTest, AppDat.GetTStepDAQ(0).P2ResponseTimeDAQStatus);
+            Assert.Same(PageImage("m_CrossImage"), m_Steps[0, 0].Value);
+            Assert.Equal(FailTest, AppDat.GetTDetails().OverTestStatus);
+        }
+
+        [Fact]
+        public void EditNeedsALogOnAndRefusesADemandOutsideTheBenchLimits()
+        {
+            Key(3);
+            Assert.Equal("LogOn", BasePage.GetActivePage().Name);
+            Environ.Store(LogOn.PasswordKey, "bench");
+            BasePage.GetActivePage().Controls.Find("dspPassword", true)[0].Text = "bench";
+            Key(1);
+            Assert.True(LogOn.LoggedIn);
+            Assert.Same(m_Page, BasePage.GetActivePage());
+
+            StartTest();
+            SelectStep(0);
+            Assert.False(Enter(2, "3000"));                 // above the bench's 2400 rpm
+            Assert.Contains(Localise.Translate("@ID_Speed_Demand_Out_Of_range"), Narrative.Text);
+            m_Current.CancelEdit();
+            Assert.True(Enter(2, "1500"));
+            Assert.Equal(1500, AppDat.GetTPlanStep(0).DriveSpeedDMD.GetValueAs(Speed.Units.rpm));
+            Assert.Equal(1575, Cell(m_Current, 0, SpeedCol));
+            Assert.Equal(1425, Cell(m_Current, 2, SpeedCol));
+        }
+
+        [Fact]
+        public void SpeedLimitsAreTheDemandPlusMinusFivePercentWithinTheBenchRange()
+        {
+            var step = AppDat.GetTPlanStep(0);
+            step.DriveSpeedDMD = new Speed(1000, Speed.Units.rpm);
+            m_Page.LoadTestToGrid();
+            Assert.Equal(1050, step.DriveSpeedDAQLimits.Upper.GetValueAs(Speed.Units.rpm), 6);
+            Assert.Equal(950, step.DriveSpeedDAQLimits.Lower.GetValueAs(Speed.Units.rpm), 6);
+
+            // at the bench's 2400 rpm maximum the band moves down instead of shrinking
+            AppDat.GetInjInfo(0).MaxSpeed = new Speed(3000, Speed.Units.rpm);
+            step.DriveSpeedDMD = new Speed(2400, Speed.Units.rpm);
+            m_Page.LoadTestToGrid();
+            m_Page.LoadTPlanDAQGrid(0);
+            Assert.Equal(2400, Cell(m_Current, 0, SpeedCol));
+            Assert.Equal(2160, Cell(m_Current, 2, SpeedCol));
+        }
+
+        [Fact]
+        public void AHighThermalLoadStopsAStepStartingAndAFullLoadAbortsARunningOne()
+        {
+            StartTest();
+            AppDat.ThermalLoad = 90;
+            m_Page.RefreshData();
+            Assert.Equal(Color.Red, Find<Label>("dspThermLoad").BackColor);
+            SelectStep(0);
+            Key(6);
+            Assert.Contains(Localise.Translate("@ThermalOverLoadError"), Narrative.Text);
+            Assert.True(m_Current[ShotsCol, Value].ReadOnly, "step started");
+
+            AppDat.ThermalLoad = 0;
+            m_Page.RefreshData();
+            Key(6);
+            Assert.False(m_Current[ShotsCol, Value].ReadOnly, "step not started");
+            AppDat.ThermalLoad = 100;
+            m_Page.RefreshData();
+            Assert.Contains(Localise.Translate("@ThermalLoadAbort"), Narrative.Text);
+            Assert.True(m_Current[ShotsCol, Value].ReadOnly, "step not stopped");
+        }
+
+        [Fact]
+        public void TheResponseTimeIsShownOnlyOnceFiveSteadyReadingsAboveTheMinimumAreIn()
+        {
+            InjectorInfo inj = AppDat.GetInjInfo(0);
+            inj.ResponseMinimum = new Time(100, Time.Units.MicroSeconds);
+            inj.ResponseSD = 5;
+            StartTest();
+            SelectStep(0);
+            Key(6);                                         // step running, no feedback pumped in
+            ACB2 board = new ACB2(null);
+            Action<double> read = us =>
+            {
+                board.Injector.Response[1] = new Time(us, Time.Units.MicroSeconds);
+                m_Page.UpdateDAQImageFeedback(board);
+            };
+            read(50);                                       // below the minimum: not counted
+            foreach (double us in new[] { 400.0, 410, 405, 400 })
+                read(us);
+            Assert.Equal(0, Cell(m_Current, Value, ResponseCol));
+            read(405);
+            Assert.Equal(404, Cell(m_Current, Value, ResponseCol));
+            read(600);                                      // unsteady: the last average stays
+            Assert.Equal(404, Cell(m_Current, Value, ResponseCol));
+            Key(6);
+        }
+
+        // ---- helpers ----------------------------------------------------------------------------
+
+        /// <summary>Start, through the equipment set-up (cam check, OK), back to this page.</summary>
+        void StartTest()
+        {
+            Key(1);
+            Assert.Equal("Equipment", BasePage.GetActivePage().Name);
+            Key(2);
+            Key(1);                                         // the cam is right
+            Key(1);                                         // set-up OK
+            Assert.True(AppDat.EquipmentSetupOK);
+            Assert.Same(m_Page, BasePage.GetActivePage());
+        }
+
+        void SelectStep(int step)
+        {
+            typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(m_Steps, new object[] { new DataGridViewCellEventArgs(1, step) });
+        }
+
+        void RunStep(int step)
+        {
+            SelectStep(step);
+            Key(6);
+        }
+
+        bool Enter(int col, string text)
+        {
+            m_Current.CurrentCell = m_Current[col, Value];
+            m_Current.BeginEdit(true);
+            m_Current.EditingControl.Text = text;
+            return m_Current.EndEdit();
+        }
+
+        static void Key(int n)
+        {
+            FnKeys.KeyDownHandler(new KeyEventArgs(Keys.F1 + n - 1));
+            Pump(0.1);
+        }
+
+        static double Cell(DataGridView g, int row, int col)
+        {
+            double d;
+            return double.TryParse(Convert.ToString(g[col, row].Value), out d) ? d : double.NaN;
+        }
+
+        T Find<T>(string name) where T : Control
+        {
+            return (T)m_Page.Controls.Find(name, true).Single();
+        }
+
+        Bitmap PageImage(string field)
+        {
+            return (Bitmap)typeof(MainTest).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        }
+
+        static string[] Results()
+        {
+            return Directory.Exists(ProgEnviron.ResultsPath) ? Directory.GetFiles(ProgEnviron.ResultsPath) : new string[0];
+        }
+
+        static void Pump(double seconds)
+        {
+            WaitFor(() => false, seconds);
+        }
+
+        internal static bool WaitFor(Func<bool> done, double seconds)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!done())
+            {
+                if (clock.Elapsed.TotalSeconds > seconds)
+                    return false;
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return true;
+        }
+    }
+}
