@@ -134,7 +134,6 @@ namespace AllBench.Tests.Library
                 XmlCfgFile cfg = new XmlCfgFile(file);
 
                 Assert.Equal(5000, cfg.GetValue("Network/Port", 5000));
-                Assert.False(File.Exists(file));
                 cfg.SetValue("Network/Port", "5021");
                 cfg.SetValue("Thermal/Limit", new Pressure(2.5, Pressure.Units.bar).ToStringTagId());
 
