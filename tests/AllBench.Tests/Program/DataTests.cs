@@ -171,21 +171,25 @@ namespace AllBench.Tests.Program
         [Fact]
         public void OwnerDetailsStoredAndLoaded()
         {
+            Assert.True(OwnerInfo.LoadData());
+            string name = OwnerInfo.Name, postcode = OwnerInfo.Postcode, town = OwnerInfo.Town;
             try
             {
                 OwnerInfo.Name = "Bench Owner Ltd";
                 OwnerInfo.Postcode = "AB1 2CD";
                 OwnerInfo.StoreData();
-                OwnerInfo.Name = OwnerInfo.Postcode = "changed";
+                OwnerInfo.Name = OwnerInfo.Postcode = OwnerInfo.Town = "changed";
 
                 Assert.True(OwnerInfo.LoadData());
                 Assert.Equal("Bench Owner Ltd", OwnerInfo.Name);
                 Assert.Equal("AB1 2CD", OwnerInfo.Postcode);
-                Assert.Equal(string.Empty, OwnerInfo.Town);
+                Assert.Equal(town, OwnerInfo.Town);
             }
             finally
             {
-                OwnerInfo.Name = OwnerInfo.Postcode = string.Empty;
+                OwnerInfo.Name = name;
+                OwnerInfo.Postcode = postcode;
+                OwnerInfo.Town = town;
                 OwnerInfo.StoreData();
             }
         }
