@@ -45,7 +45,6 @@ namespace AllBenchEUI
         {
             if (Enabled)
             {
-                FnKeys.UndefineAll();
                 Narrative.ClearAll();
                 RefreshData();
             }

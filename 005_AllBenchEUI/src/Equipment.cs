@@ -80,7 +80,6 @@ namespace AllBenchEUI
                     AppDat.EquipmentSetupOK = false;
                 }
 
-                FnKeys.UndefineAll();
                 FnKeys.DefineKey(Btn_OK, GetPageLabel(ActionName_OK), m_CamChecked, new ActionFn(OKAction));
                 FnKeys.DefineKey(Btn_Cam, GetPageLabel(ActionName_Cam), AppDat.InjFileName != string.Empty, new ActionFn(CamAction));
                 FnKeys.DefineKey(Btn_Sheet, GetPageLabel(ActionName_Sheet), true, new ActionFn(SheetAction));

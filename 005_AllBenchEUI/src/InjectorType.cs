@@ -38,7 +38,6 @@ namespace AllBenchEUI
         {
             if (Enabled)
             {
-                FnKeys.UndefineAll();
                 FnKeys.DefineKey(Btn_View, GetPageLabel(ActionName_View), AppDat.InjFileName != string.Empty, new ActionFn(ViewAction));
                 Narrative.ClearAll();
                 ShowInjectorData();

@@ -55,7 +55,6 @@ namespace AllBenchEUI
             if (Enabled)
             {
                 dspPassword.Text = string.Empty;
-                FnKeys.UndefineAll();
                 FnKeys.DefineKey(Btn_LogOn, GetPageLabel(ActionName_LogOn), true, new ActionFn(LogOnAction));
                 FnKeys.DefineKey(Btn_Cancel, GetPageLabel(ActionName_Cancel), true, new ActionFn(CancelAction));
                 dspPassword.Focus();

@@ -185,6 +185,7 @@ namespace AllBenchEUI
             PageView.Controls.Add(new Diagnostics());
             PageView.Controls.Add(new LogOn());
             PageView.Controls.Add(new Equipment());
+            PageView.Controls.Add(new Cam());
 
             // Initial Settings all 'OFF'
             FnKeys.UndefineAll();

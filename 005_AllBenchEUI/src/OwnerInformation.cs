@@ -36,7 +36,6 @@ namespace AllBenchEUI
         {
             if (Enabled)
             {
-                FnKeys.UndefineAll();
                 FnKeys.DefineKey(Btn_Save, GetPageLabel(ActionName_Save), true, new ActionFn(SaveAction));
                 Narrative.ClearAll();
                 ShowFields();

@@ -37,7 +37,6 @@ namespace AllBenchEUI
         {
             if (Enabled)
             {
-                FnKeys.UndefineAll();
                 FnKeys.DefineKey(Btn_Save, GetPageLabel(ActionName_Save), AppDat.GenResults, new ActionFn(SaveAction));
                 FnKeys.DefineKey(Btn_View, GetPageLabel(ActionName_View), true, new ActionFn(ViewAction));
                 FnKeys.DefineKey(Btn_Back, GetPageLabel(ActionName_Back), true, new ActionFn(BackAction));

@@ -55,7 +55,6 @@ namespace AllBenchEUI
         {
             if (Enabled)
             {
-                FnKeys.UndefineAll();
                 FnKeys.DefineKey(Btn_Load, GetPageLabel(ActionName_Load), true, new ActionFn(LoadAction));
                 FnKeys.DefineKey(Btn_New, GetPageLabel(ActionName_New), true, new ActionFn(NewAction));
                 FnKeys.DefineKey(Btn_Save, GetPageLabel(ActionName_Save), false, new ActionFn(SaveAction));
@@ -97,12 +96,13 @@ namespace AllBenchEUI
             string previous = AppDat.TPName;
             AppDat.TPName = planFile;
             bool loaded = !AppDat.LoadTestFiles();
-            if (AppDat.TestplanIsLoaded)
+            if (loaded)
             {
-                // The main test page reloads its grids when it is next shown.
+                // The main test page reloads its grids when it is next shown; it needs the
+                // injector data as well as the plan.
                 AppDat.TPChange = true;
             }
-            else
+            else if (!AppDat.TestplanIsLoaded)
             {
                 AppDat.TPName = previous;
             }

@@ -133,9 +133,13 @@ namespace AllBench.Tests.Program
             Assert.False(page.LoadPlan(Path.Combine(dir, "None.xml")));
             Assert.Contains(T("@FileNotFound"), Narrative.Text);
 
-            // A manufacturer file is not a plan.
+            // A manufacturer file is not a plan, nor is a file without a header.
             WriteManufacturerFile(dir, 1);
             Assert.False(page.LoadPlan(Path.Combine(dir, "Manufacturer.inf.xml")));
+            Assert.Contains(T("@XMLSignError"), Narrative.Text);
+            File.WriteAllText(Path.Combine(dir, "Bare.xml"), "<Testplans><TestStep TestStep=\"0\"/></Testplans>");
+            Narrative.ClearAll();
+            Assert.False(page.LoadPlan(Path.Combine(dir, "Bare.xml")));
             Assert.Contains(T("@XMLSignError"), Narrative.Text);
 
             // A plan without a manufacturer file beside it loads, but the user stays to see why
@@ -148,6 +152,8 @@ namespace AllBench.Tests.Program
             Tab(3);
             Assert.Contains(T("@NoManufactFileFound"), Narrative.Text);
             TestplanInfo.returnToMainPage = false;
+            Tab(1);
+            Assert.Equal("MainTest", Page.Name);
         }
 
         [Fact]
@@ -183,8 +189,6 @@ namespace AllBench.Tests.Program
         {
             string plan = LoadNewPlan(1);
             Environ.Store(LogOn.PasswordKey, "bench");
-            Tab(2);                                     // the main page enables Edit for a new
-            Tab(1);                                     // plan only when next shown
             Key(3);                                     // Edit asks for the log-on
             Find<TextBox>("dspPassword").Text = "bench";
             Key(1);
@@ -206,21 +210,31 @@ namespace AllBench.Tests.Program
         [Fact]
         public void OwnerDetailsAreStoredAndReadBack()
         {
-            File.Delete(ProgEnviron.OwnerInfoFile);     // a new bench has none
-            Tab(4);
-            Assert.Equal("OwnerInformation", Page.Name);
-            Assert.Contains(T("@NoOwnerFile"), Narrative.Text);
+            string file = ProgEnviron.OwnerInfoFile;
+            byte[] shipped = File.ReadAllBytes(file);
+            try
+            {
+                File.Delete(file);                      // a new bench has none
+                Tab(4);
+                Assert.Equal("OwnerInformation", Page.Name);
+                Assert.Contains(T("@NoOwnerFile"), Narrative.Text);
 
-            Find<TextBox>("dspName").Text = "Bench Owner Ltd";
-            Find<TextBox>("dspTown").Text = "Leeds";
-            Key(1);
-            Find<TextBox>("dspName").Text = "";
-            Tab(1);
-            Tab(4);
+                Find<TextBox>("dspName").Text = "Bench Owner Ltd";
+                Find<TextBox>("dspTown").Text = "Leeds";
+                Key(1);
+                Find<TextBox>("dspName").Text = "";
+                Tab(1);
+                Tab(4);
 
-            Assert.Equal("Bench Owner Ltd", Find<TextBox>("dspName").Text);
-            Assert.Equal("Leeds", Find<TextBox>("dspTown").Text);
-            Assert.True(new XMLHeaderInfo(ProgEnviron.OwnerInfoFile, XMLHeaderInfo.FileType.Owner).ValidSignature());
+                Assert.Equal("Bench Owner Ltd", Find<TextBox>("dspName").Text);
+                Assert.Equal("Leeds", Find<TextBox>("dspTown").Text);
+                Assert.True(new XMLHeaderInfo(file, XMLHeaderInfo.FileType.Owner).ValidSignature());
+            }
+            finally
+            {
+                File.WriteAllBytes(file, shipped);
+                OwnerInfo.LoadData();
+            }
         }
 
         [Fact]
