@@ -220,7 +220,7 @@ namespace AllBenchEUI
             this.dspSpeedFB.Font = new System.Drawing.Font("Arial", 14.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.dspSpeedFB.Location = new System.Drawing.Point(8, 30);
             this.dspSpeedFB.Name = "dspSpeedFB";
-            this.dspSpeedFB.Size = new System.Drawing.Size(104, 32);
+            this.dspSpeedFB.Size = new System.Drawing.Size(162, 32);
             this.dspSpeedFB.TabIndex = 10;
             // 
             // label9
@@ -232,6 +232,7 @@ namespace AllBenchEUI
             this.label9.TabIndex = 11;
             this.label9.Text = "@rpm";
             this.label9.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.label9.Visible = false;
             // 
             // panel2
             // 
@@ -281,7 +282,7 @@ namespace AllBenchEUI
             // 
             this.label22.Dock = System.Windows.Forms.DockStyle.Fill;
             this.label22.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label22.Margin = new System.Windows.Forms.Padding(0);
+            this.label22.Margin = new System.Windows.Forms.Padding(1);
             this.label22.Name = "label22";
             this.label22.TabIndex = 16;
             this.label22.Text = "@ThermalLoad (%)";
@@ -291,7 +292,7 @@ namespace AllBenchEUI
             // 
             this.dspThermLoad.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dspThermLoad.Font = new System.Drawing.Font("Arial", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.dspThermLoad.Margin = new System.Windows.Forms.Padding(0);
+            this.dspThermLoad.Margin = new System.Windows.Forms.Padding(1);
             this.dspThermLoad.Name = "dspThermLoad";
             this.dspThermLoad.TabIndex = 17;
             this.dspThermLoad.Text = "0";
@@ -314,7 +315,7 @@ namespace AllBenchEUI
             // 
             this.label7.Dock = System.Windows.Forms.DockStyle.Fill;
             this.label7.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label7.Margin = new System.Windows.Forms.Padding(0);
+            this.label7.Margin = new System.Windows.Forms.Padding(1);
             this.label7.Name = "label7";
             this.label7.TabIndex = 19;
             this.label7.Text = "@TestStep";
@@ -351,7 +352,7 @@ namespace AllBenchEUI
             // 
             this.label8.Dock = System.Windows.Forms.DockStyle.Fill;
             this.label8.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label8.Margin = new System.Windows.Forms.Padding(0);
+            this.label8.Margin = new System.Windows.Forms.Padding(1);
             this.label8.Name = "label8";
             this.label8.TabIndex = 21;
             this.label8.Text = "@Demand";
@@ -361,7 +362,7 @@ namespace AllBenchEUI
             // 
             this.label29.Dock = System.Windows.Forms.DockStyle.Fill;
             this.label29.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label29.Margin = new System.Windows.Forms.Padding(0);
+            this.label29.Margin = new System.Windows.Forms.Padding(1);
             this.label29.Name = "label29";
             this.label29.TabIndex = 22;
             this.label29.Text = "@DriveSpeed";
@@ -371,7 +372,7 @@ namespace AllBenchEUI
             // 
             this.label30.Dock = System.Windows.Forms.DockStyle.Fill;
             this.label30.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label30.Margin = new System.Windows.Forms.Padding(0);
+            this.label30.Margin = new System.Windows.Forms.Padding(1);
             this.label30.Name = "label30";
             this.label30.TabIndex = 23;
             this.label30.Text = "SCV";
@@ -381,7 +382,7 @@ namespace AllBenchEUI
             // 
             this.dspNCVLabel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dspNCVLabel.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.dspNCVLabel.Margin = new System.Windows.Forms.Padding(0);
+            this.dspNCVLabel.Margin = new System.Windows.Forms.Padding(1);
             this.dspNCVLabel.Name = "dspNCVLabel";
             this.dspNCVLabel.TabIndex = 24;
             this.dspNCVLabel.Text = "NCV";
@@ -391,7 +392,7 @@ namespace AllBenchEUI
             // 
             this.label31.Dock = System.Windows.Forms.DockStyle.Fill;
             this.label31.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label31.Margin = new System.Windows.Forms.Padding(0);
+            this.label31.Margin = new System.Windows.Forms.Padding(1);
             this.label31.Name = "label31";
             this.label31.TabIndex = 25;
             this.label31.Text = "@Pulse";
@@ -401,7 +402,7 @@ namespace AllBenchEUI
             // 
             this.dspNCVPulseLabel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dspNCVPulseLabel.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.dspNCVPulseLabel.Margin = new System.Windows.Forms.Padding(0);
+            this.dspNCVPulseLabel.Margin = new System.Windows.Forms.Padding(1);
             this.dspNCVPulseLabel.Name = "dspNCVPulseLabel";
             this.dspNCVPulseLabel.TabIndex = 26;
             this.dspNCVPulseLabel.Text = "@Pulse";
@@ -411,7 +412,7 @@ namespace AllBenchEUI
             // 
             this.dspNCVDelayLabel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dspNCVDelayLabel.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.dspNCVDelayLabel.Margin = new System.Windows.Forms.Padding(0);
+            this.dspNCVDelayLabel.Margin = new System.Windows.Forms.Padding(1);
             this.dspNCVDelayLabel.Name = "dspNCVDelayLabel";
             this.dspNCVDelayLabel.TabIndex = 27;
             this.dspNCVDelayLabel.Text = "@Delay";
@@ -445,7 +446,7 @@ namespace AllBenchEUI
             // 
             this.label10.Dock = System.Windows.Forms.DockStyle.Fill;
             this.label10.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label10.Margin = new System.Windows.Forms.Padding(0);
+            this.label10.Margin = new System.Windows.Forms.Padding(1);
             this.label10.Name = "label10";
             this.label10.TabIndex = 29;
             this.label10.Text = "@Measured";
@@ -455,7 +456,7 @@ namespace AllBenchEUI
             // 
             this.label33.Dock = System.Windows.Forms.DockStyle.Fill;
             this.label33.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label33.Margin = new System.Windows.Forms.Padding(0);
+            this.label33.Margin = new System.Windows.Forms.Padding(1);
             this.label33.Name = "label33";
             this.label33.TabIndex = 30;
             this.label33.Text = "@DriveSpeed";
@@ -465,7 +466,7 @@ namespace AllBenchEUI
             // 
             this.label34.Dock = System.Windows.Forms.DockStyle.Fill;
             this.label34.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label34.Margin = new System.Windows.Forms.Padding(0);
+            this.label34.Margin = new System.Windows.Forms.Padding(1);
             this.label34.Name = "label34";
             this.label34.TabIndex = 31;
             this.label34.Text = "@ResponseTime";
@@ -475,7 +476,7 @@ namespace AllBenchEUI
             // 
             this.label37.Dock = System.Windows.Forms.DockStyle.Fill;
             this.label37.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label37.Margin = new System.Windows.Forms.Padding(0);
+            this.label37.Margin = new System.Windows.Forms.Padding(1);
             this.label37.Name = "label37";
             this.label37.TabIndex = 32;
             this.label37.Text = "@ShotCount";
@@ -485,7 +486,7 @@ namespace AllBenchEUI
             // 
             this.label38.Dock = System.Windows.Forms.DockStyle.Fill;
             this.label38.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label38.Margin = new System.Windows.Forms.Padding(0);
+            this.label38.Margin = new System.Windows.Forms.Padding(1);
             this.label38.Name = "label38";
             this.label38.TabIndex = 33;
             this.label38.Text = "@Quantity";
@@ -495,7 +496,7 @@ namespace AllBenchEUI
             // 
             this.label27.Dock = System.Windows.Forms.DockStyle.Fill;
             this.label27.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label27.Margin = new System.Windows.Forms.Padding(0);
+            this.label27.Margin = new System.Windows.Forms.Padding(1);
             this.label27.Name = "label27";
             this.label27.TabIndex = 34;
             this.label27.Text = "@CalQuantity";
@@ -818,7 +819,7 @@ namespace AllBenchEUI
             // 
             this.label15.Dock = System.Windows.Forms.DockStyle.Fill;
             this.label15.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label15.Margin = new System.Windows.Forms.Padding(0);
+            this.label15.Margin = new System.Windows.Forms.Padding(1);
             this.label15.Name = "label15";
             this.label15.TabIndex = 39;
             this.label15.Text = "@Actuator";
@@ -828,7 +829,7 @@ namespace AllBenchEUI
             // 
             this.label12.Dock = System.Windows.Forms.DockStyle.Fill;
             this.label12.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label12.Margin = new System.Windows.Forms.Padding(0);
+            this.label12.Margin = new System.Windows.Forms.Padding(1);
             this.label12.Name = "label12";
             this.label12.TabIndex = 40;
             this.label12.Text = "@Minimum";
@@ -838,7 +839,7 @@ namespace AllBenchEUI
             // 
             this.label13.Dock = System.Windows.Forms.DockStyle.Fill;
             this.label13.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label13.Margin = new System.Windows.Forms.Padding(0);
+            this.label13.Margin = new System.Windows.Forms.Padding(1);
             this.label13.Name = "label13";
             this.label13.TabIndex = 41;
             this.label13.Text = "@Measured";
@@ -848,7 +849,7 @@ namespace AllBenchEUI
             // 
             this.label14.Dock = System.Windows.Forms.DockStyle.Fill;
             this.label14.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label14.Margin = new System.Windows.Forms.Padding(0);
+            this.label14.Margin = new System.Windows.Forms.Padding(1);
             this.label14.Name = "label14";
             this.label14.TabIndex = 42;
             this.label14.Text = "@Maximum";
@@ -858,7 +859,7 @@ namespace AllBenchEUI
             // 
             this.dspResistLabel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dspResistLabel1.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.dspResistLabel1.Margin = new System.Windows.Forms.Padding(0);
+            this.dspResistLabel1.Margin = new System.Windows.Forms.Padding(1);
             this.dspResistLabel1.Name = "dspResistLabel1";
             this.dspResistLabel1.TabIndex = 43;
             this.dspResistLabel1.Text = "1";
@@ -868,7 +869,7 @@ namespace AllBenchEUI
             // 
             this.dspResistLabel2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dspResistLabel2.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.dspResistLabel2.Margin = new System.Windows.Forms.Padding(0);
+            this.dspResistLabel2.Margin = new System.Windows.Forms.Padding(1);
             this.dspResistLabel2.Name = "dspResistLabel2";
             this.dspResistLabel2.TabIndex = 44;
             this.dspResistLabel2.Text = "2";
@@ -978,7 +979,6 @@ namespace AllBenchEUI
             0,
             0,
             0});
-            this.dspFuelSupplyPress.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.dspFuelSupplyPress.ValueChanged += new System.EventHandler(this.TestInfo_ValueChanged);
             // 
             // label20
@@ -1014,7 +1014,6 @@ namespace AllBenchEUI
             0,
             0,
             -2147483648});
-            this.dspFuelSupplyTemp.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.dspFuelSupplyTemp.ValueChanged += new System.EventHandler(this.TestInfo_ValueChanged);
             // 
             // dspGenLimtsPanel
@@ -1057,7 +1056,6 @@ namespace AllBenchEUI
             0,
             0,
             0});
-            this.dspGLimPercent.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             // 
             // dspButGLimOK
             // 

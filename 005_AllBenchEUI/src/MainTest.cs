@@ -298,6 +298,8 @@ namespace AllBenchEUI
 				// This relies on the enum order. Start is enabled for WaitStart and StepRunning,
 				// but not for NotActive.
 				FnKeys.SetKeyState(Btn_Start, TestStage >= StageDefn.WaitStart);
+				// Edit follows the stage set above too (its key was defined before the plan was taken up).
+				FnKeys.SetKeyState(Btn_Edit, TestStage != StageDefn.NotActive);
 
 				if (PreviousPage.Name == "Equipment")
 				{

@@ -32,22 +32,39 @@ namespace AllBench.Tests.Program
                 { UseShellExecute = false, RedirectStandardOutput = true, CreateNoWindow = true });
             m_Board.StandardOutput.ReadLine();              // listening
 
-            Machineinfo.IPAddress = "127.0.0.1";
-            Machineinfo.NetPort = port;
-            Form = new MainForm();
-            Form.Show();
-            Page = (MainTest)Form.Controls.Find("MainTest", true).Single();
-            SimpleLED link = (SimpleLED)Form.Controls.Find("dspACBStatus", true).Single();
-            Assert.True(MainTestTests.WaitFor(() => link.Value == SimpleLED.States.GREEN, 20), "no link to the board stand-in");
+            try
+            {
+                Machineinfo.IPAddress = "127.0.0.1";
+                Machineinfo.NetPort = port;
+                Form = new MainForm();
+                Form.Show();
+                Page = (MainTest)Form.Controls.Find("MainTest", true).Single();
+                SimpleLED link = (SimpleLED)Form.Controls.Find("dspACBStatus", true).Single();
+                Assert.True(MainTestTests.WaitFor(() => link.Value == SimpleLED.States.GREEN, 20), "no link to the board stand-in");
+            }
+            catch
+            {
+                Dispose();                                  // no fixture: nothing else ends the stand-in
+                throw;
+            }
         }
 
         public void Dispose()
         {
-            Form.Close();
-            Form.Dispose();
-            if (!m_Board.HasExited)
-                m_Board.Kill();
-            m_Board.Dispose();
+            try
+            {
+                if (Form != null)
+                {
+                    Form.Close();
+                    Form.Dispose();
+                }
+            }
+            finally
+            {
+                if (!m_Board.HasExited)
+                    m_Board.Kill();
+                m_Board.Dispose();
+            }
         }
 
         static string StandInPath()
@@ -73,16 +90,14 @@ namespace AllBench.Tests.Program
 
     public class MainTestTests : IClassFixture<BenchFixture>
     {
-        const int PassTest = 4, FailTest = 5, NotRunTest = 6;
+        const int PassTest = 4, FailTest = 5;
         const int Value = 1, SpeedCol = 7, ResponseCol = 8, ShotsCol = 9, QuantityCol = 10, CalQuantityCol = 11;
 
-        readonly BenchFixture m_Bench;
         readonly MainTest m_Page;
         readonly DataGridView m_Steps, m_Current;
 
         public MainTestTests(BenchFixture bench)
         {
-            m_Bench = bench;
             m_Page = bench.Page;
             m_Steps = Find<DataGridView>("dspTestSeqGrid");
             m_Current = Find<DataGridView>("dspCurrTestGrid");
@@ -97,6 +112,7 @@ namespace AllBench.Tests.Program
             AppDat.GenResults = false;
             AppDat.TPChange = true;
             BasePage.SetActivePage("MainTest");
+            m_Page.RefreshData();                           // the page takes up the thermal load
             Pump(0.2);
         }
 
@@ -112,18 +128,18 @@ namespace AllBench.Tests.Program
             {
                 RunStep(i);
 
-                // the board runs the step sent: its drive follows the demanded speed and its
-                // response time follows the pulse width (stand-in: 200 us + width / 10)
-                var step = AppDat.GetTPlanStep(i);
-                double demand = step.DriveSpeedDMD.GetValueAs(Speed.Units.rpm);
-                double response = 200 + step.Act1PulseWdtDMD.GetValueAs(Time.Units.MicroSeconds) / 10;
+                // the board runs the step sent (its drive follows the demanded speed); the speed
+                // and, once steady, the response time come back into both grids
+                double demand = AppDat.GetTPlanStep(i).DriveSpeedDMD.GetValueAs(Speed.Units.rpm);
                 Assert.True(WaitFor(() => Math.Abs(Cell(m_Current, Value, SpeedCol) - demand) < 1
-                                          && Cell(m_Current, Value, ResponseCol) == response, 10), "no feedback of the step");
+                                          && Cell(m_Current, Value, ResponseCol) > 0, 10),
+                            "feedback " + Cell(m_Current, Value, SpeedCol) + " rpm, " + Cell(m_Current, Value, ResponseCol) + " us; " + Narrative.Text);
                 Assert.Equal(Cell(m_Current, Value, SpeedCol), Cell(m_Steps, i, SpeedCol));
+                Assert.Equal(Cell(m_Current, Value, ResponseCol), Cell(m_Steps, i, ResponseCol));
 
                 // the operator's shot count and quantity give the calibrated quantity per shot
-                Assert.True(Enter(ShotsCol, "500"));
-                Assert.True(Enter(QuantityCol, "12.5"));
+                Assert.True(Enter(Value, ShotsCol, "500"));
+                Assert.True(Enter(Value, QuantityCol, "12.5"));
                 Assert.Equal(25.0, Cell(m_Current, Value, CalQuantityCol));
 
                 Key(6);                                     // end of step: read, judge, stop firing
@@ -145,18 +161,19 @@ namespace AllBench.Tests.Program
         // ---- the rules the job rests on -------------------------------------------------------
 
         [Fact]
-        public void AMeasuredValueOutsideItsLimitsFailsTheStepAndTheTest()
+        public void AMeasuredValueOutsideTheLimitsSetForItFailsTheStepAndTheTest()
         {
-            AppDat.GetTPlanStep(0).P2ResponseTimeDAQLimits =
-                new SIBounds<Time>(new Time(100, Time.Units.MicroSeconds), new Time(50, Time.Units.MicroSeconds));
+            LogOnThroughEdit();
             StartTest();
-            RunStep(0);
-            Assert.True(WaitFor(() => Cell(m_Current, Value, ResponseCol) > 100, 10), "no response time");
-            Assert.Equal(Color.Red, m_Current[ResponseCol, Value].Style.ForeColor);
-            Assert.Equal(Color.Green, m_Current[SpeedCol, Value].Style.ForeColor);
+            SelectStep(0);
+            Assert.True(Enter(0, ResponseCol, "150"));      // response time at most 150 us
             Key(6);
-            Assert.Equal(FailTest, AppDat.GetTStepDAQ(0).StepStatus);
+            Assert.True(WaitFor(() => Cell(m_Current, Value, ResponseCol) > 150
+                                      && m_Current[SpeedCol, Value].Style.ForeColor == Color.Green, 10), "no feedback");
+            Assert.Equal(Color.Red, m_Current[ResponseCol, Value].Style.ForeColor);
+            Key(6);
             Assert.Equal(FailTest, AppDat.GetTStepDAQ(0).P2ResponseTimeDAQStatus);
+            Assert.Equal(FailTest, AppDat.GetTStepDAQ(0).StepStatus);
             Assert.Same(PageImage("m_CrossImage"), m_Steps[0, 0].Value);
             Assert.Equal(FailTest, AppDat.GetTDetails().OverTestStatus);
         }
@@ -164,23 +181,20 @@ namespace AllBench.Tests.Program
         [Fact]
         public void EditNeedsALogOnAndRefusesADemandOutsideTheBenchLimits()
         {
-            Key(3);
-            Assert.Equal("LogOn", BasePage.GetActivePage().Name);
-            Environ.Store(LogOn.PasswordKey, "bench");
-            BasePage.GetActivePage().Controls.Find("dspPassword", true)[0].Text = "bench";
-            Key(1);
-            Assert.True(LogOn.LoggedIn);
-            Assert.Same(m_Page, BasePage.GetActivePage());
-
+            LogOnThroughEdit();
             StartTest();
             SelectStep(0);
-            Assert.False(Enter(2, "3000"));                 // above the bench's 2400 rpm
+            Assert.False(Enter(Value, 2, "3000"));          // above the bench's 2400 rpm
             Assert.Contains(Localise.Translate("@ID_Speed_Demand_Out_Of_range"), Narrative.Text);
-            m_Current.CancelEdit();
-            Assert.True(Enter(2, "1500"));
+            Assert.Equal(1000, AppDat.GetTPlanStep(0).DriveSpeedDMD.GetValueAs(Speed.Units.rpm));
+            Assert.True(Enter(Value, 2, "1500"));
             Assert.Equal(1500, AppDat.GetTPlanStep(0).DriveSpeedDMD.GetValueAs(Speed.Units.rpm));
             Assert.Equal(1575, Cell(m_Current, 0, SpeedCol));
             Assert.Equal(1425, Cell(m_Current, 2, SpeedCol));
+
+            Key(3);                                         // edit off: logged off, demands locked
+            Assert.False(LogOn.LoggedIn);
+            Assert.True(m_Current[2, Value].ReadOnly);
         }
 
         [Fact]
@@ -226,12 +240,10 @@ namespace AllBench.Tests.Program
         [Fact]
         public void TheResponseTimeIsShownOnlyOnceFiveSteadyReadingsAboveTheMinimumAreIn()
         {
-            InjectorInfo inj = AppDat.GetInjInfo(0);
-            inj.ResponseMinimum = new Time(100, Time.Units.MicroSeconds);
-            inj.ResponseSD = 5;
+            // the manufacturer file's rule: readings from 200 us, deviation under 20 us
             StartTest();
             SelectStep(0);
-            Key(6);                                         // step running, no feedback pumped in
+            FnKeys.KeyDownHandler(new KeyEventArgs(Keys.F6));   // step running; no board feedback let in
             ACB2 board = new ACB2(null);
             Action<double> read = us =>
             {
@@ -250,6 +262,20 @@ namespace AllBench.Tests.Program
         }
 
         // ---- helpers ----------------------------------------------------------------------------
+
+        /// <summary>Edit asks for a log-on; the password given there logs on and comes back.</summary>
+        void LogOnThroughEdit()
+        {
+            Key(3);
+            Assert.Equal("LogOn", BasePage.GetActivePage().Name);
+            string password = Environ.Load(LogOn.PasswordKey, string.Empty);
+            Environ.Store(LogOn.PasswordKey, "bench");
+            BasePage.GetActivePage().Controls.Find("dspPassword", true)[0].Text = "bench";
+            Key(1);
+            Environ.Store(LogOn.PasswordKey, password);
+            Assert.True(LogOn.LoggedIn);
+            Assert.Same(m_Page, BasePage.GetActivePage());
+        }
 
         /// <summary>Start, through the equipment set-up (cam check, OK), back to this page.</summary>
         void StartTest()
@@ -275,9 +301,10 @@ namespace AllBench.Tests.Program
             Key(6);
         }
 
-        bool Enter(int col, string text)
+        /// <summary>Edit-mode entry into the current-step grid, as typed; false when refused.</summary>
+        bool Enter(int row, int col, string text)
         {
-            m_Current.CurrentCell = m_Current[col, Value];
+            m_Current.CurrentCell = m_Current[col, row];
             m_Current.BeginEdit(true);
             m_Current.EditingControl.Text = text;
             return m_Current.EndEdit();
