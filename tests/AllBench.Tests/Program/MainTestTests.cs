@@ -14,81 +14,8 @@ using Xunit;
 
 namespace AllBench.Tests.Program
 {
-    /// <summary>
-    /// The program's window, as Program.Main builds it, linked to the board stand-in on a free
-    /// port. One for the whole class: the program keeps its state in statics.
-    /// </summary>
-    public sealed class BenchFixture : IDisposable
-    {
-        public readonly MainForm Form;
-        public readonly MainTest Page;
-        readonly Process m_Board;
-
-        public BenchFixture()
-        {
-            string standIn = StandInPath();
-            int port = FreePort();
-            m_Board = Process.Start(new ProcessStartInfo("mono", "\"" + standIn + "\" --port " + port)
-                { UseShellExecute = false, RedirectStandardOutput = true, CreateNoWindow = true });
-            m_Board.StandardOutput.ReadLine();              // listening
-
-            try
-            {
-                Machineinfo.IPAddress = "127.0.0.1";
-                Machineinfo.NetPort = port;
-                Form = new MainForm();
-                Form.Show();
-                Page = (MainTest)Form.Controls.Find("MainTest", true).Single();
-                SimpleLED link = (SimpleLED)Form.Controls.Find("dspACBStatus", true).Single();
-                Assert.True(MainTestTests.WaitFor(() => link.Value == SimpleLED.States.GREEN, 20), "no link to the board stand-in");
-            }
-            catch
-            {
-                Dispose();                                  // no fixture: nothing else ends the stand-in
-                throw;
-            }
-        }
-
-        public void Dispose()
-        {
-            try
-            {
-                if (Form != null)
-                {
-                    Form.Close();
-                    Form.Dispose();
-                }
-            }
-            finally
-            {
-                if (!m_Board.HasExited)
-                    m_Board.Kill();
-                m_Board.Dispose();
-            }
-        }
-
-        static string StandInPath()
-        {
-            for (DirectoryInfo d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
-            {
-                string p = Path.Combine(d.FullName, "stubs/BoardStandIn/bin/Debug/net48/BoardStandIn.exe");
-                if (File.Exists(p))
-                    return p;
-            }
-            throw new FileNotFoundException("BoardStandIn.exe");
-        }
-
-        static int FreePort()
-        {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-    }
-
-    public class MainTestTests : IClassFixture<BenchFixture>
+    [Collection("Bench")]
+    public class MainTestTests
     {
         const int PassTest = 4, FailTest = 5;
         const int Value = 1, SpeedCol = 7, ResponseCol = 8, ShotsCol = 9, QuantityCol = 10, CalQuantityCol = 11;
@@ -131,7 +58,7 @@ namespace AllBench.Tests.Program
                 // the board runs the step sent (its drive follows the demanded speed); the speed
                 // and, once steady, the response time come back into both grids
                 double demand = AppDat.GetTPlanStep(i).DriveSpeedDMD.GetValueAs(Speed.Units.rpm);
-                Assert.True(WaitFor(() => Math.Abs(Cell(m_Current, Value, SpeedCol) - demand) < 1
+                Assert.True(Bench.WaitFor(() => Math.Abs(Cell(m_Current, Value, SpeedCol) - demand) < 1
                                           && Cell(m_Current, Value, ResponseCol) > 0, 10),
                             "feedback " + Cell(m_Current, Value, SpeedCol) + " rpm, " + Cell(m_Current, Value, ResponseCol) + " us; " + Narrative.Text);
                 Assert.Equal(Cell(m_Current, Value, SpeedCol), Cell(m_Steps, i, SpeedCol));
@@ -168,7 +95,7 @@ namespace AllBench.Tests.Program
             SelectStep(0);
             Assert.True(Enter(0, ResponseCol, "150"));      // response time at most 150 us
             Key(6);
-            Assert.True(WaitFor(() => Cell(m_Current, Value, ResponseCol) > 150
+            Assert.True(Bench.WaitFor(() => Cell(m_Current, Value, ResponseCol) > 150
                                       && m_Current[SpeedCol, Value].Style.ForeColor == Color.Green, 10), "no feedback");
             Assert.Equal(Color.Red, m_Current[ResponseCol, Value].Style.ForeColor);
             Key(6);
@@ -339,20 +266,7 @@ namespace AllBench.Tests.Program
 
         static void Pump(double seconds)
         {
-            WaitFor(() => false, seconds);
-        }
-
-        internal static bool WaitFor(Func<bool> done, double seconds)
-        {
-            Stopwatch clock = Stopwatch.StartNew();
-            while (!done())
-            {
-                if (clock.Elapsed.TotalSeconds > seconds)
-                    return false;
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            return true;
+            Bench.WaitFor(() => false, seconds);
         }
     }
 }

@@ -10,27 +10,8 @@ using Xunit;
 
 namespace AllBench.Tests.Program
 {
-    /// <summary>
-    /// The program's window linked to the board stand-in (BenchFixture), started after the style
-    /// sheets are removed from the style sheet folder, so the start must copy them there again.
-    /// </summary>
-    public sealed class PageBench : IDisposable
-    {
-        readonly BenchFixture m_Bench;
-
-        public PageBench()
-        {
-            foreach (string xsl in Directory.GetFiles(ProgEnviron.StylesheetPath, "*.xsl"))
-            {
-                File.Delete(xsl);
-            }
-            m_Bench = new BenchFixture();
-        }
-
-        public void Dispose() { m_Bench.Dispose(); }
-    }
-
-    public class PageTests : IClassFixture<PageBench>
+    [Collection("Bench")]
+    public class PageTests
     {
         /// <summary>Where the tests make their plans and manufacturer files.</summary>
         static readonly string Files = Path.Combine(Environ.ConfigRoot, "PageTestFiles");
