@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Builds everything and runs all tests under Mono, in a virtual display for the windows.
-# The runner is run from the test output folder, where the program's data files are, and in
-# its own application domain, so that the program finds its settings file beside it.
+# The runner is run from the test output folder, where the program's data files are, and runs
+# the tests in its own application domain, so that the program finds its entry assembly and
+# its settings file beside it.
 set -e
 cd "$(dirname "$0")"
 dotnet build AllBench.slnx -nologo -v q
