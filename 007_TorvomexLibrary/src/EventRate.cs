@@ -157,24 +157,20 @@ namespace Torvomex.Library
         }
 
         // Operators - use straight value rather than converting each time
-        // in the case of EventRates the two values add linearly (wrap to 360)
-        // or subtract linearly (wrap to 0)
+        // in the case of EventRates the two values add linearly
+        // or subtract linearly
         public static EventRate operator +(EventRate lhs, EventRate rhs)
         {
-            // The result is always in ipm, whatever the operand units. A sum above 360 wraps down,
-            // so 300 + 100 gives 40, while exactly 360 stays 360.
+            // The result is always in ipm, whatever the operand units.
             double sum = lhs.GetValueAs( Units.ipm);
             sum += rhs.GetValueAs(Units.ipm);
-            while (sum > 360) sum -= 360;
             return new EventRate(sum, Units.ipm);
         }
         public static EventRate operator -(EventRate lhs, EventRate rhs)
         {
-            // The result is also always in ipm. A negative difference wraps up, so 10 - 30 gives
-            // 340, while exactly 0 stays 0.
+            // The result is also always in ipm.
             double sum = lhs.GetValueAs(Units.ipm);
             sum -= rhs.GetValueAs(Units.ipm);
-            while (sum < 0) sum += 360;
             return new EventRate(sum, Units.ipm);
         }
 

@@ -112,19 +112,14 @@ namespace Torvomex.Library
 				// The sum is always in scalar, whatever the operand units, because both sides are
 				// converted first: 0.5 scalar plus 50 percentage gives 1.0 scalar.
 				double res = lhs.GetValueAs(Units.scalar);
-				// After adding, a total above 360 has 360 taken off until it is not, so 300 + 100
-				// gives 40, while exactly 360 is kept.
 				res += rhs.GetValueAs(Units.scalar);
-				while (res > 360.0) res -= 360.0;
 				return new Fraction(res,Units.scalar);
 			}
 		public static Fraction operator - (Fraction lhs, Fraction rhs)
 			{ 
-				// Like +, the result is always in scalar. A negative difference has 360 added
-				// until it is zero or more, so 10 - 30 gives 340.
+				// Like +, the result is always in scalar.
 				double res = lhs.GetValueAs(Units.scalar);
 				res -= rhs.GetValueAs(Units.scalar);
-				while (res < 0.0) res += 360.0;
 				return new Fraction(res,Units.scalar);
 			}
 			

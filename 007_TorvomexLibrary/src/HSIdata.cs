@@ -216,14 +216,12 @@ namespace Torvomex.Library
 		{
 			double t1 = lhs.GetValueAs(Units.count);
 			t1 = t1 + rhs.GetValueAs(Units.count);
-			while (t1 > 360.0) t1 -= 360.0;
 			return new Natural(t1, Units.count);
 		}
 		public static Natural operator -(Natural lhs, Natural rhs)
 		{
 			double t1 = lhs.GetValueAs(Units.count);
 			t1 = t1 - rhs.GetValueAs(Units.count);
-			while (t1 < 0.0) t1 += 360.0;
 			return new Natural(t1, Units.count);
 		}
 		/// <summary>

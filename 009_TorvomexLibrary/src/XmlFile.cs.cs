@@ -400,6 +400,11 @@ namespace Torvomex.Library
                         Volume temp = new Volume(siVal.Number, siVal.UnitName);
                         returnVal = (T)(Object)temp;
                     }
+                    else if (typeof(T) == typeof(Capacitance))
+                    {
+                        Capacitance temp = new Capacitance(siVal.Number, siVal.UnitName);
+                        returnVal = (T)(Object)temp;
+                    }
                     else
                     {
                         returnVal = Default;

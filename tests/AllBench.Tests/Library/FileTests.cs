@@ -136,11 +136,13 @@ namespace AllBench.Tests.Library
                 Assert.Equal(5000, cfg.GetValue("Network/Port", 5000));
                 cfg.SetValue("Network/Port", "5021");
                 cfg.SetValue("Thermal/Limit", new Pressure(2.5, Pressure.Units.bar).ToStringTagId());
+                cfg.SetValue("Thermal/Filter", new Capacitance(4700, Capacitance.Units.picoFarad).ToStringTagId());
 
                 XmlCfgFile read = new XmlCfgFile(file);
                 Assert.Equal("machine", read.RootName);
                 Assert.Equal(5021, read.GetValue("Network/Port", 0));
                 Assert.True(read.GetValue("Thermal/Limit", new Pressure()) == new Pressure(2.5, Pressure.Units.bar));
+                Assert.Equal(4700, read.GetValue("Thermal/Filter", new Capacitance()).GetValueAs(Capacitance.Units.picoFarad));
             }
         }
 

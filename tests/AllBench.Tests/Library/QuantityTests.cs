@@ -101,6 +101,21 @@ namespace AllBench.Tests.Library
             Assert.Equal(360, (new Angle(300, deg) + new Angle(60, deg)).GetValueAs(deg));
         }
 
+        [Fact]
+        public void CountsRatesAndFractions_AddAndSubtractWithoutWrapping()
+        {
+            Natural.Units n = Natural.Units.count;
+            EventRate.Units ips = EventRate.Units.ips, ipm = EventRate.Units.ipm;
+            Fraction.Units f = Fraction.Units.scalar;
+
+            Assert.Equal(400, (new Natural(300, n) + new Natural(100, n)).GetValueAs(n), 9);
+            Assert.Equal(-5, (new Natural(5, n) - new Natural(10, n)).GetValueAs(n), 9);
+            Assert.Equal(420, (new EventRate(2, ips) + new EventRate(5, ips)).GetValueAs(ipm), 9);
+            Assert.Equal(-180, (new EventRate(1, ips) - new EventRate(4, ips)).GetValueAs(ipm), 9);
+            Assert.Equal(400, (new Fraction(300, f) + new Fraction(100, f)).GetValueAs(f), 9);
+            Assert.Equal(-0.25, (new Fraction(0.25, f) - new Fraction(0.5, f)).GetValueAs(f), 9);
+        }
+
         // The examples in Power's own comments.
         [Fact]
         public void Power_FormatsAsItsCommentsShow()
