@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using Torvomex.Library;
@@ -51,6 +52,7 @@ namespace AllBenchEUI
             string name = Path.GetFileNameWithoutExtension(AppDat.TPName) + "_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".xml";
             string file = Path.Combine(ProgEnviron.ResultsPath, name);
 
+            PutResultsTogether();
             AppDat.SaveResults(file);
             if (File.Exists(file))
             {
@@ -64,6 +66,48 @@ namespace AllBenchEUI
             {
                 Narrative.Message(Localise.Translate("@ResultsNotSaved") + " " + file);
             }
+        }
+
+        /// <summary>
+        /// The results' details are the loaded plan's, with the owner's details and the time of
+        /// saving; the run's overall status stays. The results' settings take the plan's test
+        /// settings as they stand on the main test page, beside the injector's.
+        /// </summary>
+        private static void PutResultsTogether()
+        {
+            TestDataTypes.TestDetails plan = AppDat.GetTDetails(), res = AppDat.GetResTDetails();
+            res.CompanyName = plan.CompanyName;
+            res.OwnerNum = plan.OwnerNum;
+            res.MachineSN = plan.MachineSN;
+            res.Operator = plan.Operator;
+            res.TestPlan = plan.TestPlan;
+            res.VehicleMan = plan.VehicleMan;
+            res.InjectorType = plan.InjectorType;
+            res.PlungerArea = plan.PlungerArea;
+            res.CustomerName = plan.CustomerName;
+            res.CustomerRef = plan.CustomerRef;
+            res.TestComment = plan.TestComment;
+            res.InjectorSN = plan.InjectorSN;
+            res.VehicleMake = plan.VehicleMake;
+            res.ModelRange = plan.ModelRange;
+            res.EngineSize = plan.EngineSize;
+            res.OwnerName = OwnerInfo.Name;
+            res.Street = OwnerInfo.Street;
+            res.Town = OwnerInfo.Town;
+            res.County = OwnerInfo.County;
+            res.PostCode = OwnerInfo.Postcode;
+            res.ReferenceNum = OwnerInfo.RefNo;
+            res.TelephoneNum = OwnerInfo.TelephoneNo;
+            res.FaxNum = OwnerInfo.FaxNo;
+            res.EmailAddress = OwnerInfo.EmailAddress;
+            res.DateTime = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
+
+            TestDataTypes.TestSettingsBase planSet = AppDat.GetTSetBase();
+            TestDataTypes.TestSettings resSet = AppDat.GetTSettings();
+            resSet.FuelSupplyPressure = planSet.FuelSupplyPressure;
+            resSet.FuelSupplyTemperature = planSet.FuelSupplyTemperature;
+            resSet.GLimitPercent = planSet.GLimitPercent;
+            resSet.TimingUnits = planSet.TimingUnits;
         }
 
         private void ViewAction()

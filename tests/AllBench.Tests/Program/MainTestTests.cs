@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -78,6 +79,12 @@ namespace AllBench.Tests.Program
             Key(1);
             string saved = Results().Except(before).Single();
             Assert.Contains("<TestStep", File.ReadAllText(saved));
+            XmlDatFile result = new XmlDatFile(saved);       // the plan's details and settings, the date
+            Assert.Equal("Example", result.GetValue<string>("/TestDetails[@TestDetails='1']/TestPlan/Value"));
+            Assert.StartsWith(DateTime.Now.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture),
+                              result.GetValue<string>("/TestDetails[@TestDetails='1']/DateTime/Value"));
+            Assert.True(AppDat.GetTSetBase().FuelSupplyPressure
+                        == result.GetValue<Pressure>("/TestSettings[@TestSettings='1']/FuelSupplyPressure/Value"));
             File.Delete(saved);
         }
 
