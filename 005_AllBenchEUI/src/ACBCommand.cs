@@ -757,7 +757,7 @@ namespace AllBenchEUI
                 return false; //something not working properly
             }
 
-            if (SetResponse(2, 1) == false)
+            if (SetResponse(2, 2) == false)
             {
                 return false; //something not working properly
             }

@@ -115,7 +115,7 @@ namespace AllBenchEUI
       return bOK;
     }
 
-    public static void SaveTestplan()
+    public static bool SaveTestplan()
     {
       try
       {
@@ -147,16 +147,19 @@ namespace AllBenchEUI
           m_Tp.Save();
         }
       }
-      catch (Exception)
+      catch (Exception ex)
       {
+        Narrative.Message(ex.Message);
+        return false;
       }
+      return true;
     }
 
     /// <summary>
     /// Writes a minimal plan with one step numbered 0. It uses locals, so the loaded plan data in
     /// the static fields is not touched.
     /// </summary>
-    public static void CreateDefaultTestplan(string tpfile)
+    public static bool CreateDefaultTestplan(string tpfile)
     {
       try
       {
@@ -182,12 +185,15 @@ namespace AllBenchEUI
           m_Tp.Save();
         }
       }
-      catch (Exception)
+      catch (Exception ex)
       {
+        Narrative.Message(ex.Message);
+        return false;
       }
+      return true;
     }
 
-    public static void SaveResults(string rpath)
+    public static bool SaveResults(string rpath)
     {
       try
       {
@@ -232,9 +238,12 @@ namespace AllBenchEUI
           m_Tp.Save();
         }
       }
-      catch (Exception)
+      catch (Exception ex)
       {
+        Narrative.Message(ex.Message);
+        return false;
       }
+      return true;
     }
 
     /// <summary>
@@ -281,8 +290,10 @@ namespace AllBenchEUI
           m_InjPath = string.Empty;
         }
       }
-      catch (Exception)
+      catch (Exception ex)
       {
+        bOK = false;
+        Narrative.Message(ex.Message);
       }
 
       return bOK;
@@ -486,7 +497,7 @@ namespace AllBenchEUI
 
     /// <summary>
     /// Settings go to the ACB only with the guard closed, the right cable fitted and injector data
-    /// loaded. Otherwise nothing is sent.
+    /// loaded. Otherwise nothing is sent and false is returned.
     /// </summary>
     public static bool SendSettingsACB()
     {
@@ -513,7 +524,7 @@ namespace AllBenchEUI
 
         uint Debug = 0;
 
-        ACBCommand.SendTPlanSettings(
+        return ACBCommand.SendTPlanSettings(
            m_ActuatorSettings[0],   // act1
           m_ActuatorSettings[1],    // act2
           m_injInfo[0].SupplyVoltage, // Supply Voltage
@@ -521,15 +532,14 @@ namespace AllBenchEUI
 
       }
 
-      return true;
+      return false;
     }
 
     public static bool SendTestStepACB(int stepID)
     {
-      // stepID is range-checked, but the step actually sent is the one at CurrStep.
       if (GuardClosed() && CableIdOk() && (0 <= stepID && stepID < MaxSteps) && (m_InjPath != String.Empty))
       {
-        TestDataTypes.TPlanStep m_CurrTStep = m_tplanStep[AppDat.CurrStep];
+        TestDataTypes.TPlanStep m_CurrTStep = m_tplanStep[stepID];
 
         // driveSpeed as Torvomex EventRate (RPM)
         double driveSpeed = m_CurrTStep.DriveSpeedDMD.GetValueAs(Speed.Units.rpm);
@@ -543,7 +553,7 @@ namespace AllBenchEUI
         double TimingOffsetInClockPulses = camOffset.GetValueAs(RotationalDelta.Units.ClockPulses, driveSpeed);
         Time camOffsetSet = new Time(TimingOffsetInClockPulses,Time.Units.ClockPulses);
 
-        ACBCommand.SendTStepSettings(
+        return ACBCommand.SendTStepSettings(
           camOffsetSet,                           // Injection timing offset (time in clock).
           m_injInfo[0].ReactionTime,              // reaction time
           m_CurrTStep.PulseDelayDMD,              // injection start delay
@@ -552,17 +562,17 @@ namespace AllBenchEUI
           m_CurrTStep.Act2PulseWdtDMD             // act2 pulse duration
           );
       }
-      return true;
+      return false;
     }
 
     public static bool StopTestACB()
     {
       if (CableIdOk() && (m_InjPath != String.Empty))
       {
-        ACBCommand.SendEndStep();
+        return ACBCommand.SendEndStep();
       }
 
-      return true;
+      return false;
     }
 
     static TestDataTypes.TestDetails m_td;        // testplan test details

@@ -109,7 +109,7 @@ namespace AllBenchEUI
                     m_connectStarted = true;
 
                     // Any half-open link is closed first so Open always starts from fresh objects.
-                    if (m_linkOpen == true)
+                    if (m_link != null)
                         Close();
                     
                     if (Open() == true)

@@ -201,7 +201,9 @@ namespace AllBenchEUI
             Torvomex.Library.FnKeys.SetKeyState(Btn_Save, IsLoggedIn);
             if (LangChanged)
             {
-                GetDataFields();
+                // Only the language is taken from the page; the other settings need a log-on and
+                // Save.
+                Machineinfo.Language = Torvomex.Library.Localise.IDforLanguage(dspLanguage.Text);
                 Machineinfo.StoreData();
             }
             string LangMsg = LangChanged ? Torvomex.Library.Localise.Translate("@RestartToChangeLang") : "";

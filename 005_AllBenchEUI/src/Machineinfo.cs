@@ -56,10 +56,10 @@ namespace AllBenchEUI
             // The file name must be set before LoadData, because the static constructor runs on
             // first access to any member of this class.
             MachineFileName = ProgEnviron.MachineFile;
-            LoadData();
             // The save is tied to application exit, so settings changed at run time are written
-            // back only when the program closes.
-            Application.ApplicationExit += new EventHandler(SaveOnApplicationExit);
+            // back only when the program closes, and only over a file that was read.
+            if (LoadData())
+                Application.ApplicationExit += new EventHandler(SaveOnApplicationExit);
         }
         #endregion CONSTRUCTION/CLOSE
 

@@ -233,7 +233,8 @@ namespace AllBenchEUI
             try
             {
                 Localise.Initialise(buffer, strLanguage);
-                UpdateLangStyleSheets();
+                if (!UpdateLangStyleSheets())
+                    MessageBox.Show(ProgEnviron.StylesheetPath + "\nReports may not be in the chosen language", "Language Style Sheets", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (IOException ex)
             {

@@ -113,9 +113,7 @@ namespace AllBenchEUI
             lower = stepPLN.InjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.mm3perst, injCylSVal);
             upper = stepPLN.InjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.mm3perst, injCylSVal);
             bI = (lower == 0 && upper == 0) || stepPLN.InjQuantityDAQLimits.InRange(stepDAQ.InjQuantityDAQ);
-            // This cell is indexed by m_MaxSteps rather than a named column constant, so changing
-            // the step count moves the cell that is coloured here.
-            dataGridView1_row2.Cells[m_MaxSteps].Style.ForeColor = bI ? Color.Green : Color.Red;
+            dataGridView1_row2.Cells[(int)Column.InjQuantityDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
             if (bUpdateStatus)
             {
                 stepDAQ.InjQuantityDAQStatus = bI ? PassTest : FailTest;
@@ -367,14 +365,17 @@ namespace AllBenchEUI
                                 ReadMainTestInfo(setBase);
                                 ClearGridSelection();
 
-                                // Any exception in either stage is swallowed, so the end-of-step
-                                // command is skipped if an earlier call throws.
                                 ACBCommand.SendEndStep();
                                 
                                 break;
                         }
                     }
-                    catch (Exception) { }
+                    catch (Exception ex)
+                    {
+                        // The bench is told to end the step and the operator is told why.
+                        ACBCommand.SendEndStep();
+                        Narrative.AddMessage(ex.Message);
+                    }
                 }
  
             }

@@ -20,8 +20,7 @@ namespace AllBenchEUI
         /// <returns>True if an error occurred.</returns>
         private bool UpdateTPFromGridCell(int row, int col, double value, string str)
         {
-            // Any exception while building or assigning values is swallowed and reported only as a
-            // true return. Callers in this file ignore the result.
+            // Any exception while building or assigning values is reported as a true return.
             bool err = false;
             int currStep = m_CurrStep;
             DataGridViewRow driveRow = dspCurrTestGrid.Rows[(int)Row.Value];
@@ -297,16 +296,15 @@ namespace AllBenchEUI
                 string fmt = "F1";
                 string s = e.FormattedValue as string;
                 bool ok = ValidateCell(s, col, out value, ref fmt);
-                if (!ok)
+                // The plan is updated before the cell text is rewritten in the format that the
+                // limit check may have changed.
+                if (!ok || UpdateTPFromGridCell(row, col, value, null))
                 {
                     // Cancelling keeps focus in the cell until a valid value is entered.
                     e.Cancel = true;
                 }
                 else
                 {
-                    // The plan is updated before the cell text is rewritten in the format that the
-                    // limit check may have changed.
-                    UpdateTPFromGridCell(row, col, value, null);
                     dspCurrTestGrid.Rows[row].Cells[col].Value = value.ToString(fmt);
                     // Update Sequence grid (Var P2, Shots, Inj Q) with the new Demanded parameters
                     if (row == (int)Row.Value)

@@ -418,6 +418,7 @@ namespace AllBenchEUI
 			}
 			catch (Exception e)
 			{
+				Narrative.AddMessage(e.Message);
 			}
 		}
 
@@ -476,7 +477,8 @@ namespace AllBenchEUI
 		{
 			m_ThermalLoadValue = AppDat.ThermalLoad;
 
-			// Family and size are kept so that only the style toggles between bold and regular.
+			// Family and size are kept so that only the style toggles between bold and regular; a
+			// new font is made only when the style changes.
 			float fontSize = dspThermLoad.Font.Size;
 			string fontFamily = dspThermLoad.Font.FontFamily.Name;
 
@@ -486,16 +488,18 @@ namespace AllBenchEUI
 				dspThermLoad.ForeColor = Color.White;
 				dspThermLoad.BackColor = Color.Red;
 
-				dspThermLoad.Font = new Font(fontFamily,
-					fontSize, FontStyle.Bold, GraphicsUnit.Point, 0);
+				if (!dspThermLoad.Font.Bold)
+					dspThermLoad.Font = new Font(fontFamily,
+						fontSize, FontStyle.Bold, GraphicsUnit.Point, 0);
 			}
 			else
 			{
 				dspThermLoad.ForeColor = SystemColors.WindowText;
 				dspThermLoad.BackColor = SystemColors.Control;
 
-				dspThermLoad.Font = new Font(fontFamily,
-					fontSize, FontStyle.Regular, GraphicsUnit.Point, 0);
+				if (dspThermLoad.Font.Bold)
+					dspThermLoad.Font = new Font(fontFamily,
+						fontSize, FontStyle.Regular, GraphicsUnit.Point, 0);
 			}
 
 			// Strictly below the maximum. A load of exactly 100 reports false, and the warning
@@ -736,14 +740,14 @@ namespace AllBenchEUI
 			dspResistMin1.ReadOnly = !LogOn.LoggedIn;
 			dspResistMax1.ReadOnly = !LogOn.LoggedIn;
 
-			dspResistMin2.ReadOnly = !LogOn.LoggedIn || !injInfo.ActEnabled;
-			dspResistMax2.ReadOnly = !LogOn.LoggedIn || !injInfo.ActEnabled;
+			dspResistMin2.ReadOnly = !LogOn.LoggedIn || injInfo == null || !injInfo.ActEnabled;
+			dspResistMax2.ReadOnly = !LogOn.LoggedIn || injInfo == null || !injInfo.ActEnabled;
 
 			dspResistMin1.Enabled = LogOn.LoggedIn;
 			dspResistMax1.Enabled = LogOn.LoggedIn;
 
-			dspResistMin2.Enabled = LogOn.LoggedIn && injInfo.ActEnabled;
-			dspResistMax2.Enabled = LogOn.LoggedIn && injInfo.ActEnabled;
+			dspResistMin2.Enabled = LogOn.LoggedIn && injInfo != null && injInfo.ActEnabled;
+			dspResistMax2.Enabled = LogOn.LoggedIn && injInfo != null && injInfo.ActEnabled;
 		}
 		#endregion
 

@@ -51,7 +51,10 @@ namespace AllBenchEUI
             Narrative.Message(Localise.Translate("@XMLSignError"));
           }
         }
-        catch (Exception) { }
+        catch (Exception ex)
+        {
+          Narrative.Message(ex.Message);
+        }
       }
     }
 

@@ -53,8 +53,7 @@ namespace AllBenchEUI
             string file = Path.Combine(ProgEnviron.ResultsPath, name);
 
             PutResultsTogether();
-            AppDat.SaveResults(file);
-            if (File.Exists(file))
+            if (AppDat.SaveResults(file) && File.Exists(file))
             {
                 dspResultFile.Text = file;
                 AppDat.GenResults = false;

@@ -42,8 +42,9 @@ namespace AllBenchEUI
                     m_CurrDir = Path.GetDirectoryName(sFile);
                     Process.Start( "iexplore.exe", @sFile);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    Torvomex.Library.Narrative.Message(ex.Message);
                 }
             }
         }

@@ -131,8 +131,7 @@ namespace AllBenchEUI
                 Narrative.Message(ex.Message);
                 return false;
             }
-            AppDat.CreateDefaultTestplan(planFile);
-            return LoadPlan(planFile);
+            return AppDat.CreateDefaultTestplan(planFile) && LoadPlan(planFile);
         }
 
         private void LoadAction()
@@ -159,8 +158,8 @@ namespace AllBenchEUI
 
         private void SaveAction()
         {
-            AppDat.SaveTestplan();
-            Narrative.Message(Localise.Translate("@TestplanSaved") + " " + AppDat.TPName);
+            if (AppDat.SaveTestplan())
+                Narrative.Message(Localise.Translate("@TestplanSaved") + " " + AppDat.TPName);
         }
 
         private void DeleteAction()

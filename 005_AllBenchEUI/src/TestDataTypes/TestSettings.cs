@@ -142,7 +142,7 @@ namespace AllBenchEUI.TestDataTypes
                 this.PiezoAct2Current = XDoc.GetValue<Current>(Xpath + "PiezoAct2Current/Value");
                 this.PiezoAct1ChargeTime = this.XDoc.GetValue<Time>(Xpath + "PiezoAct1ChargeTime/Value");
                 this.PiezoAct2ChargeTime = this.XDoc.GetValue<Time>(Xpath + "PiezoAct2ChargeTime/Value");
-                this.CableID = XDoc.GetValue<int>(Xpath + "CableID");
+                this.CableID = XDoc.GetValue<int>(Xpath + "CableID/Value");
             }
         }
     }

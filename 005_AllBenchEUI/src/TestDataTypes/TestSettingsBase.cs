@@ -54,8 +54,8 @@ namespace AllBenchEUI.TestDataTypes {
             if (XDoc != null) {
                 FuelSupplyPressure = XDoc.GetValue<Pressure>(Xpath + "FuelSupplyPressure/Value");
                 FuelSupplyTemperature = XDoc.GetValue<Temperature>(Xpath + "FuelSupplyTemperature/Value");
-                GLimitPercent = XDoc.GetValue<double>(Xpath + "GLimitPercent");
-                TimingUnits = XDoc.GetValue<string>(Xpath + "TimingUnits");
+                GLimitPercent = XDoc.GetValue<double>(Xpath + "GLimitPercent/Value");
+                TimingUnits = XDoc.GetValue<string>(Xpath + "TimingUnits/Value");
             }
         }
     }

@@ -87,6 +87,9 @@ namespace AllBench.Tests.Program
             Assert.True(AppDat.TestplanIsLoaded);
             Assert.Equal(string.Empty, AppDat.InjFileName);
             Assert.Equal(Localise.Translate("@NoManufactFileFound"), Narrative.Text);
+
+            AppDat.TPName = string.Empty;                   // no plan path to find the file by
+            Assert.True(AppDat.LoadTestFiles());
         }
 
         [Fact]
@@ -155,6 +158,21 @@ namespace AllBench.Tests.Program
             XmlDocument doc = new XmlDocument();
             doc.Load(result);
             Assert.Null(doc.SelectSingleNode("//TestStep[@TestStep='1']"));
+        }
+
+        [Fact]
+        public void PlanAndResultsThatCannotBeWrittenAreReportedNotSaved()
+        {
+            NewPlan();
+            AppDat.LoadTestFiles();
+            Narrative.ClearAll();
+            Assert.False(AppDat.SaveResults(Path.Combine(AppDat.TPName, "Result.xml")));  // a file where the folder goes
+            Assert.NotEqual(string.Empty, Narrative.Text);
+
+            AppDat.TPName = Path.Combine(m_Dir, "Gone", "Plan.xml");
+            Narrative.ClearAll();
+            Assert.False(AppDat.SaveTestplan());
+            Assert.NotEqual(string.Empty, Narrative.Text);
         }
 
         [Fact]

@@ -17,11 +17,13 @@ namespace AllBench.Tests.Program
         const int PassTest = 4, FailTest = 5;
         const int Value = 1, SpeedCol = 7, ResponseCol = 8, ShotsCol = 9, QuantityCol = 10, CalQuantityCol = 11;
 
+        readonly BenchFixture m_Bench;
         readonly MainTest m_Page;
         readonly DataGridView m_Steps, m_Current;
 
         public MainTestTests(BenchFixture bench)
         {
+            m_Bench = bench;
             m_Page = bench.Page;
             m_Steps = Find<DataGridView>("dspTestSeqGrid");
             m_Current = Find<DataGridView>("dspCurrTestGrid");
@@ -106,6 +108,41 @@ namespace AllBench.Tests.Program
             Assert.Equal(FailTest, AppDat.GetTStepDAQ(0).StepStatus);
             Assert.Same(PageImage("m_CrossImage"), m_Steps[0, 0].Value);
             Assert.Equal(FailTest, AppDat.GetTDetails().OverTestStatus);
+        }
+
+        [Fact]
+        public void BenchSettingsAndTheStepAskedForGoToTheBoard()
+        {
+            Assert.True(AppDat.SendSettingsACB());
+            Assert.Equal(1u, COMs.ACB.Actuator_1.ResponseTimeStart);
+            Assert.Equal(2u, COMs.ACB.Actuator_2.ResponseTimeStart);
+
+            AppDat.GetTPlanStep(1).DriveSpeedDMD = AppDat.GetTPlanStep(0).DriveSpeedDMD;
+            AppDat.GetTPlanStep(1).Act1PulseWdtDMD = new Time(1500, Time.Units.MicroSeconds);
+            AppDat.CurrStep = 0;
+            Assert.True(AppDat.SendTestStepACB(1));
+            Assert.Equal(1500, COMs.ACB.Actuator_1.Width.GetValueAs(Time.Units.MicroSeconds));
+            ACBCommand.SendEndStep();
+        }
+
+        [Fact]
+        public void AStepThatCannotStartForLackOfTheBoardIsReported()
+        {
+            StartTest();
+            SelectStep(0);
+            m_Bench.StopBoard();
+            try
+            {
+                Assert.True(Bench.WaitFor(() => COMs.ACB == null, 10), "link not closed");
+                string before = Narrative.Text;
+                Key(6);
+                Assert.NotEqual(before, Narrative.Text);        // the reason, after the link's messages
+            }
+            finally
+            {
+                m_Bench.StartBoard();
+                Assert.True(Bench.WaitFor(() => COMs.linkOpen, 20), "link not back");
+            }
         }
 
         [Fact]

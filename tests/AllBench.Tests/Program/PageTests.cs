@@ -166,6 +166,27 @@ namespace AllBench.Tests.Program
         }
 
         [Fact]
+        public void ALanguageWaitingForARestartIsStoredAloneWithoutALogOn()
+        {
+            string address = Machineinfo.IPAddress, language = Machineinfo.Language;
+            try
+            {
+                Machineinfo.IPAddress = "127.0.0.2";        // not yet shown on the page
+                Machineinfo.Language = "XX";
+                Tab(5);
+                Assert.Equal("MachineSettings", Page.Name);
+                Assert.Equal(Localise.LangID, Machineinfo.Language);
+                Assert.Equal("127.0.0.2", Machineinfo.IPAddress);
+            }
+            finally
+            {
+                Machineinfo.IPAddress = address;
+                Machineinfo.Language = language;
+                Machineinfo.StoreData();
+            }
+        }
+
+        [Fact]
         public void LoggedOnUserSavesAndDeletesThePlan()
         {
             string plan = LoadNewPlan(1);
