@@ -67,8 +67,8 @@ namespace Torvomex.Library
         /// <param name="un">String name of the units of the new value</param>
         public void SetValueTo(double t, string un)
         {
-            m_value = t;
             m_units = UnitFor(un);
+            m_value = t;
         }
 
         /// <summary>
@@ -122,9 +122,9 @@ namespace Torvomex.Library
         /// <returns>value and units as string</returns>
         public string ToStringRaw()
         {
-            // Uses default double formatting and the enum member name. UnitFor accepts that name
-            // through its last fallback, so SIparts and UnitFor can read this text back.
-            return m_value.ToString() + " " + UnitRawName(m_units);
+            // Uses default double formatting with a decimal point whatever the culture, and the enum
+            // member name, which UnitFor accepts through its last fallback.
+            return m_value.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + UnitRawName(m_units);
         }
 
         /// <summary>
@@ -313,11 +313,10 @@ namespace Torvomex.Library
         }
         public override bool Equals(object obj)
         {
-            if (obj == null)
+            if (!(obj is Advance))
                 return false;
             // Unlike ==, this compares stored value and unit with no conversion, so 5 mmA and 5
-            // mmR are == but not Equals. An obj of another type throws InvalidCastException from
-            // the cast.
+            // mmR are == but not Equals.
             return (m_value == ((Advance)(obj)).m_value && m_units == ((Advance)(obj)).m_units);
         }
 
@@ -471,19 +470,20 @@ namespace Torvomex.Library
         public static void SetAllDefaultDP(int[] NumDPs) {
             // A length mismatch throws before anything is written. A null array throws
             // NullReferenceException here.
+            int[] dp = (int[])m_DefaultDP.Clone();
             if (m_DefaultDP.Length == NumDPs.Length) {
                 for (int i = 0; i < NumDPs.Length; i++) {
-                    // -1 keeps that unit's current precision. Entries are stored as the loop
-                    // passes them, so an out-of-range entry throws after earlier entries have
-                    // already been changed.
+                    // -1 keeps that unit's current precision. An out-of-range entry throws with no
+                    // precision changed.
                     if (NumDPs[i] != -1) {
                         if (NumDPs[i] >= m_minPrecision && NumDPs[i] <= m_maxPrecision) {
-                            m_DefaultDP[i] = NumDPs[i];
+                            dp[i] = NumDPs[i];
                         } else {
                             throw new ArgumentOutOfRangeException("Advance", "Decimal places " + NumDPs[i].ToString() + " is inappropriate for Unit index " + i.ToString());
                         }
                     }
                 }
+                m_DefaultDP = dp;
             } else {
                 throw new ArgumentOutOfRangeException("Advance", " Incorrect number of values " + NumDPs.Length.ToString() + " for Unit set ");
             }

@@ -86,10 +86,8 @@ namespace Torvomex.Library
     /// <param name="un"> unit name in which number has been quoted </param>
     public void SetValueTo (double t, string un)
     {
-      // m_value is written before UnitFor runs. An unknown name throws after it, leaving the new
-      // number with the old unit.
-      m_value = t;
       m_units = UnitFor(un);
+      m_value = t;
     }
     /// <sa>	Angle::Angle(double t, Units u)</sa>
     /// <summary> return this angle value in the given units </summary>
@@ -148,9 +146,9 @@ namespace Torvomex.Library
     /// </remarks>
     public string ToStringRaw()
     {
-      // Appends the enum name, not the translated title. Default double formatting follows the
-      // current culture's decimal separator.
-      return this.m_value.ToString() + " " + UnitRawName(m_units);
+      // Appends the enum name, not the translated title. The number has a decimal point whatever
+      // the current culture.
+      return this.m_value.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + UnitRawName(m_units);
     }
 
 	  /// <sa>	Angle::Angle(double t, Units u)</sa>
@@ -349,9 +347,8 @@ namespace Torvomex.Library
     /// <param name="obj"> value on RHS of comparison</param>
     public override bool Equals(object obj)
     {
-      // A non-null obj that is not an Angle makes the unboxing cast below throw
-      // InvalidCastException.
-      if (obj == null)
+      // A null obj or one that is not an Angle is never equal.
+      if (!(obj is Angle))
         return false;
       
       // Compares the stored fields directly, with no conversion or wrapping.
@@ -566,6 +563,7 @@ namespace Torvomex.Library
     {
       // A null NumDPs throws NullReferenceException. Any length but 1 throws
       // ArgumentOutOfRangeException and changes nothing.
+      int[] dp = (int[])Angle.m_DefaultDP.Clone();
       if (Angle.m_DefaultDP.Length == NumDPs.Length)
       {
         for (int i = 0; i < NumDPs.Length; i++)
@@ -575,13 +573,13 @@ namespace Torvomex.Library
           {
             if (NumDPs[i] >= m_minPrecision && NumDPs[i] <= m_maxPrecision)
             {
-              // Written as the loop passes; with one entry, an out-of-range value changes nothing.
-              Angle.m_DefaultDP[i] = NumDPs[i];
+              dp[i] = NumDPs[i];
 					  }
             else
               throw new System.ArgumentOutOfRangeException("Angle","Decimal places " + NumDPs[i] + " is inappropriate for Unit index " + i);
           }
         }
+        Angle.m_DefaultDP = dp;
 			}
       else
         throw new System.ArgumentOutOfRangeException("Angle"," Incorrect number of values " + NumDPs.Length 

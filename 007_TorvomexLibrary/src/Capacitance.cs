@@ -96,10 +96,8 @@ namespace Torvomex.Library
     /// <param name="un"> unit name in which number has been quoted </param>
     public void SetValueTo (double t, string un)
     {
-      // m_value is written before UnitFor runs. An unknown name throws after this line, leaving
-      // the new number paired with the old unit.
-      m_value = t;
       m_units = UnitFor(un);
+      m_value = t;
     }
     /// <sa>	Capacitance::Capacitance(double t, Units u)</sa>
     /// <summary> return this capacitance value in the given units </summary>
@@ -160,9 +158,9 @@ namespace Torvomex.Library
     /// </remarks>
     public string ToStringRaw()
     {
-      // Appends the enum name, not the translated title. Default double formatting follows the
-      // current culture's decimal separator.
-      return this.m_value.ToString() + " " + UnitRawName(m_units);
+      // Appends the enum name, not the translated title. The number has a decimal point whatever
+      // the current culture.
+      return this.m_value.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + UnitRawName(m_units);
     }
 
 	  /// <sa>	Capacitance::Capacitance(double t, Units u)</sa>
@@ -347,9 +345,8 @@ namespace Torvomex.Library
     /// <param name="obj"> value on RHS of comparison</param>
     public override bool Equals(object obj)
     {
-      // A non-null obj that is not a Capacitance makes the unboxing cast below throw
-      // InvalidCastException instead of returning false.
-      if (obj == null)
+      // A null obj or one that is not a Capacitance is never equal.
+      if (!(obj is Capacitance))
         return false;
       
       // Compares the stored number and unit with no conversion, so 1000 picoFarad and 1 nanoFarad
@@ -569,6 +566,7 @@ namespace Torvomex.Library
     {
       // A null NumDPs throws NullReferenceException here. A length other than five throws
       // ArgumentOutOfRangeException and changes nothing.
+      int[] dp = (int[])Capacitance.m_DefaultDP.Clone();
       if (Capacitance.m_DefaultDP.Length == NumDPs.Length)
       {
         for (int i = 0; i < NumDPs.Length; i++)
@@ -578,14 +576,13 @@ namespace Torvomex.Library
           {
             if (NumDPs[i] >= m_minPrecision && NumDPs[i] <= m_maxPrecision)
             {
-              // Entries are written as the loop passes them. If a later entry is out of range, the
-              // exception leaves the earlier ones already applied.
-              Capacitance.m_DefaultDP[i] = NumDPs[i];
+              dp[i] = NumDPs[i];
 					  }
             else
               throw new System.ArgumentOutOfRangeException("Capacitance","Decimal places " + NumDPs[i] + " is inappropriate for Unit index " + i);
           }
         }
+        Capacitance.m_DefaultDP = dp;
 			}
       else
         throw new System.ArgumentOutOfRangeException("Capacitance"," Incorrect number of values " + NumDPs.Length 

@@ -16,8 +16,8 @@ namespace Torvomex.Library {
             m_units = u;
         }
         public void SetValueTo(double t, string un) {
-            m_value = t;
             m_units = UnitFor(un);
+            m_value = t;
         }
         // real access functions
         public double GetValueAs(Inductance.Units u, int DecPlaces) 
@@ -49,7 +49,7 @@ namespace Torvomex.Library {
         }
         public string ToStringRaw() {
             // Uses the enum name, which has no @ prefix, unlike the titles used by ToStringTagId.
-            return m_value.ToString()+" "+UnitRawName(m_units);
+            return m_value.ToString(System.Globalization.CultureInfo.InvariantCulture)+" "+UnitRawName(m_units);
         }
         public string ToString(string format) {
             return m_value.ToString(format) + " " + Localise.Translate(m_Title[(int)m_units]);
@@ -149,7 +149,7 @@ namespace Torvomex.Library {
         /// milliHenry is true, but Equals is false.
         /// </summary>
         public override bool Equals(object obj) {
-            if (obj==null) {
+            if (!(obj is Inductance)) {
                 return false;
             }
             return m_value==((Inductance)obj).m_value && m_units==((Inductance)obj).m_units;
@@ -295,22 +295,23 @@ namespace Torvomex.Library {
         // class property to set Array of DPs
         public static void SetAllDefaultDP(int[] NumDPs) 
         {
+            int[] dp = (int[])m_DefaultDP.Clone();
             if (m_DefaultDP.Length==NumDPs.Length) 
             {
                 for (int i=0; i<NumDPs.Length; i++) 
                 {
-                    // -1 leaves that unit's precision unchanged. Entries are checked as they are
-                    // applied, so an out-of-range entry throws after the earlier ones are already
-                    // stored.
+                    // -1 leaves that unit's precision unchanged. An out-of-range entry throws with
+                    // no precision changed.
                     if (NumDPs[i]!=-1) 
                     {
                         if (NumDPs[i]< m_minPrecision || NumDPs[i]> m_maxPrecision) 
                         {
                             throw new System.ArgumentOutOfRangeException("Inductance","Decimal places "+NumDPs[i].ToString()+" is inappropriate for Unit index "+i.ToString());
                         }
-                        m_DefaultDP[i] = NumDPs[i];
+                        dp[i] = NumDPs[i];
                     }
                 }
+                m_DefaultDP = dp;
             } 
             else 
             {
@@ -479,7 +480,7 @@ namespace Torvomex.Library {
             return m_value.ToString(Render.ToDecPlaces(m_DefaultDP[(int)m_units]))+" "+Localise.Translate(m_Title[(int)m_units]);
         }
         public string ToStringRaw() {
-            return m_value.ToString()+" "+UnitRawName(m_units);
+            return m_value.ToString(System.Globalization.CultureInfo.InvariantCulture)+" "+UnitRawName(m_units);
         }
         public string ToString(string format) {
             return m_value.ToString(format) + " " + Localise.Translate(m_Title[(int)m_units]);
@@ -589,13 +590,13 @@ namespace Torvomex.Library {
         /// rpm, 50 mm3perst == 50 ccperMin is true, but Equals is false.
         /// </summary>
         public override bool Equals(object obj) {
-            if (obj==null) {
+            if (!(obj is Delivery)) {
                 return false;
             }
             return m_value==((Delivery)obj).m_value && m_units==((Delivery)obj).m_units;
         }
         public override int GetHashCode() {
-            return base.GetHashCode ();
+            return m_value.GetHashCode() ^ m_units.GetHashCode();
         }      
 
         // method to get available unit array 
@@ -797,21 +798,22 @@ namespace Torvomex.Library {
         // class property to set Array of DPs
         public static void SetAllDefaultDP(int[] NumDPs) 
         {
+            int[] dp = (int[])m_DefaultDP.Clone();
             if (m_DefaultDP.Length==NumDPs.Length) 
             {
                 for (int i=0; i<NumDPs.Length; i++) 
                 {
-                    // -1 leaves that unit unchanged. A bad entry throws after earlier entries have
-                    // been stored.
+                    // -1 leaves that unit unchanged. A bad entry throws with no entry stored.
                     if (NumDPs[i]!=-1) 
                     {
                         if (NumDPs[i]< m_minPrecision || NumDPs[i]> m_maxPrecision) 
                         {
                             throw new System.ArgumentOutOfRangeException("Delivery","Decimal places "+NumDPs[i].ToString()+" is inappropriate for Unit index "+i.ToString());
                         }
-                        m_DefaultDP[i] = NumDPs[i];
+                        dp[i] = NumDPs[i];
                     }
                 }
+                m_DefaultDP = dp;
             } 
             else 
             {

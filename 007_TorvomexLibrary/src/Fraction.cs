@@ -23,7 +23,7 @@ namespace Torvomex.Library
 		
 		// Modify the value
 		public void SetValueTo (double t, Units u) { m_value = t; m_units = u; }
-		public void SetValueTo (double t, string un) { m_value = t; m_units = UnitFor(un); }
+		public void SetValueTo (double t, string un) { m_units = UnitFor(un); m_value = t; }
 		
 		// Return the value in a specified set of units, with given precision.
 		public double GetValueAs (Units u, int DecPlaces)
@@ -57,8 +57,8 @@ namespace Torvomex.Library
 		public string ToStringRaw ()
 		{
 			// Uses the enum member name instead of the title, with the plain double format of the
-			// current culture.
-			return m_value.ToString() + " " + UnitRawName (m_units);
+			// invariant culture.
+			return m_value.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + UnitRawName (m_units);
 		}
 		public string ToString(string format)
 		{
@@ -156,9 +156,7 @@ namespace Torvomex.Library
 			  return (lhs.m_value != rhs.GetValueAs(u));
 			}
 		public override bool Equals (object obj)
-			{ if (obj == null) return false;
-			  // An obj of another type throws InvalidCastException at the unboxing cast rather
-			  // than returning false.
+			{ if (!(obj is Fraction)) return false;
 			  return (m_value == ((Fraction)obj).m_value) && (m_units == ((Fraction)obj).m_units);
 			}
 		public override int GetHashCode()
@@ -252,15 +250,17 @@ namespace Torvomex.Library
 		{
 			// NumDPs must hold exactly one entry per unit, in Units order. An entry of -1 leaves
 			// that unit's default unchanged.
+			Int32[] dp = (Int32[])m_DefaultDP.Clone();
 			if (m_DefaultDP.Length == NumDPs.Length)
 			{
 				for (Int32 i=0;i<NumDPs.Length;i++)
 				{	if (NumDPs [i]!=-1)	// -1 sentinel = do not set this entry
 					if (NumDPs [i] >= m_minPrecision && NumDPs [i] <= m_maxPrecision)
-						m_DefaultDP [i] = NumDPs [i];
+						dp [i] = NumDPs [i];
 					else
 						throw new ArgumentOutOfRangeException("Fraction","Decimal places " + NumDPs [i].ToString() + " is inappropriate for Unit index " + i.ToString());
 				}
+				m_DefaultDP = dp;
 			}
 			else
 				throw new ArgumentOutOfRangeException("Fraction"," Incorrect number of values " + NumDPs.Length.ToString() + " for Unit set ");
@@ -311,7 +311,7 @@ namespace Torvomex.Library
 		
 		// Modify the value
 		public void SetValueTo (double t, Units u) { m_value = t; m_units = u; }
-		public void SetValueTo (double t, string un) { m_value = t; m_units = UnitFor(un); }
+		public void SetValueTo (double t, string un) { m_units = UnitFor(un); m_value = t; }
 		
 		// Return the value in a specified set of units, with given precision.
 		public double GetValueAs (Units u, int DecPlaces)
@@ -344,7 +344,7 @@ namespace Torvomex.Library
 		}
 		public string ToStringRaw ()
 		{
-			return m_value.ToString() + " " + UnitRawName (m_units);
+			return m_value.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + UnitRawName (m_units);
 		}
 		public string ToString(string format)
 		{
@@ -427,7 +427,7 @@ namespace Torvomex.Library
 			  return (lhs.m_value != rhs.GetValueAs(u));
 			}
 		public override bool Equals (object obj)
-			{ if (obj == null) return false;
+			{ if (!(obj is Temperature)) return false;
 			  return (m_value == ((Temperature)obj).m_value) && (m_units == ((Temperature)obj).m_units);
 			}
 		public override int GetHashCode()
@@ -506,15 +506,17 @@ namespace Torvomex.Library
 		}
 		public static void SetAllDefaultDP (Int32[] NumDPs)
 		{
+			Int32[] dp = (Int32[])m_DefaultDP.Clone();
 			if (m_DefaultDP.Length == NumDPs.Length)
 			{
 				for (Int32 i=0;i<NumDPs.Length;i++)
 				{	if (NumDPs [i]!=-1)	// -1 sentinel = do not set this entry
 					if (NumDPs [i] >= m_minPrecision && NumDPs [i] <= m_maxPrecision)
-						m_DefaultDP [i] = NumDPs [i];
+						dp [i] = NumDPs [i];
 					else
 						throw new ArgumentOutOfRangeException("Temperature","Decimal places " + NumDPs [i].ToString() + " is inappropriate for Unit index " + i.ToString());
 				}
+				m_DefaultDP = dp;
 			}
 			else
 				throw new ArgumentOutOfRangeException("Temperature"," Incorrect number of values " + NumDPs.Length.ToString() + " for Unit set ");
@@ -569,7 +571,7 @@ namespace Torvomex.Library
 		
 		// Modify the value
 		public void SetValueTo (double t, Units u) { m_value = t; m_units = u; }
-		public void SetValueTo (double t, string un) { m_value = t; m_units = UnitFor(un); }
+		public void SetValueTo (double t, string un) { m_units = UnitFor(un); m_value = t; }
 		
 		// Return the value in a specified set of units, with given precision.
 		public double GetValueAs (Units u, int DecPlaces)
@@ -598,7 +600,7 @@ namespace Torvomex.Library
 		}
 		public string ToStringRaw ()
 		{
-			return m_value.ToString() + " " + UnitRawName (m_units);
+			return m_value.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + UnitRawName (m_units);
 		}
 		public string ToString(string format)
 		{
@@ -678,7 +680,7 @@ namespace Torvomex.Library
 			  return (lhs.m_value != rhs.GetValueAs(u));
 			}
 		public override bool Equals (object obj)
-			{ if (obj == null) return false;
+			{ if (!(obj is Distance)) return false;
 			  return (m_value == ((Distance)obj).m_value) && (m_units == ((Distance)obj).m_units);
 			}
 		public override int GetHashCode()
@@ -757,15 +759,17 @@ namespace Torvomex.Library
 		}
 		public static void SetAllDefaultDP (Int32[] NumDPs)
 		{
+			Int32[] dp = (Int32[])m_DefaultDP.Clone();
 			if (m_DefaultDP.Length == NumDPs.Length)
 			{
 				for (Int32 i=0;i<NumDPs.Length;i++)
 				{	if (NumDPs [i]!=-1)	// -1 sentinel = do not set this entry
 					if (NumDPs [i] >= m_minPrecision && NumDPs [i] <= m_maxPrecision)
-						m_DefaultDP [i] = NumDPs [i];
+						dp [i] = NumDPs [i];
 					else
 						throw new ArgumentOutOfRangeException("Distance","Decimal places " + NumDPs [i].ToString() + " is inappropriate for Unit index " + i.ToString());
 				}
+				m_DefaultDP = dp;
 			}
 			else
 				throw new ArgumentOutOfRangeException("Distance"," Incorrect number of values " + NumDPs.Length.ToString() + " for Unit set ");

@@ -91,8 +91,8 @@ namespace Torvomex.Library
 		/// <param name="un">Unit name in which the value is specified</param>
 		public void SetValueTo(double t, string un)
 		{
-			m_value = t;
 			m_units = UnitFor(un);
+			m_value = t;
 		}
 		/// <summary>
 		/// Returns the object value, rounded to the supplied number of decimal places, in terms of the supplied unit.
@@ -133,7 +133,7 @@ namespace Torvomex.Library
 		}
 		public string ToStringRaw()
 		{
-			return m_value.ToString() + " " + UnitRawName(m_units);
+			return m_value.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + UnitRawName(m_units);
 		}
 		/// <summary>
 		/// String representation of the struct suitable for legending.
@@ -264,7 +264,7 @@ namespace Torvomex.Library
 		}
 		public override bool Equals(object obj)
 		{
-			if (obj == null) return false; // at the very least, it's not a Natural
+			if (!(obj is Natural)) return false; // at the very least, it's not a Natural
 			else
 				// the comparison is made on the stored value and unit,
 				// so both must be the same for the objects to be equal.
@@ -434,20 +434,20 @@ namespace Torvomex.Library
 		/// <param name="NumDPs"></param>
 		public static void SetAllDefaultDP(int[] NumDPs){
 			// work out whether the input array is valid
+			int[] dp = (int[])m_DefaultDP.Clone();
 			if (m_DefaultDP.Length == NumDPs.Length)
 			{
-				// Elements are written as they pass, so a bad element leaves the earlier ones
-				// already changed.
 				for(int i = 0; i < NumDPs.Length; i++){
 					if (NumDPs[i] != -1)
 					{
 						if (NumDPs[i] >= m_minPrecision && NumDPs[i] <= m_maxPrecision)
-							m_DefaultDP[i] = NumDPs[i];
+							dp[i] = NumDPs[i];
 						else
 							throw new ArgumentOutOfRangeException("Natural", "Decimal places " + NumDPs[i].ToString()
 								+ " is inappropriate for Unit index " + i.ToString());
 					}
 				}
+				m_DefaultDP = dp;
 			}
 			else
 				throw new ArgumentOutOfRangeException("Natural", " Incorrect number of values " 
@@ -692,8 +692,8 @@ namespace Torvomex.Library
 		/// <param name="un">Unit name in which the value is specified</param>
 		public void SetValueTo(double t, string un)
 		{
-			m_value = t;
 			m_units = UnitFor(un);
+			m_value = t;
 		}
 		/// <summary>
 		/// Returns the object value, rounded to the supplied number of decimal places, in terms of the supplied unit.
@@ -734,12 +734,12 @@ namespace Torvomex.Library
 				+ " " + Localise.Translate(m_Title[(int)m_units]);
 		}
 		/// <summary>
-		/// Formats the double with its default formatting and names the plain enum member, without
+		/// Formats the double with its invariant formatting and names the plain enum member, without
 		/// translation or the @ prefix.
 		/// </summary>
 		public string ToStringRaw()
 		{
-			return m_value.ToString() + " " + UnitRawName(m_units);
+			return m_value.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + UnitRawName(m_units);
 		}
 		/// <summary>
 		/// String representation of the struct suitable for legending.
@@ -874,7 +874,7 @@ namespace Torvomex.Library
 		}
 		public override bool Equals(object obj)
 		{
-			if (obj == null) return false; // at the very least, it's not a Resistance
+			if (!(obj is Resistance)) return false; // at the very least, it's not a Resistance
 			else
 				// the comparison is made on the stored value and unit,
 				// so both must be the same for the objects to be equal.
@@ -1048,6 +1048,7 @@ namespace Torvomex.Library
 		/// <param name="NumDPs"></param>
 		public static void SetAllDefaultDP(int[] NumDPs){
 			// work out whether the input array is valid
+			int[] dp = (int[])m_DefaultDP.Clone();
 			if (m_DefaultDP.Length == NumDPs.Length)
 			{
 				for(int i = 0; i < NumDPs.Length; i++){
@@ -1056,12 +1057,13 @@ namespace Torvomex.Library
 					if (NumDPs[i] != -1)
 					{
 						if (NumDPs[i] >= m_minPrecision && NumDPs[i] <= m_maxPrecision)
-							m_DefaultDP[i] = NumDPs[i];
+							dp[i] = NumDPs[i];
 						else
 							throw new ArgumentOutOfRangeException("Resistance", "Decimal places " + NumDPs[i].ToString()
 								+ " is inappropriate for Unit index " + i.ToString());
 					}
 				}
+				m_DefaultDP = dp;
 			}
 			else
 				throw new ArgumentOutOfRangeException("Resistance", " Incorrect number of values " 
@@ -1157,8 +1159,8 @@ namespace Torvomex.Library
 		/// <param name="un">Unit name in which the value is specified</param>
 		public void SetValueTo(double t, string un)
 		{
-			m_value = t;
 			m_units = UnitFor(un);
+			m_value = t;
 		}
 		/// <summary>
 		/// Returns the object value, rounded to the supplied number of decimal places, in terms of the supplied unit.
@@ -1199,7 +1201,7 @@ namespace Torvomex.Library
 		}
 		public string ToStringRaw()
 		{
-			return m_value.ToString() + " " + UnitRawName(m_units);
+			return m_value.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + UnitRawName(m_units);
 		}
 		/// <summary>
 		/// String representation of the struct suitable for legending.
@@ -1332,7 +1334,7 @@ namespace Torvomex.Library
 		}
 		public override bool Equals(object obj)
 		{
-			if (obj == null) return false; // at the very least, it's not a Frequency
+			if (!(obj is Frequency)) return false; // at the very least, it's not a Frequency
 			else
 				// the comparison is made on the stored value and unit,
 				// so both must be the same for the objects to be equal.
@@ -1503,20 +1505,21 @@ namespace Torvomex.Library
 		/// <param name="NumDPs"></param>
 		public static void SetAllDefaultDP(int[] NumDPs){
 			// work out whether the input array is valid
+			int[] dp = (int[])m_DefaultDP.Clone();
 			if (m_DefaultDP.Length == NumDPs.Length)
 			{
-				// Writes happen element by element, so an out-of-range element leaves the earlier
-				// ones already stored. -1 keeps the existing precision.
+				// -1 keeps the existing precision.
 				for(int i = 0; i < NumDPs.Length; i++){
 					if (NumDPs[i] != -1)
 					{
 						if (NumDPs[i] >= m_minPrecision && NumDPs[i] <= m_maxPrecision)
-							m_DefaultDP[i] = NumDPs[i];
+							dp[i] = NumDPs[i];
 						else
 							throw new ArgumentOutOfRangeException("Frequency", "Decimal places " + NumDPs[i].ToString()
 								+ " is inappropriate for Unit index " + i.ToString());
 					}
 				}
+				m_DefaultDP = dp;
 			}
 			else
 				throw new ArgumentOutOfRangeException("Frequency", " Incorrect number of values " 

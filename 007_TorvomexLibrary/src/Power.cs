@@ -94,10 +94,8 @@ namespace Torvomex.Library
 		/// <param name="un">The power units</param>
 		public void SetValueTo(double t, string un)
 		{
-			m_value = t;
-			// If UnitFor throws, m_value has already been overwritten while m_units keeps its old
-			// unit.
 			m_units = UnitFor(un);
+			m_value = t;
 		}
 
 		#endregion
@@ -175,9 +173,9 @@ namespace Torvomex.Library
 		/// </code></example>
 		public string ToStringRaw()
 		{
-			// The number uses the current culture's general format with no rounding. The unit is
+			// The number uses the invariant culture's general format with no rounding. The unit is
 			// the enum name, not a localised label.
-			return m_value.ToString() + " " + UnitRawName(m_units);
+			return m_value.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + UnitRawName(m_units);
 		}
 
 		/// <summary>
@@ -430,9 +428,8 @@ namespace Torvomex.Library
 		/// <returns>True if both numeric value and units are the same</returns>
 		public override bool Equals(object obj)
 		{
-			// A null argument is never equal. An argument of another type throws
-			// InvalidCastException from the cast below.
-			if (obj == null)
+			// A null argument, or one of another type, is never equal.
+			if (!(obj is Power))
 			{
 				return false;
 			}
@@ -639,22 +636,24 @@ namespace Torvomex.Library
 		{
 			// A null array throws NullReferenceException here. An array of the wrong length throws
 			// before any default is changed.
+			int[] dp = (int[])m_DefaultDP.Clone();
 			if (m_DefaultDP.Length == NumDPs.Length)
 			{
 				for (int i = 0; i < NumDPs.Length; i++)
 				{
-					// -1 keeps that unit's current default. Entries are applied in order, so an
-					// out-of-range entry throws after earlier entries are already stored.
+					// -1 keeps that unit's current default. An out-of-range entry throws with no
+					// default changed.
 					if (NumDPs[i] != -1)
 					{
 						if (NumDPs[i] >= m_minPrecision && NumDPs[i] <= m_maxPrecision)
 						{
-							m_DefaultDP[i] = NumDPs[i];
+							dp[i] = NumDPs[i];
 						}
 						else
 							throw new System.ArgumentOutOfRangeException("Power", "Decimal places " + NumDPs[i] + " is inappropriate for Unit index " + i);
 					}
 				}
+				m_DefaultDP = dp;
 			}
 			else
 				throw new System.ArgumentOutOfRangeException("Power", " Incorrect number of values " + NumDPs.Length + " for Unit set ");

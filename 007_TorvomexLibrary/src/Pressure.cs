@@ -110,7 +110,7 @@ namespace Torvomex.Library
 
         public string ToStringRaw()
         {
-            return m_value.ToString() + " " + UnitRawName(m_units);
+            return m_value.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + UnitRawName(m_units);
         }
         // Render it in the current culture's appropriate units with the given format
         public string ToString(string format)
@@ -224,11 +224,11 @@ namespace Torvomex.Library
             return !(lhs.m_value == rhs.GetValueAs(lhsu));
         }
         /// <summary>
-        /// obj must be a Pressure; any other type throws InvalidCastException at the cast.
+        /// An obj of any other type, or null, is not equal.
         /// </summary>
         public override bool Equals(object obj)
         {
-            if (obj == null)
+            if (!(obj is Pressure))
                 return false;
 
             return (m_value == ((Pressure)obj).m_value)
@@ -365,11 +365,12 @@ namespace Torvomex.Library
             return a;
         }
         /// <summary>
-        /// The array length must equal the unit count, and -1 leaves that unit unchanged. Entries
-        /// before an out-of-range one are already stored when it throws.
+        /// The array length must equal the unit count, and -1 leaves that unit unchanged. An
+        /// out-of-range entry throws with no entry stored.
         /// </summary>
         public static void SetAllDefaultDP(int[] NumDPs)
         {
+            int[] dp = (int[])m_DefaultDP.Clone();
             if (m_DefaultDP.Length == NumDPs.Length)
             {
                 for (int i = 0; i < NumDPs.Length; i++)
@@ -378,7 +379,7 @@ namespace Torvomex.Library
                     {
                         if ((NumDPs[i] >= m_minPrecision) && (NumDPs[i] <= m_maxPrecision))
                         {
-                            m_DefaultDP[i] = NumDPs[i];
+                            dp[i] = NumDPs[i];
                         }
                         else
                         {
@@ -386,6 +387,7 @@ namespace Torvomex.Library
                         }
                     }
                 }
+                m_DefaultDP = dp;
             }
             else
             {

@@ -57,10 +57,8 @@ namespace Torvomex.Library {
 
 		public void SetValueTo(double t, string un)
 		{
-			m_value = t;
-			// If UnitFor throws, m_value has already been overwritten while m_units keeps its old
-			// unit.
 			m_units = UnitFor(un);
+			m_value = t;
 		}
 
 		#endregion
@@ -98,7 +96,7 @@ namespace Torvomex.Library {
 
 		public string ToStringRaw()
 		{
-			return m_value.ToString() + " " + UnitRawName(m_units);
+			return m_value.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + UnitRawName(m_units);
 		}
 
 		public string ToString(string format)
@@ -212,7 +210,7 @@ namespace Torvomex.Library {
 
 		public override bool Equals(object obj)
 		{
-			if (obj == null)
+			if (!(obj is Ramp))
 			{
 				return false;
 			}
@@ -366,22 +364,24 @@ namespace Torvomex.Library {
 
 		public static void SetAllDefaultDP(int[] NumDPs)
 		{
+			int[] dp = (int[])m_DefaultDP.Clone();
 			if (m_DefaultDP.Length == NumDPs.Length)
 			{
 				for (int i = 0; i < NumDPs.Length; i++)
 				{
-					// -1 keeps that unit's existing default. Entries are applied in order, so an
-					// out-of-range entry throws after the earlier entries are already stored.
+					// -1 keeps that unit's existing default. An out-of-range entry throws with no
+					// default changed.
 					if (NumDPs[i] != -1)
 					{
 						if (NumDPs[i] >= m_minPrecision && NumDPs[i] <= m_maxPrecision)
 						{
-							m_DefaultDP[i] = NumDPs[i];
+							dp[i] = NumDPs[i];
 						}
 						else
 							throw new System.ArgumentOutOfRangeException("Ramp", "Decimal places " + NumDPs[i] + " is inappropriate for Unit index " + i);
 					}
 				}
+				m_DefaultDP = dp;
 			}
 			else
 				throw new System.ArgumentOutOfRangeException("Ramp", " Incorrect number of values " + NumDPs.Length + " for Unit set ");

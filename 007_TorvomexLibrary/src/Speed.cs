@@ -58,8 +58,8 @@ namespace Torvomex.Library
         /// <param name="un">String name of new value units</param>
         public void SetValueTo(double t, string un)
         {
-            m_value = t;
             m_units = UnitFor(un);
+            m_value = t;
         }
 		/// <summary>
 		/// Get the value of the object converted to the set of Units.
@@ -111,7 +111,7 @@ namespace Torvomex.Library
         public string ToStringRaw() {
             // Uses default double formatting and the enum member name, which UnitFor accepts
             // through its last fallback.
-            return m_value.ToString() + " " + UnitRawName(m_units);
+            return m_value.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + UnitRawName(m_units);
         }
 
         /// <summary>
@@ -308,11 +308,10 @@ namespace Torvomex.Library
 
 		public override bool Equals(object obj)
 		{
-			if (obj == null)
+			if (!(obj is Speed))
 				return false;
 
-			// For defined units this agrees with ==, since both sides are rpm. An obj of another
-			// type throws InvalidCastException.
+			// For defined units this agrees with ==, since both sides are rpm.
 			return ( this.m_value == ((Speed)obj).m_value && this.m_units == ((Speed)obj).m_units );
 		}
 
@@ -470,17 +469,19 @@ namespace Torvomex.Library
 		/// <param name="NumDPs">An integer array specifying a DP for each and every Speed unit</param>
 		public static void SetAllDefaultDP(int[] NumDPs) {
 			// The array must have exactly one entry, or this throws before anything is written.
+			int[] dp = (int[])m_DefaultDP.Clone();
 			if (m_DefaultDP.Length == NumDPs.Length) {
 				for (int i = 0; i < NumDPs.Length; i++) {
 					// -1 keeps the current precision, which starts at 0.
 					if (NumDPs[i] != -1 ) { // allow skip of some dps where not changing these
 						if (NumDPs[i] >= m_minPrecision && NumDPs[i] <= m_maxPrecision) {
-							m_DefaultDP[i] = NumDPs[i];
+							dp[i] = NumDPs[i];
 						} else {
 							throw new ArgumentOutOfRangeException("Speed", "Decimal places " + NumDPs[i].ToString() + " is inappropriate for Unit index " + i.ToString() );
 						}
 					}
 				}
+				m_DefaultDP = dp;
 			} else {
 				throw new ArgumentOutOfRangeException("Speed", " Incorrect number of values " + NumDPs.Length.ToString() + " for Unit set ");
 			}

@@ -40,8 +40,8 @@ namespace Torvomex.Library
 
         public void SetValueTo(double t, string un)
         {
-            this.m_value = t;
             this.m_units = UnitFor(un);
+            this.m_value = t;
         }
 
         // Converters from stored values, to a supplied unit (u)
@@ -88,7 +88,7 @@ namespace Torvomex.Library
         {
             // Uses the enum member name, such as "Hours", which UnitFor accepts in its final
             // fallback search.
-            return m_value.ToString() + " " + UnitRawName(m_units);
+            return m_value.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + UnitRawName(m_units);
         }
 
         public string ToString(string format)
@@ -201,11 +201,10 @@ namespace Torvomex.Library
         public override bool Equals(object obj)
         {
             // Strictly should compare by value, with units checked if values are the same
-            if (obj == null) return false;
+            if (!(obj is Time)) return false;
             Time This = (Time)obj;
             // Compares stored value and unit without conversion, so 60 Minutes and 1 Hours are ==
-            // but not Equals. An object of another type makes the unboxing cast throw
-            // InvalidCastException.
+            // but not Equals.
             return (m_value == This.m_value && m_units == This.m_units);
         }
 
@@ -415,16 +414,17 @@ namespace Torvomex.Library
         {
             // A null array throws NullReferenceException here. The length must equal the number of
             // units.
+            int[] dp = (int[])m_DefaultDP.Clone();
             if (m_DefaultDP.Length == NumDPs.Length)
             {
                 for (int i = 0; i < NumDPs.Length; i++)
                 {
-                    // -1 leaves that unit unchanged. Entries before an out-of-range one are
-                    // already applied when the exception is thrown.
+                    // -1 leaves that unit unchanged. An out-of-range entry throws with none
+                    // applied.
                     if (NumDPs[i] != -1)	// then use it to alter corresponding unit
                     {
                         if (NumDPs[i] >= m_minPrecision && NumDPs[i] <= m_maxPrecision)
-                            m_DefaultDP[i] = NumDPs[i];
+                            dp[i] = NumDPs[i];
                         else
                         {
                             String str = "Decimal places " + NumDPs[i].ToString() + " is inappropriate for Unit index " + i.ToString();
@@ -432,6 +432,7 @@ namespace Torvomex.Library
                         }
                     }
                 }
+                m_DefaultDP = dp;
 
             }
             else
@@ -497,8 +498,8 @@ namespace Torvomex.Library
 
         public void SetValueTo(double t, double s, string un)
         {
-            this.m_value = t;
             this.m_units = UnitFor(un);
+            this.m_value = t;
             this.m_speed = s;
             SharedInit();
         }
@@ -564,7 +565,7 @@ namespace Torvomex.Library
 
         public string ToStringRaw() // unformatted
         {
-            return m_value.ToString() + " " + UnitRawName(m_units);
+            return m_value.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + UnitRawName(m_units);
         }
 
         public string ToString(string format)
@@ -686,7 +687,7 @@ namespace Torvomex.Library
         public override bool Equals(object obj)
         {
             // Strictly should compare by value, with units checked if values are the same
-            if (obj == null) return false;
+            if (!(obj is RotationalDelta)) return false;
             // Speed is not compared, so values with equal value and unit but different speeds are
             // Equals.
             RotationalDelta This = (RotationalDelta)obj;
@@ -695,7 +696,7 @@ namespace Torvomex.Library
 
         public override int GetHashCode()	// obligatory when overriding Equals()
         {
-            return base.GetHashCode();
+            return m_value.GetHashCode() ^ m_units.GetHashCode();
         }
 
         private static int m_minPrecision = Render.MinDecPlaces;
@@ -890,16 +891,17 @@ namespace Torvomex.Library
 
         public static void SetAllDefaultDP(int[] NumDPs)
         {
+            int[] dp = (int[])m_DefaultDP.Clone();
             if (m_DefaultDP.Length == NumDPs.Length)
             {
                 for (int i = 0; i < NumDPs.Length; i++)
                 {
-                    // -1 leaves that unit unchanged. Entries before an out-of-range one are
-                    // already applied when the exception is thrown.
+                    // -1 leaves that unit unchanged. An out-of-range entry throws with none
+                    // applied.
                     if (NumDPs[i] != -1)	// then use it to alter corresponding unit
                     {
                         if (NumDPs[i] >= m_minPrecision && NumDPs[i] <= m_maxPrecision)
-                            m_DefaultDP[i] = NumDPs[i];
+                            dp[i] = NumDPs[i];
                         else
                         {
                             String str = "Decimal places " + NumDPs[i].ToString() + " is inappropriate for Unit index " + i.ToString();
@@ -907,6 +909,7 @@ namespace Torvomex.Library
                         }
                     }
                 }
+                m_DefaultDP = dp;
 
             }
             else
@@ -954,8 +957,8 @@ namespace Torvomex.Library
 
         public void SetValueTo(double t, string un)
         {
-            this.m_value = t;
             this.m_units = UnitFor(un);
+            this.m_value = t;
         }
 
         // Converters from stored values, to a supplied unit (u)
@@ -995,7 +998,7 @@ namespace Torvomex.Library
 
         public string ToStringRaw() // unformatted
         {
-            return m_value.ToString() + " " + UnitRawName(m_units);
+            return m_value.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + UnitRawName(m_units);
         }
 
         public string ToString(string format)
@@ -1108,7 +1111,7 @@ namespace Torvomex.Library
         public override bool Equals(object obj)
         {
             // Strictly should compare by value, with units checked if values are the same
-            if (obj == null) return false;
+            if (!(obj is Current)) return false;
             Current This = (Current)obj;
             return (m_value == This.m_value && m_units == This.m_units);
         }
@@ -1277,16 +1280,17 @@ namespace Torvomex.Library
 
         public static void SetAllDefaultDP(int[] NumDPs)
         {
+            int[] dp = (int[])m_DefaultDP.Clone();
             if (m_DefaultDP.Length == NumDPs.Length)
             {
                 for (int i = 0; i < NumDPs.Length; i++)
                 {
-                    // Same rule as the other types: -1 skips a unit, and earlier entries stay
-                    // applied if a later one throws.
+                    // Same rule as the other types: -1 skips a unit, and none is applied if one
+                    // throws.
                     if (NumDPs[i] != -1)	// then use it to alter corresponding unit
                     {
                         if (NumDPs[i] >= m_minPrecision && NumDPs[i] <= m_maxPrecision)
-                            m_DefaultDP[i] = NumDPs[i];
+                            dp[i] = NumDPs[i];
                         else
                         {
                             String str = "Decimal places " + NumDPs[i].ToString() + " is inappropriate for Unit index " + i.ToString();
@@ -1294,6 +1298,7 @@ namespace Torvomex.Library
                         }
                     }
                 }
+                m_DefaultDP = dp;
 
             }
             else
@@ -1332,11 +1337,15 @@ namespace Torvomex.Library
 
                 trimmed = trimmed.TrimEnd(new Char[] { '0' });
                 // Counts the significant digits left by dropping the point, the sign and leading
-                // zeros. Any shortfall from numDigits is padded back as zeros. Example: 1.5 with 3
-                // digits trims to "1.5", counts 2, and becomes "1.50".
-                retVal = trimmed.Replace(".", "").TrimStart(new Char[] { '0' }).Replace("-", "").TrimStart(new Char[] { '0' });
+                // zeros. Any shortfall from numDigits is padded back as zeros; with none, a bare
+                // trailing point is dropped. Example: 1.5 with 3 digits trims to "1.5", counts 2,
+                // and becomes "1.50"; 123 with 3 digits trims to "123." and becomes "123".
+                string point = System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
+                retVal = trimmed.Replace(point, "").TrimStart(new Char[] { '0' }).Replace("-", "").TrimStart(new Char[] { '0' });
                 if (numDigits > retVal.Length)
                     trimmed += new String('0', numDigits - retVal.Length);
+                else if (trimmed.EndsWith(point))
+                    trimmed = trimmed.Substring(0, trimmed.Length - point.Length);
             }
             catch (Exception)
             {

@@ -57,8 +57,8 @@ namespace Torvomex.Library
         /// <param name="un">String name of new value's units</param>
         public void SetValueTo(double t, string un)
         {
-            m_value = t;
             m_units = UnitFor(un);
+            m_value = t;
         }
 		/// <summary>
 		/// Get the value of the object converted to the set of Units.
@@ -112,7 +112,7 @@ namespace Torvomex.Library
         public string ToStringRaw() {
             // Uses default double formatting and the enum member name, which UnitFor accepts
             // through its last fallback.
-            return m_value.ToString() + " " + UnitRawName(m_units);
+            return m_value.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + UnitRawName(m_units);
         }
 
         /// <summary>
@@ -309,11 +309,11 @@ namespace Torvomex.Library
 
 		public override bool Equals(object obj)
 		{
-			if (obj == null)
+			if (!(obj is Voltage))
 				return false;
 
 			// Compares stored value and unit with no conversion, so 1 Volts and 1000 millivolts
-			// are == but not Equals. An obj of another type throws InvalidCastException.
+			// are == but not Equals.
 			return ( this.m_value == ((Voltage)obj).m_value && this.m_units == ((Voltage)obj).m_units );
 		}
 
@@ -472,18 +472,18 @@ namespace Torvomex.Library
 		/// <param name="NumDPs">An integer array specifying a DP for each and every Voltage unit</param>
 		public static void SetAllDefaultDP(int[] NumDPs) {
 			// A length mismatch throws before anything is written.
+			int[] dp = (int[])m_DefaultDP.Clone();
 			if (m_DefaultDP.Length == NumDPs.Length) {
 				for (int i = 0; i < NumDPs.Length; i++) {
 					if (NumDPs[i] != -1 ) { // allow skip of some dps where not changing these
 						if (NumDPs[i] >= m_minPrecision && NumDPs[i] <= m_maxPrecision) {
-							// Entries are stored as the loop passes them, so a later out-of-range
-							// entry throws after earlier ones have already been changed.
-							m_DefaultDP[i] = NumDPs[i];
+							dp[i] = NumDPs[i];
 						} else {
 							throw new ArgumentOutOfRangeException("Voltage", "Decimal places " + NumDPs[i].ToString() + " is inappropriate for Unit index " + i.ToString() );
 						}
 					}
 				}
+				m_DefaultDP = dp;
 			} else {
 				throw new ArgumentOutOfRangeException("Voltage", " Incorrect number of values " + NumDPs.Length.ToString() + " for Unit set ");
 			}

@@ -96,10 +96,8 @@ namespace Torvomex.Library
     /// <param name="un"> unit name in which number has been quoted </param>
     public void SetValueTo (double t, string un)
     {
-      // m_value is written before UnitFor runs. An unknown name throws after it, leaving the new
-      // number with the old unit.
-      m_value = t;
       m_units = UnitFor(un);
+      m_value = t;
     }
     /// <sa>	Volume::Volume(double t, Units u)</sa>
     /// <summary> return this volume value in the given units </summary>
@@ -159,9 +157,9 @@ namespace Torvomex.Library
     /// </remarks>
     public string ToStringRaw()
     {
-      // Appends the enum name, such as "metre3". The number follows the current culture's decimal
-      // separator.
-      return this.m_value.ToString() + " " + UnitRawName(m_units);
+      // Appends the enum name, such as "metre3". The number has a decimal point whatever the
+      // current culture.
+      return this.m_value.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + UnitRawName(m_units);
     }
 
 	  /// <sa>	Volume::Volume(double t, Units u)</sa>
@@ -346,9 +344,8 @@ namespace Torvomex.Library
     /// <param name="obj"> value on RHS of comparison</param>
     public override bool Equals(object obj)
     {
-      // A non-null obj that is not a Volume makes the unboxing cast below throw
-      // InvalidCastException.
-      if (obj == null)
+      // A null obj or one that is not a Volume is never equal.
+      if (!(obj is Volume))
         return false;
       
       // Compares stored fields directly, so the same size in different units is not Equals.
@@ -564,6 +561,7 @@ namespace Torvomex.Library
     {
       // A null NumDPs throws NullReferenceException. Any length but 5 throws
       // ArgumentOutOfRangeException and changes nothing.
+      int[] dp = (int[])Volume.m_DefaultDP.Clone();
       if (Volume.m_DefaultDP.Length == NumDPs.Length)
       {
         for (int i = 0; i < NumDPs.Length; i++)
@@ -573,14 +571,13 @@ namespace Torvomex.Library
           {
             if (NumDPs[i] >= m_minPrecision && NumDPs[i] <= m_maxPrecision)
             {
-              // Entries are written as the loop passes them. A later out-of-range entry throws
-              // with the earlier ones already applied.
-              Volume.m_DefaultDP[i] = NumDPs[i];
+              dp[i] = NumDPs[i];
 					  }
             else
               throw new System.ArgumentOutOfRangeException("Volume","Decimal places " + NumDPs[i] + " is inappropriate for Unit index " + i);
           }
         }
+        Volume.m_DefaultDP = dp;
 			}
       else
         throw new System.ArgumentOutOfRangeException("Volume"," Incorrect number of values " + NumDPs.Length 

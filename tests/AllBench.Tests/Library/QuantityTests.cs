@@ -116,6 +116,21 @@ namespace AllBench.Tests.Library
             Assert.Equal(-0.25, (new Fraction(0.25, f) - new Fraction(0.5, f)).GetValueAs(f), 9);
         }
 
+        [Fact]
+        public void Equals_WithAnotherType_IsFalse()
+        {
+            foreach (object q in OneOfEach())
+                Assert.False(q.Equals(1.5), q.GetType().Name);
+        }
+
+        // Raw text is for other machines, so it keeps the decimal point under any culture.
+        [Fact, UseCulture("de-DE")]
+        public void ToStringRaw_WritesADecimalPointUnderACommaCulture()
+        {
+            foreach (object q in OneOfEach())
+                Assert.StartsWith("1.5 ", (string)q.GetType().GetMethod("ToStringRaw").Invoke(q, null));
+        }
+
         // The examples in Power's own comments.
         [Fact]
         public void Power_FormatsAsItsCommentsShow()
@@ -187,6 +202,25 @@ namespace AllBench.Tests.Library
             Assert.Equal("0 @ccperMin", SIDataFactory.Create<Delivery>().ToStringTagId());
             Assert.Equal("0 @percentage", SIDataFactory.Create<Fraction>().ToStringTagId());
             Assert.Equal(0, SIDataFactory.Create<int>());
+        }
+
+        // 1.5 of each quantity, in one of its units.
+        static object[] OneOfEach()
+        {
+            return new object[]
+            {
+                new Advance(1.5, Advance.Units.mmA), new Angle(1.5, Angle.Units.degrees),
+                new Capacitance(1.5, Capacitance.Units.picoFarad), new Inductance(1.5, Inductance.Units.microHenry),
+                new Delivery(1.5, 1000, Delivery.Units.mm3perst), new EventRate(1.5, EventRate.Units.ips),
+                new Flow(1.5, 1000, Flow.Units.ccperMin), new Fraction(1.5, Fraction.Units.scalar),
+                new Temperature(1.5, Temperature.Units.degC), new Distance(1.5, Distance.Units.millimetres),
+                new Natural(1.5, Natural.Units.count), new Resistance(1.5, Resistance.Units.ohms),
+                new Frequency(1.5, Frequency.Units.hertz), new Power(1.5, Power.Units.watts),
+                new Pressure(1.5, Pressure.Units.bar), new Ramp(1.5, Ramp.Units.rpmsec),
+                new Speed(1.5, Speed.Units.rpm), new Time(1.5, Time.Units.Seconds),
+                new RotationalDelta(1.5, 1000, RotationalDelta.Units.degrees), new Current(1.5, Current.Units.Amps),
+                new Voltage(1.5, Voltage.Units.Volts), new Volume(1.5, Volume.Units.Litre),
+            };
         }
 
         static double Convert(string type, double value, string from, string to)
