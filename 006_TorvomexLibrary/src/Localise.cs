@@ -233,7 +233,10 @@ namespace Torvomex.Library
 							//------> <text>...</text>
 							string stringData = r.ReadElementContentAsString();
 							//------> <comment>...</comment>
-							if (r.ReadToNextSibling("comment"))
+							// A read past an end tag already stands on the next element when no break
+							// follows, or on the parent's end tag, and a sibling search passes both; so
+							// each search here first looks where the reader stands.
+							if (r.IsStartElement("comment") || (r.NodeType != XmlNodeType.EndElement && r.ReadToNextSibling("comment")))
 							{
 								r.ReadElementContentAsString();
 							}
@@ -243,11 +246,11 @@ namespace Torvomex.Library
 							table[stringid] = stringData;
 
 						}
-						while (r.ReadToNextSibling("string"));
+						while (r.IsStartElement("string") || (r.NodeType != XmlNodeType.EndElement && r.ReadToNextSibling("string")));
 						//-> /section
 						r.ReadEndElement();
 					}
-					while (r.ReadToNextSibling("section"));
+					while (r.IsStartElement("section") || (r.NodeType != XmlNodeType.EndElement && r.ReadToNextSibling("section")));
 				}
 			}
 			catch (XmlException e)

@@ -158,6 +158,23 @@ namespace AllBench.Tests.Library
             }
         }
 
+        /// <summary>Every string and section is read when the elements follow with no break between.</summary>
+        [Fact]
+        public void Initialise_ReadsAFileWrittenWithoutLineBreaks()
+        {
+            using (TempDir dir = new TempDir())
+            {
+                File.WriteAllText(dir.File("EN.xml"), "<StringTable><section name='Units'><string id='@Secs'><text>secs</text>" +
+                    "</string></section><section name='__Main__'><string id='@Save'><text>Save</text><comment>caption</comment>" +
+                    "</string><string id='@Title'><text>Settings</text></string><string id='@Open'><text>Open</text></string>" +
+                    "</section></StringTable>");
+                Localise.Initialise(dir.Path, "EN");
+
+                Assert.Equal(new[] { "Save", "Settings", "Open" },
+                             new[] { Localise.Translate("@Save"), Localise.Translate("@Title"), Localise.Translate("@Open") });
+            }
+        }
+
         [Fact]
         public void Quantity_IsShownWithTheTranslatedUnitName()
         {
