@@ -24,11 +24,17 @@ namespace Torvomex.Library
         /// </summary>
         ~XmlCfgFile()
         {
-            // Runs unpredictably on the finalizer thread; an exception thrown by Commit here is
-            // not caught.
+            // Runs unpredictably on the finalizer thread, where an exception would end the
+            // process, so a failed save is dropped here.
             if (m_HasChanged)
             {
-                this.Commit();
+                try
+                {
+                    this.Commit();
+                }
+                catch (Exception)
+                {
+                }
             }
         }
 

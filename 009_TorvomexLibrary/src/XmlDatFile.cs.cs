@@ -14,11 +14,18 @@ namespace Torvomex.Library
         /// </summary>
         ~XmlDatFile()
         {
-            // A finalizer runs on the finalizer thread at an unpredictable time, and an exception
-            // from Commit here is not caught; call Commit explicitly instead of relying on this.
+            // A finalizer runs on the finalizer thread at an unpredictable time, where an exception
+            // would end the process, so a failed save is dropped here; call Commit explicitly
+            // instead of relying on this.
             if (m_HasChanged)
             {
-                this.Commit();
+                try
+                {
+                    this.Commit();
+                }
+                catch (Exception)
+                {
+                }
             }
         }
 

@@ -191,10 +191,8 @@ namespace Torvomex.Library
                     attribute.Append(att);
                     a = attribute.GetNamedItem(AttribName);
                 }
-                // Unlike the element overload, m_HasChanged is only set here when the element
-                // itself had to be created, so an attribute-only change is not reflected in
-                // Changed.
                 a.InnerText = NewValue;
+                m_HasChanged = true;
                 if (m_AutoSave)
                 {
                     this.Commit();
@@ -465,14 +463,19 @@ namespace Torvomex.Library
                 StartElement = 1;
             }
 
+            // Intermediate elements that already exist are reused, so only the missing rest of the
+            // chain is appended, under the deepest of them.
+            XmlNode parent = xDoc.DocumentElement;
+            while (StartElement < sType.Length - 1 && parent[sType[StartElement]] != null)
+            {
+                parent = parent[sType[StartElement++]];
+            }
+
             for (int i = StartElement; i < sType.Length - 1; i++)
             {
                 xElement[i].AppendChild(xElement[i + 1]);
             }
-            // The new chain is always appended under the document element, even if part of the
-            // path already exists, so existing intermediate elements are duplicated rather than
-            // reused.
-            xDoc.DocumentElement.AppendChild(xElement[StartElement]);
+            parent.AppendChild(xElement[StartElement]);
 
         }
 
@@ -509,7 +512,7 @@ namespace Torvomex.Library
             // Each match is one step: an element name with an optional numeric index and any
             // [@name='value'] filters, or a trailing "/@name" attribute step.
             Regex patternNodes = new Regex(@"/+([\w]+)(\[([\d]+)\])?((\[@([\w]+)='([^']*)'\])\s*)*|/@([\w]+)");
-            Regex patternMatches = new Regex(@"((\[@([\w]+)='([^']*)'\])\s*)?");
+            Regex patternMatches = new Regex(@"((\[@([\w]+)='([^']*)'\])\s*)?(?:/@([\w]+))?");
             Match matchNode = patternNodes.Match(xpath);
             // Walking starts at the document's first child, which is expected to be the root
             // element; a declaration or processing instruction placed first would break this.

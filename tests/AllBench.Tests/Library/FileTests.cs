@@ -146,6 +146,32 @@ namespace AllBench.Tests.Library
             }
         }
 
+        /// <summary>
+        /// An attribute set on an existing element is a change to commit, a new leaf goes under its
+        /// existing parent, and a path may end in an attribute step.
+        /// </summary>
+        [Fact]
+        public void XmlDatFile_SetValueCountsAnAttributeAsAChange_AndAddsOnlyTheMissingStepsOfAPath()
+        {
+            using (TempDir dir = new TempDir())
+            {
+                string file = dir.File("machine.xml");
+                File.WriteAllText(file, "<machine><Network><Port>5021</Port></Network></machine>");
+                XmlDatFile data = new XmlDatFile(file);
+
+                data.SetValue("Network", "Checked", "True");
+                Assert.True(data.Changed);
+                data.SetValue("Network/Host", "bench");
+                data.SetValue("Network/Port/@Units", "tcp");
+                data.Commit();
+
+                XmlDocument saved = new XmlDocument();
+                saved.Load(file);
+                Assert.Equal("<machine><Network Checked=\"True\"><Port Units=\"tcp\">5021</Port><Host>bench</Host></Network></machine>",
+                             saved.OuterXml);
+            }
+        }
+
         [Fact]
         public void XmlCfgFile_UnreadableSettingGivesTheDefaultUnlessParseExceptionIsSet()
         {
