@@ -8,5 +8,5 @@ mono stubs/BoardStandIn/bin/Debug/net48/BoardStandIn.exe "$@" &
 board=$!
 trap 'kill $board' EXIT
 export PATH="$PWD/stubs/iexplore:$PATH" MONO_IOMAP=all
-cd 005_AllBenchEUI/bin/Debug/net48
+cd AllBenchEUI/bin/Debug/net48
 if [ -n "$DISPLAY" ]; then mono AllBenchEUI.exe; else xvfb-run -a -s "-screen 0 1280x1024x24" mono AllBenchEUI.exe; fi
