@@ -12,8 +12,8 @@ namespace AllBenchEUI
         string ActionName_Yes = Localise.Translate("@Yes");
         string ActionName_No = Localise.Translate("@No");
 
-        const int Btn_Logon = 1;
-        const int Btn_Save = 2;
+        const int Btn_Yes = 1;
+        const int Btn_No = 2;
 
         /// <summary>
         /// Values must match the item order of dspCamType, since they are used directly as
@@ -65,10 +65,9 @@ namespace AllBenchEUI
 
                 Narrative.ClearAll();
 
-                // Key slots 1 and 2 are reused for Yes and No on this page, whatever the constant
-                // names say.
-                FnKeys.DefineKey(Btn_Logon, BasePage.GetPageLabel(ActionName_Yes), true, new ActionFn(YesAction));
-                FnKeys.DefineKey(Btn_Save, BasePage.GetPageLabel(ActionName_No), true, new ActionFn(NoAction));
+                // Key slots 1 and 2 are reused for Yes and No on this page.
+                FnKeys.DefineKey(Btn_Yes, BasePage.GetPageLabel(ActionName_Yes), true, new ActionFn(YesAction));
+                FnKeys.DefineKey(Btn_No, BasePage.GetPageLabel(ActionName_No), true, new ActionFn(NoAction));
 
                 UpdateCamInfo();
 
