@@ -37,7 +37,7 @@ namespace AllBenchEUI
 
             // Setting the index here fires dspCamType_SelectedIndexChanged, so the picture and
             // position controls start in the A242A114 state.
-            dspCamType.SelectedIndex = 0;
+            dspCamType.SelectedIndex = (int)CamType.A242A114;
 
             IntialisePagecontent();
         }
