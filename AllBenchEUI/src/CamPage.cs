@@ -56,9 +56,6 @@ namespace AllBenchEUI
         /// </summary>
         void Page_EnabledChanged(Object sender, EventArgs e)
         {
-            bool parent = FromParent;
-            bool child = FromChild;
-
             if (Enabled == true)
             {
                 IntialisePagecontent();

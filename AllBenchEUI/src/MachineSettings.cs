@@ -130,8 +130,6 @@ namespace AllBenchEUI
 
         void Page_EnabledChanged(object sender, EventArgs e)
         {
-            bool FromParent = Torvomex.Library.BasePage.FromParent;
-            bool FromChild = Torvomex.Library.BasePage.FromChild;
             if (Enabled)
             {
                 // Reloads from storage on every enable, so unsaved edits are discarded when the
@@ -212,7 +210,6 @@ namespace AllBenchEUI
 
         private void dspLanguage_SelectedIndexChanged(object sender, EventArgs e)
         {
-            ComboBox cb = (ComboBox)sender;
             SetPageState();
         }
 
