@@ -49,40 +49,40 @@ namespace Torvomex.Library
             // AdaptToScreen call.
             if (m_FontSet != null)
             {
-                Rectangle rcFrum = container.Bounds;
+                Rectangle rcForm = container.Bounds;
                 Rectangle rcClient = container.ClientRectangle;
                 int dx, dy;
-                int ox = rcFrum.Width - rcClient.Width;
-                int oy = rcFrum.Height - rcClient.Height;
+                int ox = rcForm.Width - rcClient.Width;
+                int oy = rcForm.Height - rcClient.Height;
 
                 if ((int)(container.Anchor & AnchorStyles.Right) <= 0 &&
                     (int)(container.Anchor & AnchorStyles.Bottom) <= 0 &&
                     container.Dock != DockStyle.Fill)
                 {
-                    rcFrum.X = (int)((double)rcFrum.X * mx);
-                    rcFrum.Y = (int)((double)rcFrum.Y * my);
-                    dx = (int)((double)(rcFrum.Width - ox) * mx);
-                    dy = (int)((double)(rcFrum.Height - oy) * my);
-                    rcFrum.Width = dx + ox;
-                    rcFrum.Height = dy + oy;
+                    rcForm.X = (int)((double)rcForm.X * mx);
+                    rcForm.Y = (int)((double)rcForm.Y * my);
+                    dx = (int)((double)(rcForm.Width - ox) * mx);
+                    dy = (int)((double)(rcForm.Height - oy) * my);
+                    rcForm.Width = dx + ox;
+                    rcForm.Height = dy + oy;
                 }
 
                 // A TableLayoutPanel and every control inside it keep their original fonts.
                 if (container.GetType().Name != "TableLayoutPanel")
                 {
-                    Font SetFont = container.Font;
-                    if (SetFont != null && m_FontSet.ContainsKey(container))
+                    Font CurFont = container.Font;
+                    if (CurFont != null && m_FontSet.ContainsKey(container))
                     {
                         // Runs only while the font still has the size recorded before scaling. A
                         // child that inherits its parent's font reports the new size once the
                         // parent is changed, so it is skipped rather than scaled twice.
-                        if (m_FontSet[container] == SetFont.Size)
+                        if (m_FontSet[container] == CurFont.Size)
                         {
                             double ratio = Math.Min(mx, my);
                             // The size is rounded down before and after scaling. For example,
                             // 8.25pt at a ratio of 1.40625 gives 8 × 1.40625 = 11.25, which
                             // becomes 11pt.
-                            container.Font = new Font(SetFont.Name, (float)Math.Floor(Math.Floor((double)SetFont.Size) * ratio), SetFont.Style);
+                            container.Font = new Font(CurFont.Name, (float)Math.Floor(Math.Floor((double)CurFont.Size) * ratio), CurFont.Style);
                         }
                         foreach (Control CurCtrl in container.Controls)
                         {
@@ -96,10 +96,10 @@ namespace Torvomex.Library
         {
             if (container.GetType().Name != "TableLayoutPanel")
             {
-                Font FontSet = container.Font;
-                if (FontSet != null)
+                Font CurFont = container.Font;
+                if (CurFont != null)
                 {
-                    m_FontSet.Add(container, FontSet.Size);
+                    m_FontSet.Add(container, CurFont.Size);
                 }
                 foreach (Control CurCtrl in container.Controls)
                 {
@@ -117,8 +117,7 @@ namespace Torvomex.Library
         {
             get
             {
-                Point p = new Point(_baseSize.Width, _baseSize.Height);
-                return p;
+                return new Point(_baseSize.Width, _baseSize.Height);
             }
             // Only the width and height are stored. A zero value gives infinite or NaN factors on
             // the next AdaptToScreen.
