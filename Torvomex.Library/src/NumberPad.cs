@@ -18,7 +18,7 @@ namespace Torvomex.Library
 		#region Data members
 
 		private string			_sValue = "";
-		const char				_s	= '-';
+		const char				_minus	= '-';
 
 		private Button[]		_padSet;
 		private string[]		_mapCalculator 	= new string[] { "0", "1", "2", "3", "4", "5", "6", "7", "8", "9" };
@@ -490,10 +490,10 @@ namespace Torvomex.Library
 							// A lone leading zero is replaced rather than extended, so "0" plus 5
 							// gives "5" and "-0" plus 5 gives "-5". "0.", "-0." and their digits
 							// are kept.
-							if (_sValue.StartsWith(_s.ToString() + "0"))
+							if (_sValue.StartsWith(_minus.ToString() + "0"))
 							{
-								if (!_sValue.StartsWith(_s.ToString() + "0" + _dpc.ToString()))
-									_sValue = _s.ToString();
+								if (!_sValue.StartsWith(_minus.ToString() + "0" + _dpc.ToString()))
+									_sValue = _minus.ToString();
 							}
 							if (_sValue.StartsWith("0"))
 							{
@@ -539,10 +539,10 @@ namespace Torvomex.Library
 					case 14:
 						// Minus toggles the sign. CE's "0" becomes "-0", which the next digit
 						// turns into, say, "-7".
-						if (_sValue.StartsWith(_s.ToString()))
+						if (_sValue.StartsWith(_minus.ToString()))
 							_sValue = _sValue.Substring(1);
 						else
-							_sValue = _s + _sValue;
+							_sValue = _minus + _sValue;
 						break;
 				}
 
@@ -626,7 +626,7 @@ namespace Torvomex.Library
 			n = _useFloat ? 15 : 8;
 			// The minus sign and the decimal point do not count towards the limit. For example,
 			// "-12.5" in decimal mode is allowed 17 characters.
-			n += _sValue.StartsWith(_s.ToString()) ? 1 : 0;
+			n += _sValue.StartsWith(_minus.ToString()) ? 1 : 0;
 			n += (_useFloat && (-1 != _sValue.IndexOf(_dpc))) ? 1 : 0;
 			// A digit is accepted while the length is at most n, so whole-number entries end at 9
 			// digits. Any 9-digit value fits in an int.
