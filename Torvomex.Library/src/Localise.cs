@@ -352,9 +352,9 @@ namespace Torvomex.Library
 			// name keep only the last one read.
 			LanguageNameSet = new Dictionary<string, string>();
 			DirectoryInfo di = new DirectoryInfo(m_LangFilePath);
-			FileInfo[] RGBFiles = di.GetFiles("*" + m_LangFileType);
+			FileInfo[] LangFiles = di.GetFiles("*" + m_LangFileType);
 
-			foreach (FileInfo fi in RGBFiles)
+			foreach (FileInfo fi in LangFiles)
 			{
 				try
 				{
