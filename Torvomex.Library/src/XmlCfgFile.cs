@@ -88,7 +88,7 @@ namespace Torvomex.Library
         public T GetValue<T>(string rId, T Default)
         {
             T returnVal = Default;
-            String Node;
+            String NodeVal;
             String Id = this.PrefixRoot(rId);
 
             try
@@ -97,10 +97,10 @@ namespace Torvomex.Library
                 // A missing element is not an error here and returns Default.
                 if (xNode != null)
                 {
-                    Node = xNode.InnerText;
-                    if (Node != null)
+                    NodeVal = xNode.InnerText;
+                    if (NodeVal != null)
                     {
-                        returnVal = this.ParseType<T>(Node, Default);
+                        returnVal = this.ParseType<T>(NodeVal, Default);
                     }
                 }
             }

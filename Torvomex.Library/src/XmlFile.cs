@@ -521,7 +521,7 @@ namespace Torvomex.Library
 
             while (matchNode.Success)
             {
-                string test = matchNode.Groups[0].Value;
+                string step = matchNode.Groups[0].Value;
                 string ElementName = matchNode.Groups[1].Value;
                 string ElementNum = matchNode.Groups[3].Value;
                 string AttributeName = matchNode.Groups[6].Value;
@@ -529,7 +529,7 @@ namespace Torvomex.Library
                 string SetAttribute = matchNode.Groups[8].Value;
                 // The path is rebuilt one step at a time so each prefix can be checked, and only
                 // the missing steps are created.
-                prepath.Append(test);
+                prepath.Append(step);
                 string testLocation = prepath.ToString();
                 XmlNode curNode2 = xDoc.SelectSingleNode(testLocation);
 
@@ -537,7 +537,7 @@ namespace Torvomex.Library
                 {
                     // This pattern can match empty strings, so the loop also runs once for a step
                     // with no filters, which is what creates a plain missing element.
-                    for (Match matchMatch = patternMatches.Match(test); matchMatch.Success; matchMatch = matchMatch.NextMatch())
+                    for (Match matchMatch = patternMatches.Match(step); matchMatch.Success; matchMatch = matchMatch.NextMatch())
                     {
                         AttributeName = matchMatch.Groups[3].Value;
                         AttributeValue = matchMatch.Groups[4].Value;
@@ -581,12 +581,10 @@ namespace Torvomex.Library
 
         public void AddProcessInstruction(string ProcessInst, string ProcessInstText)
         {
-            string test1 = ProcessInst.ToString();
-            string test2 = ProcessInstText.ToString();
-            XmlProcessingInstruction docType = xDoc.CreateProcessingInstruction(test1, test2);
+            XmlProcessingInstruction procInst = xDoc.CreateProcessingInstruction(ProcessInst, ProcessInstText);
             // The instruction is placed before the root element, so it appears ahead of the
             // document content when saved.
-            xDoc.InsertBefore(docType, xDoc.DocumentElement);
+            xDoc.InsertBefore(procInst, xDoc.DocumentElement);
         }
 
 
