@@ -531,9 +531,9 @@ namespace Torvomex.Library
                 // the missing steps are created.
                 prepath.Append(step);
                 string testLocation = prepath.ToString();
-                XmlNode curNode2 = xDoc.SelectSingleNode(testLocation);
+                XmlNode nextNode = xDoc.SelectSingleNode(testLocation);
 
-                if (curNode2 == null)
+                if (nextNode == null)
                 {
                     // This pattern can match empty strings, so the loop also runs once for a step
                     // with no filters, which is what creates a plain missing element.
@@ -545,13 +545,13 @@ namespace Torvomex.Library
                         if (!string.IsNullOrEmpty(SetAttribute))
                         {
                             ((XmlElement)curNode).SetAttribute(SetAttribute, "");
-                            curNode2 = xDoc.SelectSingleNode(testLocation);
+                            nextNode = xDoc.SelectSingleNode(testLocation);
                         }
                         else if (!string.IsNullOrEmpty(ElementName))
                         {
                             XmlElement tempElement = xDoc.CreateElement(ElementName);
                             curNode.AppendChild(tempElement);
-                            curNode2 = tempElement;
+                            nextNode = tempElement;
                             // The name is cleared once the element is made so further filter
                             // matches in the same step only add attributes to it.
                             ElementName = "";
@@ -559,12 +559,12 @@ namespace Torvomex.Library
 
                         if (!string.IsNullOrEmpty(AttributeName))
                         {
-                            ((XmlElement)curNode2).SetAttribute(AttributeName, AttributeValue);
+                            ((XmlElement)nextNode).SetAttribute(AttributeName, AttributeValue);
                         }
                     }
                 }
 
-                curNode = curNode2;
+                curNode = nextNode;
                 matchNode = matchNode.NextMatch();
             }
 
