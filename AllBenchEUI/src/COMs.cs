@@ -197,7 +197,7 @@ namespace AllBenchEUI
                 m_acb.OnComError += new ACB2.ComErrorFn(AtComError);
                 m_acb.OnComTimeout += new ACB2.ComTimeoutFn(AtComTimeout);
             }
-            catch(Exception e)
+            catch(Exception)
             {
             }
 
@@ -214,7 +214,7 @@ namespace AllBenchEUI
                 if (m_link != null)
                     m_link.Close();
             }
-            catch(Exception e)
+            catch(Exception)
             {
             }
             finally

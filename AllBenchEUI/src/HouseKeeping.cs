@@ -28,7 +28,7 @@ namespace AllBenchEUI
                 // other two tasks.
                 TL.Add(new TimedTask(new TaskAction(AppDat.ThermalOverloadTimer), Machineinfo.IntegralPeriod)); // Delay for Integral of Injector Current based on Peak amplitude
             }
-            catch (Exception e)
+            catch (Exception)
             {
 
             }
