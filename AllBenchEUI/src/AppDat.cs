@@ -404,9 +404,9 @@ namespace AllBenchEUI
       if (m_injInfo != null)
       {
         // get thermal overload params from primary INF
-        Machineinfo.IntegralPeriod = (double)m_injInfo[0].IntegralPeriod.GetValueAs(Time.Units.Seconds);
-        Machineinfo.HeatFactor = (double)m_injInfo[0].HeatFactor;
-        Machineinfo.CoolFactor = (double)m_injInfo[0].CoolFactor;
+        Machineinfo.IntegralPeriod = m_injInfo[0].IntegralPeriod.GetValueAs(Time.Units.Seconds);
+        Machineinfo.HeatFactor = m_injInfo[0].HeatFactor;
+        Machineinfo.CoolFactor = m_injInfo[0].CoolFactor;
       }
     }
 
