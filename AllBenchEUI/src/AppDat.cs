@@ -503,9 +503,9 @@ namespace AllBenchEUI
     {
       if (GuardClosed() && CableIdOk() && (m_InjPath != String.Empty))
       {
-        ActuatorInfo[] m_ActuatorSettings = new ActuatorInfo[2];
+        ActuatorInfo[] m_ActuatorSettings = new ActuatorInfo[MaxValves];
 
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < MaxValves; i++)
         {
             // The Piezo flag selects the actuator type. Both the piezo and the solenoid limits are
             // still passed, whichever type is chosen.
