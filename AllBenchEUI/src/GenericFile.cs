@@ -29,9 +29,8 @@ namespace AllBenchEUI
         {
             m_RootName = RootName;
             _TestSet = new List<TestDataTypes.Entity>();
-            string LocalPath = fileName;
             // create a new XmlDatFile
-            DF = new XmlDatFile(LocalPath);
+            DF = new XmlDatFile(fileName);
             // A missing file is created at construction, so reading a new file finds only an empty
             // root.
             if (!DF.FileExists)

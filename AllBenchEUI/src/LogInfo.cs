@@ -130,17 +130,13 @@ namespace AllBenchEUI
         /// <returns>the timestamp string</returns>
         private string CreateTimeStamp()
         {
-            string timeStamp;
-
             DateTime currentTime = System.DateTime.Now;
             // Example: 14:05:09.123 on 3 February 2024 gives "140509.123-03022024". Time comes
             // first, then the date as day, month, year.
             string date = string.Format("{0:ddMMyyyy}", currentTime);
             string time = string.Format("{0:HHmmss.fff}", currentTime);
 
-            timeStamp = time + "-" + date;
-
-            return timeStamp;
+            return time + "-" + date;
         }
 
         /// <summary>
