@@ -33,7 +33,7 @@ namespace AllBenchEUI
       {
         try
         {
-          string filename = m_Dlg.FileName; ;
+          string filename = m_Dlg.FileName;
 
           XMLHeaderInfo header = new XMLHeaderInfo(filename, XMLHeaderInfo.FileType.Results);
 

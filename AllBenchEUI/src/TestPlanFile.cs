@@ -40,7 +40,7 @@ namespace AllBenchEUI
                     // The folder is stored before the browser starts, so it is kept even when
                     // Process.Start throws.
                     m_CurrDir = Path.GetDirectoryName(sFile);
-                    Process.Start( "iexplore.exe", @sFile);
+                    Process.Start( "iexplore.exe", sFile);
                 }
                 catch (Exception ex)
                 {
