@@ -211,16 +211,16 @@ namespace AllBenchEUI
                         int Issue = m_acb.Board.RdIssue;
 
                         // setup the Time out values
-                        Torvomex.Library.Time Temp1 = new Torvomex.Library.Time();
+                        Torvomex.Library.Time timeOut = new Torvomex.Library.Time();
                         // Example: 2.0 with Units.s gives a two second comms timeout.
-                        Temp1.SetValueTo(_commsDataTOut, Torvomex.Library.Time.Units.Seconds);
-                        m_acb.Board.CommsTimeOut = Temp1;
+                        timeOut.SetValueTo(_commsDataTOut, Torvomex.Library.Time.Units.Seconds);
+                        m_acb.Board.CommsTimeOut = timeOut;
 
                         // setup the Time out values
-                        Temp1.SetValueTo(_commsWatchDog, Torvomex.Library.Time.Units.Seconds);
+                        timeOut.SetValueTo(_commsWatchDog, Torvomex.Library.Time.Units.Seconds);
                         // The same Time object is set to the watchdog value after being assigned
                         // as CommsTimeOut.
-                        m_acb.Board.CommsWatchDogTimeOut = Temp1;
+                        m_acb.Board.CommsWatchDogTimeOut = timeOut;
 
                         break;
                     }
