@@ -78,11 +78,11 @@ namespace AllBenchEUI
             bool result = true;
             try
             {
-                string resource;
+                string culture;
                 // The file's own culture is applied while parsing, so decimal separators in the
                 // doubles match the file and not the user's locale.
-                resource = XMLHeaderInfo.GetCultureXMLFile(MachineFileName);
-                Thread.CurrentThread.CurrentCulture = new CultureInfo(resource);
+                culture = XMLHeaderInfo.GetCultureXMLFile(MachineFileName);
+                Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
                 
 
                 XMLHeaderInfo xmlHeader = new XMLHeaderInfo(MachineFileName, XMLHeaderInfo.FileType.Settings);

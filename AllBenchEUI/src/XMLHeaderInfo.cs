@@ -190,10 +190,10 @@ namespace AllBenchEUI
         {
             double dResult = 0;
             XmlDatFile xdat = new XmlDatFile(file);
-            string dVal = xdat.GetValue<string>("/FileHeader/Version");
+            string sVal = xdat.GetValue<string>("/FileHeader/Version");
             // The version is parsed with the thread's current culture, so the caller sets that
             // culture first.
-            if (!Double.TryParse(dVal, out dResult))
+            if (!Double.TryParse(sVal, out dResult))
             {
                 dResult = 0;
             }
