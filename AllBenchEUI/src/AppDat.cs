@@ -171,12 +171,12 @@ namespace AllBenchEUI
 
           m_Tp = new TestPlanFile(tpfile);
           m_Tp.Flush();
-          TestDataTypes.TestDetails m_td = new TestDataTypes.TestDetails();
-          m_td.Xpath = "/TestDetails[@TestDetails='1']/";
-          m_Tp.Add(m_td);
-          TestDataTypes.TestSettingsBase m_ts = new TestDataTypes.TestSettingsBase();
-          m_ts.Xpath = "/TestDetails[@TestDetails='1']/";
-          m_Tp.Add(m_ts);
+          TestDataTypes.TestDetails td = new TestDataTypes.TestDetails();
+          td.Xpath = "/TestDetails[@TestDetails='1']/";
+          m_Tp.Add(td);
+          TestDataTypes.TestSettingsBase tsb = new TestDataTypes.TestSettingsBase();
+          tsb.Xpath = "/TestDetails[@TestDetails='1']/";
+          m_Tp.Add(tsb);
           TestDataTypes.TPlanStep step = new TestDataTypes.TPlanStep();
           step.StepNum = 0;
           step.StepName = "Test Step";
