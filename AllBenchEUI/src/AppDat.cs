@@ -211,15 +211,15 @@ namespace AllBenchEUI
           header.Version = XMLFILEVER;
           header.SaveXMLHeader();
 
-          ResultFile m_Tp = new ResultFile(rpath);
-          m_Tp.Flush();
+          ResultFile resultFile = new ResultFile(rpath);
+          resultFile.Flush();
 
           m_rd.Xpath = "/TestDetails[@TestDetails='1']/";
-          m_Tp.Add(m_rd);
+          resultFile.Add(m_rd);
           // In result files, settings go under their own TestSettings node, while the plan stores
           // them under TestDetails.
           m_ts.Xpath = "/TestSettings[@TestSettings='1']/";
-          m_Tp.Add(m_ts);
+          resultFile.Add(m_ts);
 
           for (int index = 0; index < MaxSteps; index++)
           {
@@ -228,14 +228,14 @@ namespace AllBenchEUI
             if (m_tplanStep[index].StepNum >= 0)
             {
               m_tplanStep[index].Xpath = "/TestStep[@TestStep='" + index + "']/";
-              m_Tp.Add(m_tplanStep[index]);
+              resultFile.Add(m_tplanStep[index]);
 
               m_tstepDAQ[index].Xpath = "/TestStep[@TestStep='" + index + "']/";
-              m_Tp.Add(m_tstepDAQ[index]);
+              resultFile.Add(m_tstepDAQ[index]);
             }
           }
 
-          m_Tp.Save();
+          resultFile.Save();
         }
       }
       catch (Exception ex)
