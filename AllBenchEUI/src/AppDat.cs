@@ -522,13 +522,13 @@ namespace AllBenchEUI
             m_injInfo[i].MaxPullInWidth);           // Act1_MaxInjWdt
         }
 
-        uint Debug = 0;
+        uint injectionCycles = 0;
 
         return ACBCommand.SendTPlanSettings(
            m_ActuatorSettings[0],   // act1
           m_ActuatorSettings[1],    // act2
           m_injInfo[0].SupplyVoltage, // Supply Voltage
-          Debug);                   // Debug
+          injectionCycles);         // injection cycles
 
       }
 
