@@ -212,7 +212,7 @@ namespace AllBenchEUI
 
                         // setup the Time out values
                         Torvomex.Library.Time timeOut = new Torvomex.Library.Time();
-                        // Example: 2.0 with Units.s gives a two second comms timeout.
+                        // Example: 2.0 with Units.Seconds gives a two second comms timeout.
                         timeOut.SetValueTo(_commsDataTOut, Torvomex.Library.Time.Units.Seconds);
                         m_acb.Board.CommsTimeOut = timeOut;
 
