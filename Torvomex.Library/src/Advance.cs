@@ -360,7 +360,7 @@ namespace Torvomex.Library
                 int nu = m_Title.Length;
                 string[] names = new string[nu];
                 for (int i = 0; i < nu; i++) {
-                    names[i] = Enum.GetName(Advance.Units.DP200A.GetType(), (int)i);
+                    names[i] = Enum.GetName(Advance.Units.DP200A.GetType(), i);
                 }
                 return names;
             }

@@ -70,7 +70,7 @@ namespace Torvomex.Library
         {
             // Math.Round rounds half to even, so 0.0025 at 3 places can give 0.002. DecPlaces
             // outside 0 to 15 throws.
-            return (double)Math.Round(GetValueAs(u), DecPlaces);
+            return Math.Round(GetValueAs(u), DecPlaces);
         }
 
         public double GetValueAs(Units u)

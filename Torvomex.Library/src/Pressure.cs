@@ -85,7 +85,7 @@ namespace Torvomex.Library
         {
             // Math.Round rounds half to even, so 1.25 at 1 place gives 1.2. DecPlaces outside 0 to
             // 15 throws.
-            return (double)Math.Round(GetValueAs(u), DecPlaces);
+            return Math.Round(GetValueAs(u), DecPlaces);
         }
 
         public double GetValueAs(Units u)

@@ -364,7 +364,7 @@ namespace Torvomex.Library
                 int nu = m_Title.Length;
                 string[] names = new string[nu];
                 for (int i = 0; i < nu; i++) {
-                    names[i] = Enum.GetName(Speed.Units.rpm.GetType(), (int)i);
+                    names[i] = Enum.GetName(Speed.Units.rpm.GetType(), i);
                 }
                 return names;
             }

@@ -239,7 +239,7 @@ namespace Torvomex.Library
                 // Built afresh on each call, so the names follow the language in force at that
                 // moment.
                 int len = m_Title.Length;
-                string[] array = (string[])new string[len];
+                string[] array = new string[len];
                 for (int i = 0; i < len; i++)
                     array[i] = Localise.Translate(m_Title[i]);
 
@@ -263,7 +263,7 @@ namespace Torvomex.Library
             get
             {
                 int len = m_Title.Length;
-                string[] array = (string[])new string[len];
+                string[] array = new string[len];
                 // Length comes from m_Title, so m_Title and Units must have the same count.
                 for (int i = 0; i < len; i++)
                     array[i] = Enum.GetName(typeof(Units), i);
@@ -713,7 +713,7 @@ namespace Torvomex.Library
             get
             {
                 int len = m_Title.Length;
-                string[] array = (string[])new string[len];
+                string[] array = new string[len];
                 for (int i = 0; i < len; i++)
                     array[i] = Localise.Translate(m_Title[i]);
 
@@ -737,7 +737,7 @@ namespace Torvomex.Library
             get
             {
                 int len = m_Title.Length;
-                string[] array = (string[])new string[len];
+                string[] array = new string[len];
                 for (int i = 0; i < len; i++)
                     array[i] = Enum.GetName(typeof(Units), i);
 
@@ -1135,7 +1135,7 @@ namespace Torvomex.Library
             get
             {
                 int len = m_Title.Length;
-                string[] array = (string[])new string[len];
+                string[] array = new string[len];
                 for (int i = 0; i < len; i++)
                     array[i] = Localise.Translate(m_Title[i]);
 
@@ -1159,7 +1159,7 @@ namespace Torvomex.Library
             get
             {
                 int len = m_Title.Length;
-                string[] array = (string[])new string[len];
+                string[] array = new string[len];
                 for (int i = 0; i < len; i++)
                     array[i] = Enum.GetName(typeof(Units), i);
 

@@ -367,7 +367,7 @@ namespace Torvomex.Library
                 int nu = m_Title.Length;
                 string[] names = new string[nu];
                 for (int i = 0; i < nu; i++) {
-                    names[i] = Enum.GetName(Voltage.Units.millivolts.GetType(), (int)i);
+                    names[i] = Enum.GetName(Voltage.Units.millivolts.GetType(), i);
                 }
                 return names;
             }
