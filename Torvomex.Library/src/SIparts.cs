@@ -24,11 +24,9 @@ namespace Torvomex.Library
 
 		// only ctr for now
 		public SIparts(string strValue) {
-			string input = strValue;
-
 			// Expects "number unit" separated by one space, e.g. "12.5 @mmA"; anything after a
 			// second space is dropped.
-			string[] split = input.Split(new Char[] {' '});
+			string[] split = strValue.Split(new Char[] {' '});
 
 			m_Number = double.Parse(split[0]);
 			m_UnitName = split[1];

@@ -49,8 +49,7 @@ namespace Torvomex.Library
         {
             // Math.Round uses banker's rounding by default, so midpoints go to the even digit. It
             // throws ArgumentOutOfRangeException for DecPlaces outside 0 to 15.
-            double ultm = Math.Round(GetValueAs(u), DecPlaces);
-            return ultm;
+            return Math.Round(GetValueAs(u), DecPlaces);
         }
 
         public double GetValueAs(Units u)
@@ -507,8 +506,7 @@ namespace Torvomex.Library
         // Converters from stored values, to a supplied unit (u)
         public double GetValueAs(Units u, double speed, int DecPlaces)
         {
-            double ultm = Math.Round(GetValueAs(u, speed), DecPlaces);
-            return ultm;
+            return Math.Round(GetValueAs(u, speed), DecPlaces);
         }
 
         public double GetValueAs(Units u, double speed)
@@ -964,8 +962,7 @@ namespace Torvomex.Library
         // Converters from stored values, to a supplied unit (u)
         public double GetValueAs(Units u, int DecPlaces)
         {
-            double ultm = Math.Round(GetValueAs(u), DecPlaces);
-            return ultm;
+            return Math.Round(GetValueAs(u), DecPlaces);
         }
 
         public double GetValueAs(Units u)
