@@ -97,52 +97,36 @@ namespace Torvomex.Library {
         public static Inductance operator+(Inductance lhs, Inductance rhs) {
             // rhs is converted into lhs's unit first. The result keeps lhs's unit, so a+b and b+a
             // can differ in unit though not in magnitude.
-            int lhsLang = (int)lhs.m_units;
-            int lang;
-            lang = lhsLang;
-            return new Inductance(lhs.m_value + rhs.GetValueAs((Inductance.Units)lang), (Inductance.Units)lang);
+            Inductance.Units u = lhs.m_units;
+            return new Inductance(lhs.m_value + rhs.GetValueAs(u), u);
         }
         public static Inductance operator-(Inductance lhs, Inductance rhs) {
-            int lhsLang = (int)lhs.m_units;
-            int lang;
-            lang = lhsLang;
-            return new Inductance(lhs.m_value - rhs.GetValueAs((Inductance.Units)lang), (Inductance.Units)lang);
+            Inductance.Units u = lhs.m_units;
+            return new Inductance(lhs.m_value - rhs.GetValueAs(u), u);
         }
         public static bool operator>(Inductance lhs, Inductance rhs) {
-            int lhsLang = (int)lhs.m_units;
-            int lang;
-            lang = lhsLang;
-            return lhs.m_value > rhs.GetValueAs((Inductance.Units)lang);
+            Inductance.Units u = lhs.m_units;
+            return lhs.m_value > rhs.GetValueAs(u);
         }
         public static bool operator<(Inductance lhs, Inductance rhs) {
-            int lhsLang = (int)lhs.m_units;
-            int lang;
-            lang = lhsLang;
-            return lhs.m_value < rhs.GetValueAs((Inductance.Units)lang);
+            Inductance.Units u = lhs.m_units;
+            return lhs.m_value < rhs.GetValueAs(u);
         }
         public static bool operator>=(Inductance lhs, Inductance rhs) {
-            int lhsLang = (int)lhs.m_units;
-            int lang;
-            lang = lhsLang;
-            return lhs.m_value >= rhs.GetValueAs((Inductance.Units)lang);
+            Inductance.Units u = lhs.m_units;
+            return lhs.m_value >= rhs.GetValueAs(u);
         }
         public static bool operator<=(Inductance lhs, Inductance rhs) {
-            int lhsLang = (int)lhs.m_units;
-            int lang;
-            lang = lhsLang;
-            return lhs.m_value <= rhs.GetValueAs((Inductance.Units)lang);
+            Inductance.Units u = lhs.m_units;
+            return lhs.m_value <= rhs.GetValueAs(u);
         }
         public static bool operator==(Inductance lhs, Inductance rhs) {
-            int lhsLang = (int)lhs.m_units;
-            int lang;
-            lang = lhsLang;
-            return lhs.m_value == rhs.GetValueAs((Inductance.Units)lang);
+            Inductance.Units u = lhs.m_units;
+            return lhs.m_value == rhs.GetValueAs(u);
         }
         public static bool operator!=(Inductance lhs, Inductance rhs) {
-            int lhsLang = (int)lhs.m_units;
-            int lang;
-            lang = lhsLang;
-            return !(lhs.m_value == rhs.GetValueAs((Inductance.Units)lang));
+            Inductance.Units u = lhs.m_units;
+            return !(lhs.m_value == rhs.GetValueAs(u));
         }
         /// <summary>
         /// Compares the stored value and unit directly, with no conversion. 1000 microHenry == 1
@@ -526,64 +510,48 @@ namespace Torvomex.Library {
         
         // operator overloads
         public static Delivery operator+(Delivery lhs, Delivery rhs) {
-            int lhsLang = (int)lhs.m_units;
-            int lang;
-            lang = lhsLang;
+            Delivery.Units u = lhs.m_units;
             // rhs is converted into lhs's unit at lhs's speed, and rhs's own speed is ignored. The
             // result keeps lhs's unit and speed, so a+b and b+a can differ in unit and speed.
             double speed = lhs.m_speed;
-            return new Delivery(lhs.m_value + rhs.GetValueAs((Delivery.Units)lang, speed), speed, (Delivery.Units)lang);
+            return new Delivery(lhs.m_value + rhs.GetValueAs(u, speed), speed, u);
         }
         public static Delivery operator-(Delivery lhs, Delivery rhs) {
-            int lhsLang = (int)lhs.m_units;
-            int lang;
-            lang = lhsLang;
+            Delivery.Units u = lhs.m_units;
             double speed = lhs.m_speed;
-            return new Delivery(lhs.m_value - rhs.GetValueAs((Delivery.Units)lang, speed), speed, (Delivery.Units)lang);
+            return new Delivery(lhs.m_value - rhs.GetValueAs(u, speed), speed, u);
         }
         public static bool operator>(Delivery lhs, Delivery rhs) {
-            int lhsLang = (int)lhs.m_units;
-            int lang;
-            lang = lhsLang;
+            Delivery.Units u = lhs.m_units;
             double speed = lhs.m_speed;
             // Compared in lhs's unit at lhs's speed, so swapping operands can change the outcome
             // when the two speeds differ.
-            return lhs.m_value > rhs.GetValueAs((Delivery.Units)lang, speed);
+            return lhs.m_value > rhs.GetValueAs(u, speed);
         }
         public static bool operator<(Delivery lhs, Delivery rhs) {
-            int lhsLang = (int)lhs.m_units;
-            int lang;
-            lang = lhsLang;
+            Delivery.Units u = lhs.m_units;
             double speed = lhs.m_speed;
-            return lhs.m_value < rhs.GetValueAs((Delivery.Units)lang, speed);
+            return lhs.m_value < rhs.GetValueAs(u, speed);
         }
         public static bool operator>=(Delivery lhs, Delivery rhs) {
-            int lhsLang = (int)lhs.m_units;
-            int lang;
-            lang = lhsLang;
+            Delivery.Units u = lhs.m_units;
             double speed = lhs.m_speed;
-            return lhs.m_value >= rhs.GetValueAs((Delivery.Units)lang, speed);
+            return lhs.m_value >= rhs.GetValueAs(u, speed);
         }
         public static bool operator<=(Delivery lhs, Delivery rhs) {
-            int lhsLang = (int)lhs.m_units;
-            int lang;
-            lang = lhsLang;
+            Delivery.Units u = lhs.m_units;
             double speed = lhs.m_speed;
-            return lhs.m_value <= rhs.GetValueAs((Delivery.Units)lang, speed);
+            return lhs.m_value <= rhs.GetValueAs(u, speed);
         }
         public static bool operator==(Delivery lhs, Delivery rhs) {
-            int lhsLang = (int)lhs.m_units;
-            int lang;
-            lang = lhsLang;
+            Delivery.Units u = lhs.m_units;
             double speed = lhs.m_speed;
-            return lhs.m_value == rhs.GetValueAs((Delivery.Units)lang, speed);
+            return lhs.m_value == rhs.GetValueAs(u, speed);
         }
         public static bool operator!=(Delivery lhs, Delivery rhs) {
-            int lhsLang = (int)lhs.m_units;
-            int lang;
-            lang = lhsLang;
+            Delivery.Units u = lhs.m_units;
             double speed = lhs.m_speed;
-            return !(lhs.m_value == rhs.GetValueAs((Delivery.Units)lang, speed));
+            return !(lhs.m_value == rhs.GetValueAs(u, speed));
         }
         /// <summary>
         /// Compares the stored value and unit directly, with no conversion and no speed. At 1000
