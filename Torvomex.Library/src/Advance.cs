@@ -91,11 +91,11 @@ namespace Torvomex.Library
         /// <returns>converted numeric value</returns>
         public double GetValueAs(Advance.Units u)
         {
-            int notnow = (int)m_units;
-            int nowie = (int)u;
+            int fromIx = (int)m_units;
+            int toIx = (int)u;
             // For the same unit the stored value is returned untouched, so no rounded factor is
             // applied and the diagonal of slope is never read.
-            if (nowie != notnow)
+            if (toIx != fromIx)
             {
                 // The row is the stored unit and the column is the target unit. For example, 10
                 // mmA as DPA is slope[0,1] × 10 = 12.658.

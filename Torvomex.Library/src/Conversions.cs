@@ -28,12 +28,12 @@ namespace Torvomex.Library {
         }
         public double GetValueAs(Inductance.Units u) // note if == use as-is
         {
-            int lhs = (int)m_units;
-            int rhs = (int)u;
-            if (rhs != lhs) 
+            int fromIx = (int)m_units;
+            int toIx = (int)u;
+            if (toIx != fromIx) 
             {
                 // slope[from, to]. For example, 5 microHenry into milliHenry is 5 * 1E-3 = 0.005.
-                double f = slope[lhs, rhs];
+                double f = slope[fromIx, toIx];
                 return f * m_value;
             } 
             else 
@@ -411,12 +411,12 @@ namespace Torvomex.Library {
         }
         public double GetValueAs(Delivery.Units u, double speed) // note if == use as-is
         {
-            int lhs = (int)m_units;
-            int rhs = (int)u;
+            int fromIx = (int)m_units;
+            int toIx = (int)u;
             // The same unit returns the stored value untouched, whatever speed is passed.
-            if (rhs != lhs) 
+            if (toIx != fromIx) 
             {
-                double f = slope[lhs, rhs];
+                double f = slope[fromIx, toIx];
                 double val;
                 int turns;
                 // Handle conversion to speed sensitive, before we apply any
@@ -442,7 +442,7 @@ namespace Torvomex.Library {
                 val *= f;
 
                 // Handle conversion from speed sensitive
-                turns = byTurns[rhs];
+                turns = byTurns[toIx];
                 // Speed-based target unit: the cc/min figure goes back to a per-stroke volume. For
                 // example, 50 cc/min at 1000 rpm into ccper100 gives 50*100/1000 = 5 cc per 100
                 // strokes, the same as 50 mm3 per stroke times 100.

@@ -121,15 +121,15 @@ namespace Torvomex.Library
 
         public double GetValueAs(Units u, double speed)
         {
-            int ms = (int)m_units;
-            int myu = (int)u;
+            int fromIx = (int)m_units;
+            int toIx = (int)u;
             double retval;
             // When the unit is the same, m_value is returned untouched and speed is ignored, even
             // for ccper1000.
-            if (myu != ms)
+            if (toIx != fromIx)
             {
                 double conversionToCcForDivide;
-                double mulConversion = slope[ms, myu];
+                double mulConversion = slope[fromIx, toIx];
                 // This is the same truncation rule as SharedInit, applied to the speed passed in
                 // rather than to m_speed.
                 if ((int)speed == 0) speed = 1;
@@ -139,7 +139,7 @@ namespace Torvomex.Library
                 // slope then turns into 1 ccperMin.
                 if (m_turns > 0) conversionToCcForDivide = (m_value * speed) / m_turns;
                 retval = mulConversion * conversionToCcForDivide;
-                int turning = byTurns[myu];
+                int turning = byTurns[toIx];
                 // Into ccper1000 from 1 ccperMin at speed 500, this gives 1 * 1000 / 500 = 2.
                 if (turning > 0) retval = (retval * turning) / speed;
             }

@@ -90,13 +90,13 @@ namespace Torvomex.Library
 
         public double GetValueAs(Units u)
         {
-            int ms = (int)m_units;
-            int myu = (int)u;
+            int fromIx = (int)m_units;
+            int toIx = (int)u;
             double retval;
             // When the unit is the same, m_value is returned unchanged with no multiplication.
-            if (myu != ms)
+            if (toIx != fromIx)
             {
-                double mulConversion = slope[ms, myu];
+                double mulConversion = slope[fromIx, toIx];
                 retval = mulConversion * m_value;
             }
             else retval = m_value;

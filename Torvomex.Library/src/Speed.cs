@@ -79,11 +79,11 @@ namespace Torvomex.Library
 		/// <returns>converted value</returns>
 		public double GetValueAs( Speed.Units u )
 		{
-			int notnow = (int)m_units;
-			int nowie = (int)u;
+			int fromIx = (int)m_units;
+			int toIx = (int)u;
 			// With only rpm defined, the units always match for defined values, so the stored
 			// value is returned unchanged.
-			if (nowie != notnow)
+			if (toIx != fromIx)
 			{
 				double ff = slope[(int)m_units, (int)u];
 				return ff * m_value;

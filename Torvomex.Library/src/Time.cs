@@ -54,22 +54,22 @@ namespace Torvomex.Library
 
         public double GetValueAs(Units u)
         {
-            int fix = (int)this.m_units;
-            int tix = (int)u;
+            int fromIx = (int)this.m_units;
+            int toIx = (int)u;
 
-            double ultm;
+            double result;
             // The same unit returns the stored value untouched, with no multiply by 1.0.
-            if (tix != fix)
+            if (toIx != fromIx)
             {
                 // slope is indexed [stored unit, target unit], with rows and columns in Units enum
                 // order. Example: 2 Hours to Minutes uses slope[1, 2] = 60, giving 120.
-                double coeff = slope[fix, tix];
-                ultm = coeff * this.m_value;
+                double coeff = slope[fromIx, toIx];
+                result = coeff * this.m_value;
             }
             else
-                ultm = this.m_value;
+                result = this.m_value;
 
-            return ultm;
+            return result;
         }
 
 
@@ -511,16 +511,16 @@ namespace Torvomex.Library
 
         public double GetValueAs(Units u, double speed)
         {
-            int fix = (int)this.m_units;
-            int tix = (int)u;
+            int fromIx = (int)this.m_units;
+            int toIx = (int)u;
 
-            double ultm;
-            if (tix != fix)
+            double result;
+            if (toIx != fromIx)
             {
-                double coeff = slope[fix, tix];		// may be 'zero'
+                double coeff = slope[fromIx, toIx];		// may be 'zero'
                 // Factor decides how speed enters: DdivideS for degrees to microseconds, DmultS
                 // for the reverse.
-                Factor go = Multiplier[fix, tix];
+                Factor go = Multiplier[fromIx, toIx];
                 switch (go)
                 {
                     case Factor.DmultS:   // remainder after subtracting whole turns of 360 degrees
@@ -528,28 +528,28 @@ namespace Torvomex.Library
                         // bind left to right, so the wrap applies to the product. Example: 100000
                         // µs at 1000 RPM gives 600, then 240 degrees. A negative input keeps its
                         // sign, so -600 gives -240.
-                        ultm = coeff * (m_value * speed) % (360.00);
+                        result = coeff * (m_value * speed) % (360.00);
                         break;
                     case Factor.DdivideS:
                         // Microseconds from degrees: 166666.67 × deg / RPM, with no wrap. Example:
                         // 6 degrees at 1000 RPM gives 1000 µs. The speed argument is used as
                         // passed, since SharedInit does not touch it, so a zero speed here yields
                         // infinity or NaN from the double division.
-                        ultm = coeff * (m_value / speed);
+                        result = coeff * (m_value / speed);
                         break;
                     case Factor.DscaleS:  // between the two time units, no speed needed
-                        ultm = coeff * m_value;
+                        result = coeff * m_value;
                         break;
                     case Factor.DnullS:
                     default:	// unexpected
-                        ultm = m_value;
+                        result = m_value;
                         break;
                 }
             }
             else
-                ultm = this.m_value;
+                result = this.m_value;
 
-            return ultm;
+            return result;
         }
 
 
@@ -967,20 +967,20 @@ namespace Torvomex.Library
 
         public double GetValueAs(Units u)
         {
-            int fix = (int)this.m_units;
-            int tix = (int)u;
+            int fromIx = (int)this.m_units;
+            int toIx = (int)u;
 
-            double ultm;
-            if (tix != fix)
+            double result;
+            if (toIx != fromIx)
             {
                 // Example: 250 milliAmps to Amps uses slope[1, 0] = 0.001, giving 0.25.
-                double coeff = slope[fix, tix];
-                ultm = coeff * this.m_value;
+                double coeff = slope[fromIx, toIx];
+                result = coeff * this.m_value;
             }
             else
-                ultm = this.m_value;
+                result = this.m_value;
 
-            return ultm;
+            return result;
         }
 
 

@@ -79,10 +79,10 @@ namespace Torvomex.Library
 		/// <returns>converted value</returns>
 		public double GetValueAs( Voltage.Units u )
 		{
-			int notnow = (int)m_units;
-			int nowie = (int)u;
+			int fromIx = (int)m_units;
+			int toIx = (int)u;
 			// For the same unit the stored value is returned untouched and slope is not read.
-			if (nowie != notnow)
+			if (toIx != fromIx)
 			{
 				// The row is the stored unit and the column is the target unit. For example, 2.5
 				// Volts as millivolts is 1000 × 2.5 = 2500, and 2500 millivolts as Volts is 0.001
