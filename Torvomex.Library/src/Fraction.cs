@@ -183,27 +183,27 @@ namespace Torvomex.Library
 			{ 
 				Int32 nu = Enum.GetNames(typeof(Units)).Length;
 				Int32 ix = -1;
-				bool notFound = false;
+				bool found = false;
 				for (ix=0;ix<nu;ix++)
 				{
 					// Each title is tried in three forms in this order: current-language
 					// translation, untranslated key, then default-language translation. The first
 					// unit matching any form wins. Matching is exact and case-sensitive.
-					if (name==Localise.Translate(m_Title[ix])) {notFound=true; break;}
-					if (name==m_Title[ix]) {notFound=true; break;}
-					if (name==Localise.TranslateToDefault(m_Title[ix])) {notFound=true; break;}
+					if (name==Localise.Translate(m_Title[ix])) {found=true; break;}
+					if (name==m_Title[ix]) {found=true; break;}
+					if (name==Localise.TranslateToDefault(m_Title[ix])) {found=true; break;}
 				}
-				if (!notFound)
+				if (!found)
 				{
 					// The enum member name is tried only when no title form matched, so a member
 					// name is also accepted.
 					string[] an = Enum.GetNames(typeof(Units));
 					for (ix=0;ix<nu;ix++)
-					if (name==an[ix]) {notFound=true; break;}
+					if (name==an[ix]) {found=true; break;}
 				}
 				// An unmatched name throws rather than falling back to a default unit. The
 				// constructor and SetValueTo overloads that take a name throw in that case too.
-				if (!notFound) throw new ArgumentOutOfRangeException("Fraction","Name " + name + " is not a known Fraction unit.");
+				if (!found) throw new ArgumentOutOfRangeException("Fraction","Name " + name + " is not a known Fraction unit.");
 				return (Units)ix; 
 			}
 		// returns array index for given number (internal)
@@ -451,22 +451,22 @@ namespace Torvomex.Library
 			{ 
 				Int32 nu = Enum.GetNames(typeof(Units)).Length;
 				Int32 ix = -1;
-				bool notFound = false;
+				bool found = false;
 				for (ix=0;ix<nu;ix++)
 				{
 					// Same matching order as Fraction.UnitFor: translated title, raw key,
 					// default-language title, then enum name.
-					if (name==Localise.Translate(m_Title[ix])) {notFound=true; break;}
-					if (name==m_Title[ix]) {notFound=true; break;}
-					if (name==Localise.TranslateToDefault(m_Title[ix])) {notFound=true; break;}
+					if (name==Localise.Translate(m_Title[ix])) {found=true; break;}
+					if (name==m_Title[ix]) {found=true; break;}
+					if (name==Localise.TranslateToDefault(m_Title[ix])) {found=true; break;}
 				}
-				if (!notFound)
+				if (!found)
 				{
 					string[] an = Enum.GetNames(typeof(Units));
 					for (ix=0;ix<nu;ix++)
-					if (name==an[ix]) {notFound=true; break;}
+					if (name==an[ix]) {found=true; break;}
 				}
-				if (!notFound) throw new ArgumentOutOfRangeException("Temperature","Name " + name + " is not a known temperature unit.");
+				if (!found) throw new ArgumentOutOfRangeException("Temperature","Name " + name + " is not a known temperature unit.");
 				return (Units)ix; 
 			}
 		// returns array index for given number (internal)
@@ -704,22 +704,22 @@ namespace Torvomex.Library
 			{ 
 				Int32 nu = Enum.GetNames(typeof(Units)).Length;
 				Int32 ix = -1;
-				bool notFound = false;
+				bool found = false;
 				for (ix=0;ix<nu;ix++)
 				{
 					// Same matching order as the other UnitFor methods: translated title, raw key,
 					// default-language title, then enum name.
-					if (name==Localise.Translate(m_Title[ix])) {notFound=true; break;}
-					if (name==m_Title[ix]) {notFound=true; break;}
-					if (name==Localise.TranslateToDefault(m_Title[ix])) {notFound=true; break;}
+					if (name==Localise.Translate(m_Title[ix])) {found=true; break;}
+					if (name==m_Title[ix]) {found=true; break;}
+					if (name==Localise.TranslateToDefault(m_Title[ix])) {found=true; break;}
 				}
-				if (!notFound)
+				if (!found)
 				{
 					string[] an = Enum.GetNames(typeof(Units));
 					for (ix=0;ix<nu;ix++)
-					if (name==an[ix]) {notFound=true; break;}
+					if (name==an[ix]) {found=true; break;}
 				}
-				if (!notFound) throw new ArgumentOutOfRangeException("Distance","Name " + name + " is not a known distance unit.");
+				if (!found) throw new ArgumentOutOfRangeException("Distance","Name " + name + " is not a known distance unit.");
 				return (Units)ix; 
 			}
 		// returns array index for given number (internal)
