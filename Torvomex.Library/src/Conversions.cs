@@ -233,12 +233,12 @@ namespace Torvomex.Library {
         // class property to get actual DP used by a Unit
         public static int GetUnitDefaultDP(Inductance.Units u) 
         {
-            int lang = (int)u;
-            int maxLangs = m_DefaultDP.Length;
+            int uix = (int)u;
+            int numUnits = m_DefaultDP.Length;
             int defaultDP = -1;
-            if (0<=lang && lang<maxLangs) 
+            if (0<=uix && uix<numUnits) 
             {
-                defaultDP = m_DefaultDP[lang];
+                defaultDP = m_DefaultDP[uix];
             } 
             else 
             {
@@ -250,17 +250,17 @@ namespace Torvomex.Library {
         // class property to set DP for a Unit
         public static void SetUnitDefaultDP(Inductance.Units u, int NumDPs) 
         {
-            int lang = (int)u;
-            int maxLangs = m_DefaultDP.Length;
+            int uix = (int)u;
+            int numUnits = m_DefaultDP.Length;
             if (NumDPs< m_minPrecision || NumDPs> m_maxPrecision) 
             {
                 throw new System.ArgumentOutOfRangeException("Inductance",NumDPs.ToString()+" is an inappropriate precision for Unit "+u.ToString());
             } 
-            if (0<=lang && lang<maxLangs) 
+            if (0<=uix && uix<numUnits) 
             {
                 // The table is static, so this changes default formatting for every Inductance
                 // value.
-                m_DefaultDP[lang] = NumDPs;
+                m_DefaultDP[uix] = NumDPs;
             } 
             else 
             {
@@ -721,12 +721,12 @@ namespace Torvomex.Library {
         // class property to get actual DP used by a Unit
         public static int GetUnitDefaultDP(Delivery.Units u) 
         {
-            int lang = (int)u;
-            int maxLangs = m_DefaultDP.Length;
+            int uix = (int)u;
+            int numUnits = m_DefaultDP.Length;
             int defaultDP = -1;
-            if (0<=lang && lang<maxLangs) 
+            if (0<=uix && uix<numUnits) 
             {
-                defaultDP = m_DefaultDP[lang];
+                defaultDP = m_DefaultDP[uix];
             } 
             else 
             {
@@ -738,17 +738,17 @@ namespace Torvomex.Library {
         // class property to set DP for a Unit
         public static void SetUnitDefaultDP(Delivery.Units u, int NumDPs) 
         {
-            int lang = (int)u;
-            int maxLangs = m_DefaultDP.Length;
+            int uix = (int)u;
+            int numUnits = m_DefaultDP.Length;
             if (NumDPs< m_minPrecision || NumDPs> m_maxPrecision) 
             {
                 throw new System.ArgumentOutOfRangeException("Delivery",NumDPs.ToString()+" is an inappropriate precision for Unit "+u.ToString());
             } 
-            if (0<=lang && lang<maxLangs) 
+            if (0<=uix && uix<numUnits) 
             {
                 // The table is static, so this changes default formatting for every Delivery
                 // value, including ToStringAs output.
-                m_DefaultDP[lang] = NumDPs;
+                m_DefaultDP[uix] = NumDPs;
             } 
             else 
             {
