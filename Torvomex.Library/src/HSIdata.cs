@@ -159,13 +159,13 @@ namespace Torvomex.Library
 		}
 		public string ToStringAs(Units u)
 		{
-			Natural luv = new Natural(this.GetValueAs(u), u);
-			return luv.ToString(m_DefaultDP[(int)u]);
+			Natural converted = new Natural(this.GetValueAs(u), u);
+			return converted.ToString(m_DefaultDP[(int)u]);
 		}
 		public string ToStringAs(Units u, int DecPlaces)
 		{
-			Natural luv = new Natural(this.GetValueAs(u), u);
-			return luv.ToString(DecPlaces);
+			Natural converted = new Natural(this.GetValueAs(u), u);
+			return converted.ToString(DecPlaces);
 		}
 		/// <summary>
 		/// String for tagIds of pins. Units are not localised.
@@ -187,13 +187,13 @@ namespace Torvomex.Library
 		}
 		public string ToStringTagIdAs(Units u)
 		{
-			Natural luv = new Natural(this.GetValueAs(u), u);
-			return luv.ToStringTagId(m_DefaultDP[(int)u]);
+			Natural converted = new Natural(this.GetValueAs(u), u);
+			return converted.ToStringTagId(m_DefaultDP[(int)u]);
 		}
 		public string ToStringTagIdAs(Units u, int DecPlaces)
 		{
-			Natural luv = new Natural(this.GetValueAs(u), u);
-			return luv.ToStringTagId(DecPlaces);
+			Natural converted = new Natural(this.GetValueAs(u), u);
+			return converted.ToStringTagId(DecPlaces);
 		}
 		#endregion
 
@@ -769,13 +769,13 @@ namespace Torvomex.Library
 		/// </summary>
 		public string ToStringAs(Units u)
 		{
-			Resistance luv = new Resistance(this.GetValueAs(u), u);
-			return luv.ToString(m_DefaultDP[(int)u]);
+			Resistance converted = new Resistance(this.GetValueAs(u), u);
+			return converted.ToString(m_DefaultDP[(int)u]);
 		}
 		public string ToStringAs(Units u, int DecPlaces)
 		{
-			Resistance luv = new Resistance(this.GetValueAs(u), u);
-			return luv.ToString(DecPlaces);
+			Resistance converted = new Resistance(this.GetValueAs(u), u);
+			return converted.ToString(DecPlaces);
 		}
 		/// <summary>
 		/// String for tagIds of pins. Units are not localised.
@@ -799,13 +799,13 @@ namespace Torvomex.Library
 		}
 		public string ToStringTagIdAs(Units u)
 		{
-			Resistance luv = new Resistance(this.GetValueAs(u), u);
-			return luv.ToStringTagId(m_DefaultDP[(int)u]);
+			Resistance converted = new Resistance(this.GetValueAs(u), u);
+			return converted.ToStringTagId(m_DefaultDP[(int)u]);
 		}
 		public string ToStringTagIdAs(Units u, int DecPlaces)
 		{
-			Resistance luv = new Resistance(this.GetValueAs(u), u);
-			return luv.ToStringTagId(DecPlaces);
+			Resistance converted = new Resistance(this.GetValueAs(u), u);
+			return converted.ToStringTagId(DecPlaces);
 		}
 		#endregion
 
@@ -1231,13 +1231,13 @@ namespace Torvomex.Library
 		/// </summary>
 		public string ToStringAs(Units u)
 		{
-			Frequency luv = new Frequency(this.GetValueAs(u), u);
-			return luv.ToString(m_DefaultDP[(int)u]);
+			Frequency converted = new Frequency(this.GetValueAs(u), u);
+			return converted.ToString(m_DefaultDP[(int)u]);
 		}
 		public string ToStringAs(Units u, int DecPlaces)
 		{
-			Frequency luv = new Frequency(this.GetValueAs(u), u);
-			return luv.ToString(DecPlaces);
+			Frequency converted = new Frequency(this.GetValueAs(u), u);
+			return converted.ToString(DecPlaces);
 		}
 		/// <summary>
 		/// String for tagIds of pins. Units are not localised.
@@ -1260,13 +1260,13 @@ namespace Torvomex.Library
 		}
 		public string ToStringTagIdAs(Units u)
 		{
-			Frequency luv = new Frequency(this.GetValueAs(u), u);
-			return luv.ToStringTagId(m_DefaultDP[(int)u]);
+			Frequency converted = new Frequency(this.GetValueAs(u), u);
+			return converted.ToStringTagId(m_DefaultDP[(int)u]);
 		}
 		public string ToStringTagIdAs(Units u, int DecPlaces)
 		{
-			Frequency luv = new Frequency(this.GetValueAs(u), u);
-			return luv.ToStringTagId(DecPlaces);
+			Frequency converted = new Frequency(this.GetValueAs(u), u);
+			return converted.ToStringTagId(DecPlaces);
 		}
 		#endregion
 

@@ -142,10 +142,10 @@ namespace Torvomex.Library
         /// <returns>converted object as string</returns>
         public string ToStringAs( Speed.Units u )
 		{
-			Speed nowie = new Speed( this.GetValueAs( u ), u );
+			Speed converted = new Speed( this.GetValueAs( u ), u );
 			// With a single unit, this differs from ToString(int) only in taking the unit's
 			// default precision.
-			return nowie.ToString( m_DefaultDP[ (int)u ] );
+			return converted.ToString( m_DefaultDP[ (int)u ] );
 		}
 
         /// <summary>
@@ -156,8 +156,8 @@ namespace Torvomex.Library
         /// <returns></returns>
         public string ToStringAs( Speed.Units u, int DecPlaces )
 		{
-			Speed nowie = new Speed( this.GetValueAs( u ), u );
-			return nowie.ToString( DecPlaces );
+			Speed converted = new Speed( this.GetValueAs( u ), u );
+			return converted.ToString( DecPlaces );
 		}
 
         /// <summary>
@@ -191,8 +191,8 @@ namespace Torvomex.Library
         /// <returns></returns>
         public string ToStringTagIdAs( Speed.Units u )
 		{
-			Speed nowie = new Speed( this.GetValueAs( u ), u );
-			return nowie.ToStringTagId( m_DefaultDP[ (int)u ] );
+			Speed converted = new Speed( this.GetValueAs( u ), u );
+			return converted.ToStringTagId( m_DefaultDP[ (int)u ] );
 		}
 
         /// <summary>
@@ -204,8 +204,8 @@ namespace Torvomex.Library
         /// <returns>object as string</returns>
         public string ToStringTagIdAs( Speed.Units u, int DecPlaces )
 		{
-			Speed nowie = new Speed( this.GetValueAs( u ), u );
-			return nowie.ToStringTagId( DecPlaces );
+			Speed converted = new Speed( this.GetValueAs( u ), u );
+			return converted.ToStringTagId( DecPlaces );
 		}
 
 		public Speed.Units Unit { get{ return m_units; } }

@@ -143,10 +143,10 @@ namespace Torvomex.Library
         /// <returns>converted object as string</returns>
         public string ToStringAs( Voltage.Units u )
 		{
-			Voltage nowie = new Voltage( this.GetValueAs( u ), u );
+			Voltage converted = new Voltage( this.GetValueAs( u ), u );
 			// Converts first so that the target unit's precision applies. For example, 2.5 Volts
 			// as millivolts is formatted at millivolts' default of 0 places.
-			return nowie.ToString( m_DefaultDP[ (int)u ] );
+			return converted.ToString( m_DefaultDP[ (int)u ] );
 		}
 
         /// <summary>
@@ -157,8 +157,8 @@ namespace Torvomex.Library
         /// <returns></returns>
         public string ToStringAs( Voltage.Units u, int DecPlaces )
 		{
-			Voltage nowie = new Voltage( this.GetValueAs( u ), u );
-			return nowie.ToString( DecPlaces );
+			Voltage converted = new Voltage( this.GetValueAs( u ), u );
+			return converted.ToString( DecPlaces );
 		}
 
         /// <summary>
@@ -192,8 +192,8 @@ namespace Torvomex.Library
         /// <returns></returns>
         public string ToStringTagIdAs( Voltage.Units u )
 		{
-			Voltage nowie = new Voltage( this.GetValueAs( u ), u );
-			return nowie.ToStringTagId( m_DefaultDP[ (int)u ] );
+			Voltage converted = new Voltage( this.GetValueAs( u ), u );
+			return converted.ToStringTagId( m_DefaultDP[ (int)u ] );
 		}
 
         /// <summary>
@@ -205,8 +205,8 @@ namespace Torvomex.Library
         /// <returns>object as string</returns>
         public string ToStringTagIdAs( Voltage.Units u, int DecPlaces )
 		{
-			Voltage nowie = new Voltage( this.GetValueAs( u ), u );
-			return nowie.ToStringTagId( DecPlaces );
+			Voltage converted = new Voltage( this.GetValueAs( u ), u );
+			return converted.ToStringTagId( DecPlaces );
 		}
 
 		public Voltage.Units Unit { get{ return m_units; } }
