@@ -201,10 +201,10 @@ namespace Torvomex.Library
         {
             // Strictly should compare by value, with units checked if values are the same
             if (!(obj is Time)) return false;
-            Time This = (Time)obj;
+            Time other = (Time)obj;
             // Compares stored value and unit without conversion, so 60 Minutes and 1 Hours are ==
             // but not Equals.
-            return (m_value == This.m_value && m_units == This.m_units);
+            return (m_value == other.m_value && m_units == other.m_units);
         }
 
         public override int GetHashCode()	// obligatory when overriding Equals()
@@ -688,8 +688,8 @@ namespace Torvomex.Library
             if (!(obj is RotationalDelta)) return false;
             // Speed is not compared, so values with equal value and unit but different speeds are
             // Equals.
-            RotationalDelta This = (RotationalDelta)obj;
-            return (m_value == This.m_value && m_units == This.m_units);
+            RotationalDelta other = (RotationalDelta)obj;
+            return (m_value == other.m_value && m_units == other.m_units);
         }
 
         public override int GetHashCode()	// obligatory when overriding Equals()
@@ -1109,8 +1109,8 @@ namespace Torvomex.Library
         {
             // Strictly should compare by value, with units checked if values are the same
             if (!(obj is Current)) return false;
-            Current This = (Current)obj;
-            return (m_value == This.m_value && m_units == This.m_units);
+            Current other = (Current)obj;
+            return (m_value == other.m_value && m_units == other.m_units);
         }
 
         public override int GetHashCode()	// obligatory when overriding Equals()
