@@ -827,15 +827,15 @@ namespace Torvomex.Library
         /// </summary>
         static RotationalDelta()
         {
-            Factor[,] mytemp = new Factor[3, 3];
-            mytemp[0, 0] = Factor.DnullS;
-            mytemp[0, 1] = Factor.DdivideS;
-            mytemp[1, 1] = Factor.DnullS;
-            mytemp[0, 2] = Factor.DdivideS;
-            mytemp[1, 2] = Factor.DscaleS;
-            mytemp[2, 1] = Factor.DscaleS;
-            mytemp[2, 2] = Factor.DnullS;
-            Multiplier = mytemp;
+            Factor[,] factors = new Factor[3, 3];
+            factors[0, 0] = Factor.DnullS;
+            factors[0, 1] = Factor.DdivideS;
+            factors[1, 1] = Factor.DnullS;
+            factors[0, 2] = Factor.DdivideS;
+            factors[1, 2] = Factor.DscaleS;
+            factors[2, 1] = Factor.DscaleS;
+            factors[2, 2] = Factor.DnullS;
+            Multiplier = factors;
         }
 
         // DecPlaces for each enum member, set-up for display of default values, etc.
