@@ -313,9 +313,9 @@ namespace Torvomex.Library
         }
         public static Units UnitFor(int ix)
         {
-            Array unitCount = Enum.GetValues(typeof(Units));
+            Array values = Enum.GetValues(typeof(Units));
             // This relies on the enum values running from 0 with no gaps.
-            if ((ix >= 0) && (ix < unitCount.Length)) return (Torvomex.Library.Pressure.Units)ix;
+            if ((ix >= 0) && (ix < values.Length)) return (Torvomex.Library.Pressure.Units)ix;
             throw new ArgumentOutOfRangeException("Pressure", "Unit index " + (ix).ToString() + " is outside the set of pressure units.");
         }
 
