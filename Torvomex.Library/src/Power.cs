@@ -482,10 +482,9 @@ namespace Torvomex.Library
 		/// <returns>A string naming the given unit</returns>
 		public static string UnitRawName(Units u)
 		{
-			Units units = Units.milliwatts;
 			// Enum.GetName returns null for a value outside the enum, and ToStringRaw then prints
 			// no unit name.
-			return Enum.GetName(units.GetType(), u);
+			return Enum.GetName(Units.milliwatts.GetType(), u);
 		}
 
 		/// <summary>

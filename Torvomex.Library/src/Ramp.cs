@@ -247,10 +247,9 @@ namespace Torvomex.Library {
 
 		public static string UnitRawName(Units u)
 		{
-			Units units = Units.rpmsec;
 			// Enum.GetName returns null for a value outside the enum, such as one cast from an
 			// integer.
-			return Enum.GetName(units.GetType(), u);
+			return Enum.GetName(Units.rpmsec.GetType(), u);
 		}
 
 		public static string[] UnitRawNames 
