@@ -19,7 +19,7 @@ namespace AllBenchEUI
 		private string ActionName_Edit        = Localise.Translate("@Edit");
 		private string ActionName_SaveDelete  = Localise.Translate("@SaveDeleteTestplan");
 		private string ActionName_Results       = Localise.Translate("@ViewResults");
-		private string ActionName_Shutdown   = Localise.Translate("@OK");
+		private string ActionName_OK   = Localise.Translate("@OK");
 
 		// Key No
 		const int Btn_Start       = 1;
@@ -27,7 +27,7 @@ namespace AllBenchEUI
 		const int Btn_Edit        = 3;
 		const int Btn_SaveDelete  = 4;
 		const int Btn_Results       = 5;
-		const int Btn_Shutdown   = 6;
+		const int Btn_OK   = 6;
 
 		// Tab Page Names
 		private string TabName_Page_1 = Localise.Translate("@MainTest");
@@ -272,7 +272,7 @@ namespace AllBenchEUI
 				FnKeys.DefineKey(Btn_Edit, BasePage.GetPageLabel(ActionName_Edit), TestStage != StageDefn.NotActive, new ActionFn(this.EditAction));
 				FnKeys.DefineKey(Btn_SaveDelete, ActionName_SaveDelete, false, new ActionFn(this.SaveDeleteTestplanAction));
 				FnKeys.DefineKey(Btn_Results, BasePage.GetPageLabel(ActionName_Results), true, new ActionFn(this.ResultsAction));
-				FnKeys.DefineKey(Btn_Shutdown, BasePage.GetPageLabel(ActionName_Shutdown), true, new ActionFn(this.ShutDownApp));
+				FnKeys.DefineKey(Btn_OK, BasePage.GetPageLabel(ActionName_OK), true, new ActionFn(this.OKAction));
 
 				// Page tabs
 				CmdTab.DefineTab(Tab_Page_1, TabName_Page_1, true, new ActionFn(Tab_1_Setup));
@@ -407,7 +407,7 @@ namespace AllBenchEUI
 						ActionName_Start = Localise.Translate( TestStage == StageDefn.WaitStart ? "@Start" : "@StopSaveResults" );
 						FnKeys.SetKeyLabel(Btn_Start, ActionName_Start);
 
-						FnKeys.Highlight(Btn_Shutdown, m_StepSelected && TestStage != StageDefn.WaitStart);
+						FnKeys.Highlight(Btn_OK, m_StepSelected && TestStage != StageDefn.WaitStart);
 
 						ActionName_Edit = Localise.Translate( LogOn.LoggedIn ? "@DisableEdit" : "@Edit");
 						FnKeys.SetKeyLabel(Btn_Edit, ActionName_Edit);
@@ -658,7 +658,7 @@ namespace AllBenchEUI
 			ResultFile.FileSelectDialog();
 		}
 
-		private void ShutDownApp()
+		private void OKAction()
 		{
 			RunStepSeq();
 		}
