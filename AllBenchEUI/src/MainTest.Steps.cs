@@ -518,11 +518,11 @@ namespace AllBenchEUI
             dspSpeedFBPanel.Enabled = bEnabled;
             dspTestInfoPanel.Enabled = bEnabled;
             // The menu keys
-            FnKeys.SetKeyState(1, bEnabled);
-            FnKeys.SetKeyState(2, bEnabled);
-            FnKeys.SetKeyState(3, bEnabled);
-            FnKeys.SetKeyState(5, bEnabled);
-            FnKeys.SetKeyState(6, bEnabled);
+            FnKeys.SetKeyState(Btn_Start, bEnabled);
+            FnKeys.SetKeyState(Btn_LoadTP, bEnabled);
+            FnKeys.SetKeyState(Btn_Edit, bEnabled);
+            FnKeys.SetKeyState(Btn_Results, bEnabled);
+            FnKeys.SetKeyState(Btn_OK, bEnabled);
         }
 
         /// <summary>
