@@ -159,7 +159,7 @@ namespace AllBenchEUI
         {
             // Starts at the "pass" code 4; any blank valid step stops the scan and wins over red,
             // so the overall result stays blank until every valid step has run.
-            int intStatus = 4;
+            int intStatus = PassTest;
             int iStep = 0;
             for (iStep = 0; iStep < m_MaxSteps; iStep++)
             {
@@ -186,13 +186,13 @@ namespace AllBenchEUI
             // other code shows the blank image.
             switch (intStatus)
             {
-                case 4: img = m_TickImage;
+                case PassTest: img = m_TickImage;
                     break;
 
-                case 5: img = m_CrossImage;
+                case FailTest: img = m_CrossImage;
                     break;
 
-                case 6: img = m_BlankImage;
+                case NotRunTest: img = m_BlankImage;
                     break;
 
                 default: img = m_BlankImage;
