@@ -164,7 +164,7 @@ namespace AllBenchEUI
             for (iStep = 0; iStep < m_MaxSteps; iStep++)
             {
                 TestDataTypes.TStepDAQ stepDAQ = AppDat.GetTStepDAQ(iStep);
-                TestDataTypes.TPlanStep stepPLN = (TestDataTypes.TPlanStep)AppDat.GetTPlanStep(iStep);
+                TestDataTypes.TPlanStep stepPLN = AppDat.GetTPlanStep(iStep);
                 if (IsValidStep(iStep))
                 {
                     if (stepDAQ.StepStatus == NotRunTest)
@@ -218,7 +218,7 @@ namespace AllBenchEUI
             {
                 if (IsValidStep(iStep))
                 {
-                    TestDataTypes.TPlanStep stepPLN = (TestDataTypes.TPlanStep)AppDat.GetTPlanStep(iStep);
+                    TestDataTypes.TPlanStep stepPLN = AppDat.GetTPlanStep(iStep);
                     // Reads the status from the DAQ step, which RunStepSeq writes.
                     int status = AppDat.GetTStepDAQ(iStep).StepStatus;
                     if (status != NotRunTest)
