@@ -83,7 +83,7 @@ namespace AllBenchEUI
                     // correct only when index equals m_CurrStep, as in UpdateDAQImageFeedback.
                     tstep.StepNum = m_CurrStep;
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                 }
             }
@@ -216,7 +216,7 @@ namespace AllBenchEUI
 
                 tpStep.StepNum = m_CurrStep;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 // A StepNum of -1 together with a false return tells the caller that the transfer
                 // stopped partway. Fields assigned before the exception keep their new values.
@@ -365,7 +365,7 @@ namespace AllBenchEUI
                     dspResistMax2.Text = tpstep.Act2ResistDAQLimits.Upper.GetValueAs(Resistance.Units.ohms).ToString("F2");
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
             }
             return true;

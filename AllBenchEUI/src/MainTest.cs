@@ -859,7 +859,7 @@ namespace AllBenchEUI
 				// The chained assignment keeps the page copy and the settings object equal.
 				tsb.GLimitPercent =  m_LimPercent = ((double)dspGLimPercent.Value);
 			}
-			catch (Exception e)
+			catch (Exception)
 			{
 			}
 		}
