@@ -33,9 +33,9 @@ namespace AllBenchEUI
                 switch (col)
                 {
                     // Column 0 never changes the plan and is reported as success.
-                    case 0:
+                    case (int)Column.Status:
                         return false;
-                    case 1:
+                    case (int)Column.Description:
                         if (row == (int)Row.Value)
                         {
                             // The step name arrives in str; value is ignored for this column.
@@ -43,7 +43,7 @@ namespace AllBenchEUI
                             tpStep.StepNum = currStep;
                         }
                         break;
-                    case 2:
+                    case (int)Column.DriveSpeedDMD:
                         if (row == (int)Row.Value)
                         {
                             Speed driveSpeed;
@@ -55,7 +55,7 @@ namespace AllBenchEUI
                             LoadTPlanDAQGrid(currStep);
                         }
                         break;
-                    case 3:
+                    case (int)Column.Act1PulseWdtDMD:
                         if (row == (int)Row.Value)
                         {
                             Time InjPulse1WidthDMD = new Time(value, Time.Units.MicroSeconds);
@@ -63,7 +63,7 @@ namespace AllBenchEUI
 
                         }
                         break;
-                    case 4:
+                    case (int)Column.Act2PulseWdtDMD:
                         if (row == (int)Row.Value)
                         {
                             Time InjPulse2WidthDMD = new Time(value, Time.Units.MicroSeconds);
@@ -71,7 +71,7 @@ namespace AllBenchEUI
 
                         }
                         break;
-                    case 5:
+                    case (int)Column.PulseDelayDMD:
                         if (row == (int)Row.Value)
                         {
                             Time IPDelayDMD = new Time(value, Time.Units.MicroSeconds);
@@ -80,7 +80,7 @@ namespace AllBenchEUI
                         break;
 
 
-                    case 8:
+                    case (int)Column.P2ResponseTimeDAQ:
                         if (row != (int)Row.Value)
                         {
                             Time up, low;
@@ -103,7 +103,7 @@ namespace AllBenchEUI
                             tpStep.P2ResponseTimeDAQLimits = new SIBounds<Time>(up, low);
                         }
                         break;
-                    case 9:
+                    case (int)Column.InjShotCountDAQ:
                         if (row != (int)Row.Value)
                         {
                             Natural low, up;
@@ -120,7 +120,7 @@ namespace AllBenchEUI
                             tpStep.InjShotCountDAQLimits = new SIBounds<Natural>(up, low);
                         }
                         break;
-                    case 10:
+                    case (int)Column.InjQuantityDAQ:
                         if (row != (int)Row.Value)
                         {
                             Delivery up, low;
@@ -140,7 +140,7 @@ namespace AllBenchEUI
                         }
                         break;
 
-                    case 11:
+                    case (int)Column.CalInjQuantityDAQ:
                         if (row != (int)Row.Value)
                         {
                             Delivery up, low;
