@@ -42,9 +42,9 @@ namespace AllBenchEUI
             TestDataTypes.TPlanStep stepPLN = AppDat.GetTPlanStep(m_CurrStep);
 
             Speed speedDAQ = stepDAQ.DriveSpeedDAQ;
-            double injCylSVal = speedDAQ.GetValueAs(Speed.Units.rpm);
+            double speedRPM = speedDAQ.GetValueAs(Speed.Units.rpm);
 
-            DataGridViewRow dataGridView1_row2 = dspCurrTestGrid.Rows[(int)Row.Value];
+            DataGridViewRow valueRow = dspCurrTestGrid.Rows[(int)Row.Value];
 
             InjectorInfo injectorInf1 = AppDat.GetInjInfo(0);
             InjectorInfo injectorInf2 = AppDat.GetInjInfo(1);
@@ -55,7 +55,7 @@ namespace AllBenchEUI
             // A limit pair of exactly zero and zero means "no limit", and the reading passes
             // whatever its value.
             bI = (lower == 0.0 && upper == 0.0) || stepPLN.DriveSpeedDAQLimits.InRange(stepDAQ.DriveSpeedDAQ);
-            dataGridView1_row2.Cells[(int)Column.DriveSpeedDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
+            valueRow.Cells[(int)Column.DriveSpeedDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
             if (bUpdateStatus)
             {
                 stepDAQ.DriveSpeedDAQStatus = bI ? PassTest : FailTest;
@@ -91,7 +91,7 @@ namespace AllBenchEUI
             lower = stepPLN.P2ResponseTimeDAQLimits.Lower.GetValueAs(Time.Units.MicroSeconds);
             upper = stepPLN.P2ResponseTimeDAQLimits.Upper.GetValueAs(Time.Units.MicroSeconds);
             bI = (lower == 0.0 && upper == 0.0) || stepPLN.P2ResponseTimeDAQLimits.InRange(stepDAQ.P2ResponseTimeDAQ);
-            dataGridView1_row2.Cells[(int)Column.P2ResponseTimeDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
+            valueRow.Cells[(int)Column.P2ResponseTimeDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
             if (bUpdateStatus)
             {
                 stepDAQ.P2ResponseTimeDAQStatus = bI ? PassTest : FailTest;
@@ -101,7 +101,7 @@ namespace AllBenchEUI
             lower = stepPLN.InjShotCountDAQLimits.Lower.GetValueAs(Natural.Units.count);
             upper = stepPLN.InjShotCountDAQLimits.Upper.GetValueAs(Natural.Units.count);
             bI = (lower == 0.0 && upper == 0.0) || stepPLN.InjShotCountDAQLimits.InRange(stepDAQ.InjShotCountDAQ);
-            dataGridView1_row2.Cells[(int)Column.InjShotCountDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
+            valueRow.Cells[(int)Column.InjShotCountDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
             if (bUpdateStatus)
             {
                 stepDAQ.InjShotCountDAQStatus = bI ? PassTest : FailTest;
@@ -110,20 +110,20 @@ namespace AllBenchEUI
 
             // Delivery per stroke is converted at the measured drive speed, so the same limits
             // give different numbers at different speeds.
-            lower = stepPLN.InjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.mm3perst, injCylSVal);
-            upper = stepPLN.InjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.mm3perst, injCylSVal);
+            lower = stepPLN.InjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.mm3perst, speedRPM);
+            upper = stepPLN.InjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.mm3perst, speedRPM);
             bI = (lower == 0 && upper == 0) || stepPLN.InjQuantityDAQLimits.InRange(stepDAQ.InjQuantityDAQ);
-            dataGridView1_row2.Cells[(int)Column.InjQuantityDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
+            valueRow.Cells[(int)Column.InjQuantityDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
             if (bUpdateStatus)
             {
                 stepDAQ.InjQuantityDAQStatus = bI ? PassTest : FailTest;
                 if (stepDAQ.InjQuantityDAQStatus == FailTest) bOk = false;
             }
 
-            lower = stepPLN.CalInjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.mm3perst, injCylSVal);
-            upper = stepPLN.CalInjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.mm3perst, injCylSVal);
+            lower = stepPLN.CalInjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.mm3perst, speedRPM);
+            upper = stepPLN.CalInjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.mm3perst, speedRPM);
             bI = (lower == 0.0 && upper == 0.0) || stepPLN.CalInjQuantityDAQLimits.InRange(stepDAQ.CalInjQuantityDAQ);
-            dataGridView1_row2.Cells[(int)Column.CalInjQuantityDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
+            valueRow.Cells[(int)Column.CalInjQuantityDAQ].Style.ForeColor = bI ? Color.Green : Color.Red;
             if (bUpdateStatus)
             {
                 stepDAQ.CalInjQuantityDAQStatus = bI ? PassTest : FailTest;
