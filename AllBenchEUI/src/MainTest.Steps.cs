@@ -738,15 +738,14 @@ namespace AllBenchEUI
             return bOk;
         }
 
-        private double CovertAngleToMicroSecs(Angle a, Speed s)
+        private double ConvertAngleToMicroSecs(Angle a, Speed s)
         {
-            double lv = a.GetValueAs(Angle.Units.degrees);
-            double rv = s.GetValueAs(Speed.Units.rpm);
-            RotationalDelta rtl = new RotationalDelta(lv, rv, RotationalDelta.Units.degrees);
+            double degrees = a.GetValueAs(Angle.Units.degrees);
+            double rpm = s.GetValueAs(Speed.Units.rpm);
+            RotationalDelta rtl = new RotationalDelta(degrees, rpm, RotationalDelta.Units.degrees);
             // At 1000 rpm one revolution takes 60000 us, so 36 degrees would be 6000 us, assuming
             // a linear degree-to-time conversion.
-            double rd = rtl.GetValueAs(RotationalDelta.Units.microseconds, rv);
-            return rd;
+            return rtl.GetValueAs(RotationalDelta.Units.microseconds, rpm);
         }
 
         // Check to see if all the set parameters are within the bounds for a calibration point.
@@ -800,9 +799,9 @@ namespace AllBenchEUI
                 double injReactionTusMicroSecs = injectorInf2.ReactionTime.GetValueAs(Time.Units.MicroSeconds);
                 // These angle conversions use the speed stored in the plan step, not the speed
                 // just read from the grid.
-                double drvCamOffsetRPM = CovertAngleToMicroSecs(injectorInf1.CamOff, step.DriveSpeedDMD);
-                double maxPulseWtusMicroSecs = CovertAngleToMicroSecs(injectorInf1.MaxPulseAngle, step.DriveSpeedDMD);
-                double minOverlapWdtusMicroSecs = CovertAngleToMicroSecs(injectorInf2.MinOverlapAngle, step.DriveSpeedDMD);
+                double drvCamOffsetRPM = ConvertAngleToMicroSecs(injectorInf1.CamOff, step.DriveSpeedDMD);
+                double maxPulseWtusMicroSecs = ConvertAngleToMicroSecs(injectorInf1.MaxPulseAngle, step.DriveSpeedDMD);
+                double minOverlapWdtusMicroSecs = ConvertAngleToMicroSecs(injectorInf2.MinOverlapAngle, step.DriveSpeedDMD);
                 double sumPeakToAct2End = inj1PulseWtus - inj2PulseWtus;
 
                 // Operator precedence makes this (!bOverload && speed < 120) || speed > max;
