@@ -795,18 +795,18 @@ namespace AllBenchEUI
 
 
 
-                double resistMax2 = injectorInf1.MaxSpeed.GetValueAs(Speed.Units.rpm);
+                double maxSpeedRPM = injectorInf1.MaxSpeed.GetValueAs(Speed.Units.rpm);
                 double injReactionTusMicroSecs = injectorInf2.ReactionTime.GetValueAs(Time.Units.MicroSeconds);
                 // These angle conversions use the speed stored in the plan step, not the speed
                 // just read from the grid.
-                double drvCamOffsetRPM = ConvertAngleToMicroSecs(injectorInf1.CamOff, step.DriveSpeedDMD);
+                double camOffsetMicroSecs = ConvertAngleToMicroSecs(injectorInf1.CamOff, step.DriveSpeedDMD);
                 double maxPulseWtusMicroSecs = ConvertAngleToMicroSecs(injectorInf1.MaxPulseAngle, step.DriveSpeedDMD);
                 double minOverlapWdtusMicroSecs = ConvertAngleToMicroSecs(injectorInf2.MinOverlapAngle, step.DriveSpeedDMD);
                 double sumPeakToAct2End = inj1PulseWtus - inj2PulseWtus;
 
                 // Operator precedence makes this (!bOverload && speed < 120) || speed > max;
                 // bOverload is always false here, so the result equals either bound failing.
-                if (!bOverload && driveSpeedRPM < 120.0 || driveSpeedRPM > resistMax2)
+                if (!bOverload && driveSpeedRPM < 120.0 || driveSpeedRPM > maxSpeedRPM)
                 {
 
                     Narrative.Message(Localise.Translate("@ID_Speed_Demand_Out_Of_range"));
@@ -826,7 +826,7 @@ namespace AllBenchEUI
                         // Delay is the cam offset time less the second injector's reaction time
                         // and must fall between 0 and 1000000 us; it is kept for the second
                         // actuator's check.
-                        double SolenoidDelaySelector = drvCamOffsetRPM - injReactionTusMicroSecs;
+                        double SolenoidDelaySelector = camOffsetMicroSecs - injReactionTusMicroSecs;
                         solDelayus_2 = SolenoidDelaySelector;
                         if (SolenoidDelaySelector < 0 || SolenoidDelaySelector > 1000000.0)
                         {
