@@ -497,7 +497,7 @@ namespace AllBenchEUI
         /// <summary>
         /// The out parameters are declared (upper, lower) but callers pass (out lower, out upper),
         /// so the first argument receives value plus the percentage and the second value minus it;
-        /// the sum is value * (1 ± percentage / _thermalLoadMax), then the minus side is clamped at
+        /// the sum is value * (1 ± percentage / 100), then the minus side is clamped at
         /// zero.
         /// </summary>
         private void CalcTolerance(out double upper, out double lower, double value)
@@ -506,8 +506,8 @@ namespace AllBenchEUI
             // With value 500, percentage 10 and a divisor of 100 this gives 550 and 450; a
             // percentage at or above the divisor drives the minus side to zero or below, and the
             // clamp holds it at zero.
-            upper = value + value * (percentage / _thermalLoadMax);
-            lower = value - value * (percentage / _thermalLoadMax);
+            upper = value + value * (percentage / 100.0);
+            lower = value - value * (percentage / 100.0);
             if (lower < 0.0) lower = 0.0;
         }
 
@@ -815,8 +815,8 @@ namespace AllBenchEUI
                 if (!bOverload)
                 {
                     // A width of zero is allowed as "off"; otherwise it must lie between
-                    // _thermalLoadMax and 22000 us.
-                    if (inj1PulseWtus < _thermalLoadMax && inj1PulseWtus != 0 || inj1PulseWtus > max_W_Pulse_Width_Us)
+                    // 100 and 22000 us.
+                    if (inj1PulseWtus < 100.0 && inj1PulseWtus != 0 || inj1PulseWtus > max_W_Pulse_Width_Us)
                     {
                         Narrative.Message(Localise.Translate("@ID_Actuator1_Pulse_Width_Out_Of_Range"));
                         bOverload = true;
@@ -843,7 +843,7 @@ namespace AllBenchEUI
                 }
                 if (!bOverload && injectorInf2.ActEnabled)
                 {
-                    if (inj2PulseWtus < _thermalLoadMax && inj2PulseWtus != 0 || inj2PulseWtus > max_W_Pulse_Width_Us)
+                    if (inj2PulseWtus < 100.0 && inj2PulseWtus != 0 || inj2PulseWtus > max_W_Pulse_Width_Us)
                     {
                         Narrative.Message(Localise.Translate("@ID_Actuator2_Pulse_Width_Out_Of_Range"));
                         bOverload = true;
