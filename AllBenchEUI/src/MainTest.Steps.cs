@@ -300,7 +300,7 @@ namespace AllBenchEUI
                                 }
                                 else
                                 {
-                                    if (m_ThermalLoadValue > _thermaLoadWarn)
+                                    if (m_ThermalLoadValue > _thermalLoadWarn)
                                     {
                                         Narrative.Message(Localise.Translate("@ThermalOverLoadError"));
                                     }

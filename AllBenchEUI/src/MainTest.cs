@@ -49,7 +49,7 @@ namespace AllBenchEUI
 		const int	FailTest       = 5;
 		const int	NotRunTest       = 6;
 
-		const double _thermaLoadWarn = 85;
+		const double _thermalLoadWarn = 85;
 		const double _thermalLoadMax = 100;
 
 		const double _spdTolerance = 0.05;
@@ -483,7 +483,7 @@ namespace AllBenchEUI
 			string fontFamily = dspThermLoad.Font.FontFamily.Name;
 
 			dspThermLoad.Text = m_ThermalLoadValue.ToString("F0");
-			if (m_ThermalLoadValue > _thermaLoadWarn)
+			if (m_ThermalLoadValue > _thermalLoadWarn)
 			{
 				dspThermLoad.ForeColor = Color.White;
 				dspThermLoad.BackColor = Color.Red;
