@@ -518,12 +518,10 @@ namespace AllBenchEUI
 
 			// get these from EP
 			// this should be the current injector selected
-			Speed tmpSpeed = AppDat.GetInjInfo(0).MaxSpeed;
-			hardmax = tmpSpeed.GetValueAs(Speed.Units.rpm);
+			hardmax = AppDat.GetInjInfo(0).MaxSpeed.GetValueAs(Speed.Units.rpm);
 
 			// this value is set from the max of the current teststeps against the hardmax above
-			Speed tmpSpeedUL = m_tpl.DriveSpeedDMDLimits.Upper;
-			userax = tmpSpeedUL.GetValueAs(Speed.Units.rpm);
+			userax = m_tpl.DriveSpeedDMDLimits.Upper.GetValueAs(Speed.Units.rpm);
 			hardmin = m_tpl.DriveSpeedDMDLimits.Lower.GetValueAs(Speed.Units.rpm);
 
 			demand = spdDemand.GetValueAs(Speed.Units.rpm);
