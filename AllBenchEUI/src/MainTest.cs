@@ -510,7 +510,7 @@ namespace AllBenchEUI
 		// this function was pinched from E28 - with modifications
 		private SIBounds<Speed> CalculateSpeedLimits(Speed spdDemand)
 		{
-			double demand, hardmax, userax, hardmin, margin, upper, lower;
+			double demand, hardmax, usermax, hardmin, margin, upper, lower;
 
 			// The tolerance is 5% of demand, rounded to whole rpm. For example, 1000 rpm gives 50
 			// rpm and 1234 rpm gives 62 rpm.
@@ -521,7 +521,7 @@ namespace AllBenchEUI
 			hardmax = AppDat.GetInjInfo(0).MaxSpeed.GetValueAs(Speed.Units.rpm);
 
 			// this value is set from the max of the current teststeps against the hardmax above
-			userax = m_tpl.DriveSpeedDMDLimits.Upper.GetValueAs(Speed.Units.rpm);
+			usermax = m_tpl.DriveSpeedDMDLimits.Upper.GetValueAs(Speed.Units.rpm);
 			hardmin = m_tpl.DriveSpeedDMDLimits.Lower.GetValueAs(Speed.Units.rpm);
 
 			demand = spdDemand.GetValueAs(Speed.Units.rpm);
@@ -530,12 +530,12 @@ namespace AllBenchEUI
 
 			margin = targetRPMTol;
 
-			// Upper is the smallest of demand+tolerance, hardmax+margin and userax. The hard
+			// Upper is the smallest of demand+tolerance, hardmax+margin and usermax. The hard
 			// maximum may be exceeded by one margin, but the user maximum never.
-			upper = Math.Min(upper, Math.Min(hardmax + margin, userax));
+			upper = Math.Min(upper, Math.Min(hardmax + margin, usermax));
 			// Keeps the window at least 2*margin wide when the upper bound has been pulled down,
-			// never below hardmin. Example: demand 1000 rpm, margin 50, hardmax 2000, userax 1200
-			// gives upper 1050 and lower min(950, 950) = 950. With userax 1000, upper becomes 1000
+			// never below hardmin. Example: demand 1000 rpm, margin 50, hardmax 2000, usermax 1200
+			// gives upper 1050 and lower min(950, 950) = 950. With usermax 1000, upper becomes 1000
 			// and lower becomes min(900, 950) = 900, so the band shifts down instead of shrinking.
 			lower = Math.Max(hardmin, Math.Min(upper - 2 * margin, lower));
 
