@@ -875,9 +875,8 @@ namespace AllBenchEUI
 			double val = speed.GetValueAs(Speed.Units.rpm);
 			// Speed is shown as whole rpm, and response time below is shown as whole microseconds.
 			string strVal = val.ToString("F0");
-			object objVal = strVal;
 			cell1.Value	   = strVal;
-			cell.Value = objVal;
+			cell.Value = strVal;
 
 			// Values readin gird as uSecs
 			DataGridViewCell	cell2       = gridRow.Cells[8];
@@ -885,9 +884,8 @@ namespace AllBenchEUI
 			Time DAQVal = tstep.P2ResponseTimeDAQ;
 			double val1 = DAQVal.GetValueAs(Time.Units.MicroSeconds);
 			string strVal1 = val1.ToString("F0");
-			object objVal1 = strVal1;
 			cell3.Value	   = strVal1;
-			cell2.Value = objVal1;
+			cell2.Value = strVal1;
 		}
 		#endregion
 	}
