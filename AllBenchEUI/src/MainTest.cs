@@ -230,19 +230,19 @@ namespace AllBenchEUI
 
 			SetPageState(true);
 
-			dspCurrTestGrid.Rows[0].Cells[1].Value = Localise.Translate("@Maximum");
-			dspCurrTestGrid.Rows[2].Cells[1].Value = Localise.Translate("@Minimum");
+			dspCurrTestGrid.Rows[(int)Row.MaxLimit].Cells[(int)Column.Description].Value = Localise.Translate("@Maximum");
+			dspCurrTestGrid.Rows[(int)Row.MinLimit].Cells[(int)Column.Description].Value = Localise.Translate("@Minimum");
 
 			// need some overides, here !!!
-			dspTestSeqGrid.Columns[2].HeaderText = Localise.Translate("@rpm");
-			dspTestSeqGrid.Columns[3].HeaderText = Localise.Translate("@uSecs");
-			dspTestSeqGrid.Columns[4].HeaderText = Localise.Translate("@uSecs");
-			dspTestSeqGrid.Columns[5].HeaderText = Localise.Translate("@uSecs");
-			dspTestSeqGrid.Columns[7].HeaderText = Localise.Translate("@rpm");
-			dspTestSeqGrid.Columns[8].HeaderText = Localise.Translate("@uSecs");
-			dspTestSeqGrid.Columns[9].HeaderText = Localise.Translate("@count");
-			dspTestSeqGrid.Columns[10].HeaderText = Localise.Translate("@cm3");
-			dspTestSeqGrid.Columns[11].HeaderText = Localise.Translate("@mm3perst");
+			dspTestSeqGrid.Columns[(int)Column.DriveSpeedDMD].HeaderText = Localise.Translate("@rpm");
+			dspTestSeqGrid.Columns[(int)Column.Act1PulseWdtDMD].HeaderText = Localise.Translate("@uSecs");
+			dspTestSeqGrid.Columns[(int)Column.Act2PulseWdtDMD].HeaderText = Localise.Translate("@uSecs");
+			dspTestSeqGrid.Columns[(int)Column.PulseDelayDMD].HeaderText = Localise.Translate("@uSecs");
+			dspTestSeqGrid.Columns[(int)Column.DriveSpeedDAQ].HeaderText = Localise.Translate("@rpm");
+			dspTestSeqGrid.Columns[(int)Column.P2ResponseTimeDAQ].HeaderText = Localise.Translate("@uSecs");
+			dspTestSeqGrid.Columns[(int)Column.InjShotCountDAQ].HeaderText = Localise.Translate("@count");
+			dspTestSeqGrid.Columns[(int)Column.InjQuantityDAQ].HeaderText = Localise.Translate("@cm3");
+			dspTestSeqGrid.Columns[(int)Column.CalInjQuantityDAQ].HeaderText = Localise.Translate("@mm3perst");
 
 			dspOverallStatus.Image = m_BlankImage;
 
@@ -804,8 +804,8 @@ namespace AllBenchEUI
 		{
 			DataGridViewRow	gridRow     = dspTestSeqGrid.Rows[m_CurrStep];
 			DataGridViewRow	gridRow1    = dspCurrTestGrid.Rows[1];
-			DataGridViewCell	cell        = gridRow.Cells[8];
-			DataGridViewCell	cell1	   = gridRow1.Cells[8];
+			DataGridViewCell	cell        = gridRow.Cells[(int)Column.P2ResponseTimeDAQ];
+			DataGridViewCell	cell1	   = gridRow1.Cells[(int)Column.P2ResponseTimeDAQ];
 			TestDataTypes.TStepDAQ DAQStep;
 			// The same "0" object goes to the sequence row and to row 1 of the current-step grid,
 			// keeping both displays matched.
@@ -869,8 +869,8 @@ namespace AllBenchEUI
 			InjectorInfo InjInfo0 = AppDat.GetInjInfo(0);
 			InjectorInfo InjInfo1 = AppDat.GetInjInfo(1);
 
-			DataGridViewCell	cell        = gridRow.Cells[7];
-			DataGridViewCell	cell1	   = gridRow1.Cells[7];
+			DataGridViewCell	cell        = gridRow.Cells[(int)Column.DriveSpeedDAQ];
+			DataGridViewCell	cell1	   = gridRow1.Cells[(int)Column.DriveSpeedDAQ];
 			Speed speed = tstep.DriveSpeedDAQ;
 			double val = speed.GetValueAs(Speed.Units.rpm);
 			// Speed is shown as whole rpm, and response time below is shown as whole microseconds.
@@ -879,8 +879,8 @@ namespace AllBenchEUI
 			cell.Value = strVal;
 
 			// Values readin gird as uSecs
-			DataGridViewCell	cell2       = gridRow.Cells[8];
-			DataGridViewCell	cell3	   = gridRow1.Cells[8];
+			DataGridViewCell	cell2       = gridRow.Cells[(int)Column.P2ResponseTimeDAQ];
+			DataGridViewCell	cell3	   = gridRow1.Cells[(int)Column.P2ResponseTimeDAQ];
 			Time DAQVal = tstep.P2ResponseTimeDAQ;
 			double val1 = DAQVal.GetValueAs(Time.Units.MicroSeconds);
 			string strVal1 = val1.ToString("F0");
