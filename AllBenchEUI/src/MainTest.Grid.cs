@@ -31,29 +31,29 @@ namespace AllBenchEUI
                     DataGridViewRow g_row = g.Rows[index];
                     // The tick image in column 0 marks this row as read back into the step;
                     // UpdateDAQImageFeedback later replaces it with the blank image.
-                    g_row.Cells[0].Value = m_TickImage;
-                    object value = g_row.Cells[1].Value;
+                    g_row.Cells[(int)Column.Status].Value = m_TickImage;
+                    object value = g_row.Cells[(int)Column.Description].Value;
                     if (value != null) 	tstep.StepName = value.ToString();
                     
-                    value = g_row.Cells[2].Value;				// converted to rpm
+                    value = g_row.Cells[(int)Column.DriveSpeedDMD].Value;				// converted to rpm
                     if (value != null && double.TryParse(value.ToString(), out d))
                         tstep.DriveSpeedDMD = new Speed(d, Speed.Units.rpm);
 
-                    value = g_row.Cells[3].Value;			// converted to μsec
+                    value = g_row.Cells[(int)Column.Act1PulseWdtDMD].Value;			// converted to μsec
                     if (value != null && double.TryParse(value.ToString(), out d))
                         tstep.Act1PulseWdtDMD = new Time(d, Time.Units.MicroSeconds);
 
-                    value = g_row.Cells[4].Value;			// converted to μsec
+                    value = g_row.Cells[(int)Column.Act2PulseWdtDMD].Value;			// converted to μsec
                     if (value != null && double.TryParse(value.ToString(), out d))
                         tstep.Act2PulseWdtDMD = new Time(d, Time.Units.MicroSeconds);
 
-                    value = g_row.Cells[5].Value;			// converted to μsec
+                    value = g_row.Cells[(int)Column.PulseDelayDMD].Value;			// converted to μsec
                     if (value != null && double.TryParse(value.ToString(), out d))
                         tstep.PulseDelayDMD = new Time(d, Time.Units.MicroSeconds);
 
                     // Column 6 is a visual gap and is never read, so the feedback columns start at
                     // 7.
-                    value = g_row.Cells[7].Value;			// converted to rpm
+                    value = g_row.Cells[(int)Column.DriveSpeedDAQ].Value;			// converted to rpm
                     if (value != null && double.TryParse(value.ToString(), out d))
                         tstep.DriveSpeedDAQ = new Speed(d, Speed.Units.rpm);
 
@@ -64,19 +64,19 @@ namespace AllBenchEUI
                     if (d2.ActEnabled)
                         tstep.Act2ResistDAQ = dspResist2.getResistanceValue;
 
-                    value = g_row.Cells[8].Value;		// converted to μsec
+                    value = g_row.Cells[(int)Column.P2ResponseTimeDAQ].Value;		// converted to μsec
                     if (value != null && double.TryParse(value.ToString(), out d))
                         tstep.P2ResponseTimeDAQ = new Time(d, Time.Units.MicroSeconds);
 
-                    value = g_row.Cells[9].Value;			// unitless
+                    value = g_row.Cells[(int)Column.InjShotCountDAQ].Value;			// unitless
                     if (value != null && double.TryParse(value.ToString(), out d))
                         tstep.InjShotCountDAQ = new Natural(d, Natural.Units.count);
 
-                    value = g_row.Cells[10].Value;		// converted to mm3/inj cycle
+                    value = g_row.Cells[(int)Column.InjQuantityDAQ].Value;		// converted to mm3/inj cycle
                     if (value != null && double.TryParse(value.ToString(), out d))
                         tstep.InjQuantityDAQ = new Delivery(d, 0, Delivery.Units.mm3perst);
 
-                    value = g_row.Cells[11].Value;	// converted to mm3
+                    value = g_row.Cells[(int)Column.CalInjQuantityDAQ].Value;	// converted to mm3
                     if (value != null && double.TryParse(value.ToString(), out d))
                         tstep.CalInjQuantityDAQ = new Delivery(d, 0, Delivery.Units.mm3perst);
                     // The step number is set from the current step, not from index. This is
@@ -112,29 +112,29 @@ namespace AllBenchEUI
             {
                 // first the DMD data
                 double		d;
-                object		value  = g_row.Cells[1].Value;
+                object		value  = g_row.Cells[(int)Column.Description].Value;
                 // ensure a value is defined!
                 tpStep.StepName = (value != null) ? value.ToString() : string.Empty;
 
                 //DriveSpeedDMD
-                value = g_row.Cells[2].Value;				// in rpm
+                value = g_row.Cells[(int)Column.DriveSpeedDMD].Value;				// in rpm
                 // Demand cells come from the middle row. A field is updated only when its cell
                 // parses, so a blank cell keeps the plan's earlier demand.
                 if (value != null && double.TryParse(value.ToString(), out d))
                     tpStep.DriveSpeedDMD = new Speed(d, Speed.Units.rpm);
 
                 //Actuator 1 Pulse Width DMD
-                value = g_row.Cells[3].Value;			// in μsec
+                value = g_row.Cells[(int)Column.Act1PulseWdtDMD].Value;			// in μsec
                 if (value != null && double.TryParse(value.ToString(), out d))
                     tpStep.Act1PulseWdtDMD = new Time(d, Time.Units.MicroSeconds);
 
                 //Actuator 2 Pulse Width DMD
-                value = g_row.Cells[4].Value;			// in μsec
+                value = g_row.Cells[(int)Column.Act2PulseWdtDMD].Value;			// in μsec
                 if (value != null && double.TryParse(value.ToString(), out d))
                     tpStep.Act2PulseWdtDMD = new Time(d, Time.Units.MicroSeconds);
 
                 //Pulses Delay
-                value = g_row.Cells[5].Value;			// in μsec
+                value = g_row.Cells[(int)Column.PulseDelayDMD].Value;			// in μsec
                 if (value != null && double.TryParse(value.ToString(), out d))
                     tpStep.PulseDelayDMD = new Time(d, Time.Units.MicroSeconds);
 
@@ -142,9 +142,9 @@ namespace AllBenchEUI
                 {
                     double upper;
                     double lower;
-                    value = gmax_row.Cells[7].Value;
+                    value = gmax_row.Cells[(int)Column.DriveSpeedDAQ].Value;
                     string sValMax = (value != null ? value.ToString() : string.Empty);
-                    value = gmin_row.Cells[7].Value;
+                    value = gmin_row.Cells[(int)Column.DriveSpeedDAQ].Value;
                     string sValMin = (value != null ? value.ToString() : string.Empty);
                     // Limits are replaced only when both the maximum and the minimum parse. One
                     // blank cell keeps the old pair, so a half-edited range is never stored.
@@ -158,9 +158,9 @@ namespace AllBenchEUI
                 {
                     double upper;
                     double lower;
-                    value = gmax_row.Cells[8].Value;
+                    value = gmax_row.Cells[(int)Column.P2ResponseTimeDAQ].Value;
                     string sValMax = (value != null ? value.ToString() : string.Empty);
-                    value = gmin_row.Cells[8].Value;
+                    value = gmin_row.Cells[(int)Column.P2ResponseTimeDAQ].Value;
                     string sValMin = (value != null ? value.ToString() : string.Empty);
                     if (double.TryParse(sValMax, out upper) && double.TryParse(sValMin, out lower))
                         tpStep.P2ResponseTimeDAQLimits = new SIBounds<Time>(new Time(upper, Time.Units.MicroSeconds),
@@ -172,9 +172,9 @@ namespace AllBenchEUI
                 {
                     double upper;
                     double lower;
-                    value = gmax_row.Cells[9].Value;
+                    value = gmax_row.Cells[(int)Column.InjShotCountDAQ].Value;
                     string sValMax = (value != null ? value.ToString() : string.Empty);
-                    value = gmin_row.Cells[9].Value;
+                    value = gmin_row.Cells[(int)Column.InjShotCountDAQ].Value;
                     string sValMin = (value != null ? value.ToString() : string.Empty);
                     if (double.TryParse(sValMax, out upper) && double.TryParse(sValMin, out lower))
                         tpStep.InjShotCountDAQLimits = new SIBounds<Natural>(new Natural(upper, Natural.Units.count),
@@ -186,9 +186,9 @@ namespace AllBenchEUI
                 {
                     double upper;
                     double lower;
-                    value = gmax_row.Cells[10].Value;
+                    value = gmax_row.Cells[(int)Column.InjQuantityDAQ].Value;
                     string sValMax = (value != null ? value.ToString() : string.Empty);
-                    value = gmin_row.Cells[10].Value;
+                    value = gmin_row.Cells[(int)Column.InjQuantityDAQ].Value;
                     string sValMin = (value != null ? value.ToString() : string.Empty);
                     if (double.TryParse(sValMax, out upper) && double.TryParse(sValMin, out lower))
                         tpStep.InjQuantityDAQLimits = new SIBounds<Delivery>(new Delivery(upper, 30, Delivery.Units.mm3perst),
@@ -200,9 +200,9 @@ namespace AllBenchEUI
                 {
                     double upper;
                     double lower;
-                    value = gmax_row.Cells[11].Value;
+                    value = gmax_row.Cells[(int)Column.CalInjQuantityDAQ].Value;
                     string sValMax = (value != null ? value.ToString() : string.Empty);
-                    value = gmin_row.Cells[11].Value;
+                    value = gmin_row.Cells[(int)Column.CalInjQuantityDAQ].Value;
                     string sValMin = (value != null ? value.ToString() : string.Empty);
                     if (double.TryParse(sValMax, out upper) && double.TryParse(sValMin, out lower))
                         tpStep.CalInjQuantityDAQLimits = new SIBounds<Delivery>(new Delivery(upper, 30, Delivery.Units.mm3perst),
