@@ -314,10 +314,8 @@ namespace AllBenchEUI
                     g_row.Cells[5].Value = g_trow.Cells[5].Value = TPStep.PulseDelayDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0");
                 }
 
-                fval = TPStep.DriveSpeedDAQLimits.Upper.GetValueAs(Speed.Units.rpm);
-                dmax = fval;
-                fval = TPStep.DriveSpeedDAQLimits.Lower.GetValueAs(Speed.Units.rpm);
-                dmin = fval;
+                dmax = TPStep.DriveSpeedDAQLimits.Upper.GetValueAs(Speed.Units.rpm);
+                dmin = TPStep.DriveSpeedDAQLimits.Lower.GetValueAs(Speed.Units.rpm);
                 gmax_row.Cells[7].Value         = dmax.ToString("F0");
                 g2_row.Cells[7].Value           = dmin.ToString("F0");
 				// record these high & low values for speed feedback display
