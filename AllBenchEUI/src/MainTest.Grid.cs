@@ -301,55 +301,55 @@ namespace AllBenchEUI
 
             try
             {
-                g_row.Cells[1].Value = g_trow.Cells[1].Value = TPStep.StepName;
+                g_row.Cells[(int)Column.Description].Value = g_trow.Cells[(int)Column.Description].Value = TPStep.StepName;
 
-                g_row.Cells[2].Value = g_trow.Cells[2].Value = TPStep.DriveSpeedDMD.GetValueAs(Speed.Units.rpm).ToString("F0");
+                g_row.Cells[(int)Column.DriveSpeedDMD].Value = g_trow.Cells[(int)Column.DriveSpeedDMD].Value = TPStep.DriveSpeedDMD.GetValueAs(Speed.Units.rpm).ToString("F0");
 
-                g_row.Cells[3].Value = g_trow.Cells[3].Value = TPStep.Act1PulseWdtDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0");
+                g_row.Cells[(int)Column.Act1PulseWdtDMD].Value = g_trow.Cells[(int)Column.Act1PulseWdtDMD].Value = TPStep.Act1PulseWdtDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0");
                 // With one actuator, columns 4 and 5 are left as they are; SelectEditCells blanks
                 // them.
                 if (ini2.ActEnabled)
                 {
-                    g_row.Cells[4].Value = g_trow.Cells[4].Value = TPStep.Act2PulseWdtDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0");
-                    g_row.Cells[5].Value = g_trow.Cells[5].Value = TPStep.PulseDelayDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0");
+                    g_row.Cells[(int)Column.Act2PulseWdtDMD].Value = g_trow.Cells[(int)Column.Act2PulseWdtDMD].Value = TPStep.Act2PulseWdtDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0");
+                    g_row.Cells[(int)Column.PulseDelayDMD].Value = g_trow.Cells[(int)Column.PulseDelayDMD].Value = TPStep.PulseDelayDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0");
                 }
 
                 dmax = TPStep.DriveSpeedDAQLimits.Upper.GetValueAs(Speed.Units.rpm);
                 dmin = TPStep.DriveSpeedDAQLimits.Lower.GetValueAs(Speed.Units.rpm);
-                gmax_row.Cells[7].Value         = dmax.ToString("F0");
-                g2_row.Cells[7].Value           = dmin.ToString("F0");
+                gmax_row.Cells[(int)Column.DriveSpeedDAQ].Value         = dmax.ToString("F0");
+                g2_row.Cells[(int)Column.DriveSpeedDAQ].Value           = dmin.ToString("F0");
 				// record these high & low values for speed feedback display
 				dspSpeedFB.HighLimit = dmax;
 				dspSpeedFB.LowLimit  = dmin;
 
-                gmax_row.Cells[8].Value   = TPStep.P2ResponseTimeDAQLimits.Upper.GetValueAs(Time.Units.MicroSeconds).ToString("F0");
-                g2_row.Cells[8].Value     = TPStep.P2ResponseTimeDAQLimits.Lower.GetValueAs(Time.Units.MicroSeconds).ToString("F0");
+                gmax_row.Cells[(int)Column.P2ResponseTimeDAQ].Value   = TPStep.P2ResponseTimeDAQLimits.Upper.GetValueAs(Time.Units.MicroSeconds).ToString("F0");
+                g2_row.Cells[(int)Column.P2ResponseTimeDAQ].Value     = TPStep.P2ResponseTimeDAQLimits.Lower.GetValueAs(Time.Units.MicroSeconds).ToString("F0");
 
                 fval = TPStep.InjShotCountDAQLimits.Upper.GetValueAs(Natural.Units.count);
-                gmax_row.Cells[9].Value       = fval.ToString("F0");
+                gmax_row.Cells[(int)Column.InjShotCountDAQ].Value       = fval.ToString("F0");
                 fval = TPStep.InjShotCountDAQLimits.Lower.GetValueAs(Natural.Units.count);
-                g2_row.Cells[9].Value         = fval.ToString("F0");
+                g2_row.Cells[(int)Column.InjShotCountDAQ].Value         = fval.ToString("F0");
 
                 // Delivery quantities are converted with a speed, because a per-injection figure
                 // and a total in mm3 relate through the running speed.
                 fval = TPStep.InjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.mm3perst, daqcc);
-                gmax_row.Cells[10].Value   = fval.ToString("F2");
+                gmax_row.Cells[(int)Column.InjQuantityDAQ].Value   = fval.ToString("F2");
                 fval = TPStep.InjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.mm3perst, daqcc);
-                g2_row.Cells[10].Value     = fval.ToString("F2");
+                g2_row.Cells[(int)Column.InjQuantityDAQ].Value     = fval.ToString("F2");
 
                 fval = TPStep.CalInjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.mm3perst, daqcc);
-                gmax_row.Cells[11].Value= fval.ToString("F1");
+                gmax_row.Cells[(int)Column.CalInjQuantityDAQ].Value= fval.ToString("F1");
                 fval = TPStep.CalInjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.mm3perst, daqcc);
-                g2_row.Cells[11].Value  = fval.ToString("F1");
+                g2_row.Cells[(int)Column.CalInjQuantityDAQ].Value  = fval.ToString("F1");
 
-                g_row.Cells[7].Value				= tstepDAQ.DriveSpeedDAQ.GetValueAs(Speed.Units.rpm).ToString("F0");
-                g_row.Cells[8].Value        = tstepDAQ.P2ResponseTimeDAQ.GetValueAs(Time.Units.MicroSeconds).ToString("F0");
-                g_row.Cells[9].Value            = tstepDAQ.InjShotCountDAQ.GetValueAs(Natural.Units.count).ToString("F0");
+                g_row.Cells[(int)Column.DriveSpeedDAQ].Value				= tstepDAQ.DriveSpeedDAQ.GetValueAs(Speed.Units.rpm).ToString("F0");
+                g_row.Cells[(int)Column.P2ResponseTimeDAQ].Value        = tstepDAQ.P2ResponseTimeDAQ.GetValueAs(Time.Units.MicroSeconds).ToString("F0");
+                g_row.Cells[(int)Column.InjShotCountDAQ].Value            = tstepDAQ.InjShotCountDAQ.GetValueAs(Natural.Units.count).ToString("F0");
 				// The measured quantity cells are converted at the measured speed, not the
 				// demanded one, so the actual-row figures match what the drive really ran at.
 				daqcc = tstepDAQ.DriveSpeedDAQ.GetValueAs(Speed.Units.rpm);
-                g_row.Cells[10].Value        = tstepDAQ.InjQuantityDAQ.GetValueAs(Delivery.Units.mm3perst,daqcc).ToString("F2");
-                g_row.Cells[11].Value     = tstepDAQ.CalInjQuantityDAQ.GetValueAs(Delivery.Units.mm3perst,daqcc).ToString("F1");
+                g_row.Cells[(int)Column.InjQuantityDAQ].Value        = tstepDAQ.InjQuantityDAQ.GetValueAs(Delivery.Units.mm3perst,daqcc).ToString("F2");
+                g_row.Cells[(int)Column.CalInjQuantityDAQ].Value     = tstepDAQ.CalInjQuantityDAQ.GetValueAs(Delivery.Units.mm3perst,daqcc).ToString("F1");
 
                 //Resist 1
                 tpstep = AppDat.GetTPlanStep(0);
