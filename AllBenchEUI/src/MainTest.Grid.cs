@@ -295,7 +295,7 @@ namespace AllBenchEUI
             // This value is the demanded speed and is used only for the limit rows; line 306
             // reassigns it to the measured speed before the measured quantities are converted. The
             // two conversions therefore use different speeds on purpose, so keep this order.
-            double daqcc = TPStep.DriveSpeedDMD.GetValueAs(Speed.Units.rpm);
+            double speedRPM = TPStep.DriveSpeedDMD.GetValueAs(Speed.Units.rpm);
             double fval;
             TPlanStep   tpstep;
 
@@ -332,14 +332,14 @@ namespace AllBenchEUI
 
                 // Delivery quantities are converted with a speed, because a per-injection figure
                 // and a total in mm3 relate through the running speed.
-                fval = TPStep.InjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.mm3perst, daqcc);
+                fval = TPStep.InjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.mm3perst, speedRPM);
                 gmax_row.Cells[(int)Column.InjQuantityDAQ].Value   = fval.ToString("F2");
-                fval = TPStep.InjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.mm3perst, daqcc);
+                fval = TPStep.InjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.mm3perst, speedRPM);
                 g2_row.Cells[(int)Column.InjQuantityDAQ].Value     = fval.ToString("F2");
 
-                fval = TPStep.CalInjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.mm3perst, daqcc);
+                fval = TPStep.CalInjQuantityDAQLimits.Upper.GetValueAs(Delivery.Units.mm3perst, speedRPM);
                 gmax_row.Cells[(int)Column.CalInjQuantityDAQ].Value= fval.ToString("F1");
-                fval = TPStep.CalInjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.mm3perst, daqcc);
+                fval = TPStep.CalInjQuantityDAQLimits.Lower.GetValueAs(Delivery.Units.mm3perst, speedRPM);
                 g2_row.Cells[(int)Column.CalInjQuantityDAQ].Value  = fval.ToString("F1");
 
                 g_row.Cells[(int)Column.DriveSpeedDAQ].Value				= tstepDAQ.DriveSpeedDAQ.GetValueAs(Speed.Units.rpm).ToString("F0");
@@ -347,9 +347,9 @@ namespace AllBenchEUI
                 g_row.Cells[(int)Column.InjShotCountDAQ].Value            = tstepDAQ.InjShotCountDAQ.GetValueAs(Natural.Units.count).ToString("F0");
 				// The measured quantity cells are converted at the measured speed, not the
 				// demanded one, so the actual-row figures match what the drive really ran at.
-				daqcc = tstepDAQ.DriveSpeedDAQ.GetValueAs(Speed.Units.rpm);
-                g_row.Cells[(int)Column.InjQuantityDAQ].Value        = tstepDAQ.InjQuantityDAQ.GetValueAs(Delivery.Units.mm3perst,daqcc).ToString("F2");
-                g_row.Cells[(int)Column.CalInjQuantityDAQ].Value     = tstepDAQ.CalInjQuantityDAQ.GetValueAs(Delivery.Units.mm3perst,daqcc).ToString("F1");
+				speedRPM = tstepDAQ.DriveSpeedDAQ.GetValueAs(Speed.Units.rpm);
+                g_row.Cells[(int)Column.InjQuantityDAQ].Value        = tstepDAQ.InjQuantityDAQ.GetValueAs(Delivery.Units.mm3perst,speedRPM).ToString("F2");
+                g_row.Cells[(int)Column.CalInjQuantityDAQ].Value     = tstepDAQ.CalInjQuantityDAQ.GetValueAs(Delivery.Units.mm3perst,speedRPM).ToString("F1");
 
                 //Resist 1
                 tpstep = AppDat.GetTPlanStep(0);
