@@ -504,12 +504,12 @@ namespace AllBenchEUI
                // Invalid steps show blank text, but their speed limits are still recalculated from
                // their demand.
                valid = IsValidStep(i); 
-               r.Cells[0].Value = m_BlankImage;
-               r.Cells[1].Value = (valid ? step.StepName                        : "");
-               r.Cells[2].Value = (valid ? step.DriveSpeedDMD.GetValueAs(Speed.Units.rpm).ToString("F0")            : "");
-               r.Cells[3].Value = (valid ? step.Act1PulseWdtDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0")   : "");
-               r.Cells[4].Value = (valid ? step.Act2PulseWdtDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0")   : "");
-               r.Cells[5].Value = (valid? step.PulseDelayDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0")     : "");
+               r.Cells[(int)Column.Status].Value = m_BlankImage;
+               r.Cells[(int)Column.Description].Value = (valid ? step.StepName                        : "");
+               r.Cells[(int)Column.DriveSpeedDMD].Value = (valid ? step.DriveSpeedDMD.GetValueAs(Speed.Units.rpm).ToString("F0")            : "");
+               r.Cells[(int)Column.Act1PulseWdtDMD].Value = (valid ? step.Act1PulseWdtDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0")   : "");
+               r.Cells[(int)Column.Act2PulseWdtDMD].Value = (valid ? step.Act2PulseWdtDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0")   : "");
+               r.Cells[(int)Column.PulseDelayDMD].Value = (valid? step.PulseDelayDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0")     : "");
                for (j = 7; j < 12; j++)
                    r.Cells[j].Value = "";
                // calculate speed limits for each step
@@ -520,12 +520,12 @@ namespace AllBenchEUI
             for (i = 0; i < 3; i++)
             {
                 r = dspCurrTestGrid.Rows[i];
-                r.Cells[0].Value = m_BlankImage;
+                r.Cells[(int)Column.Status].Value = m_BlankImage;
                 for (j = 1; j < 12; j++)
                     r.Cells[j].Value = "";
             }
-            dspCurrTestGrid.Rows[0].Cells[1].Value = Localise.Translate("@Maximum");
-            dspCurrTestGrid.Rows[2].Cells[1].Value = Localise.Translate("@Minimum");
+            dspCurrTestGrid.Rows[(int)Row.MaxLimit].Cells[(int)Column.Description].Value = Localise.Translate("@Maximum");
+            dspCurrTestGrid.Rows[(int)Row.MinLimit].Cells[(int)Column.Description].Value = Localise.Translate("@Minimum");
 
             // This uses m_CurrStep before the stage is reset, so the previously current row is
             // greyed out.
