@@ -437,8 +437,8 @@ namespace AllBenchEUI
                 ReadTestStep(this.dspTestSeqGrid, DataDAQ, m_CurrStep);
                 CheckTestStepLimits(false);
                 AssignCurrToTestGrid();
-                dspCurrTestGrid.Rows[1].Cells[0].Value = m_BlankImage; 
-                dspTestSeqGrid.Rows[m_CurrStep].Cells[0].Value = m_BlankImage;
+                dspCurrTestGrid.Rows[(int)Row.Value].Cells[(int)Column.Status].Value = m_BlankImage; 
+                dspTestSeqGrid.Rows[m_CurrStep].Cells[(int)Column.Status].Value = m_BlankImage;
             }
         }   // UpdateDAQImageFeedback
         public void DisableAllRows()
@@ -450,13 +450,13 @@ namespace AllBenchEUI
                 // The row is indexed through rid and not through r, but both walk the rows in the
                 // same order.
                 dspTestSeqGrid.Rows[rid++].DefaultCellStyle.BackColor = Color.LightGray;
-                r.Cells[0].Value = m_BlankImage;
+                r.Cells[(int)Column.Status].Value = m_BlankImage;
             }
             rid = 0;
             foreach (DataGridViewRow r in this.dspCurrTestGrid.Rows)
             {
                 this.dspCurrTestGrid.Rows[rid++].DefaultCellStyle.BackColor = Color.LightGray;
-                r.Cells[0].Value = m_BlankImage;
+                r.Cells[(int)Column.Status].Value = m_BlankImage;
             }
         }
         /// <summary>

@@ -135,8 +135,8 @@ namespace AllBenchEUI
             if (bUpdateStatus)
             {
                 stepDAQ.StepStatus = bOk ? PassTest : FailTest;
-                dspCurrTestGrid.Rows[(int)Row.Value].Cells[0].Value = bOk ? m_TickImage : m_CrossImage;
-                dspTestSeqGrid.Rows[m_CurrStep].Cells[0].Value = bOk ? m_TickImage : m_CrossImage;
+                dspCurrTestGrid.Rows[(int)Row.Value].Cells[(int)Column.Status].Value = bOk ? m_TickImage : m_CrossImage;
+                dspTestSeqGrid.Rows[m_CurrStep].Cells[(int)Column.Status].Value = bOk ? m_TickImage : m_CrossImage;
             }
 
             // Once step 0 passes, resistance values are locked so later steps are judged against
@@ -261,8 +261,8 @@ namespace AllBenchEUI
         // Blank the tick/cross images for the current step
         private void ResetTestStepInfo()
         {
-            dspCurrTestGrid.Rows[(int)Row.Value].Cells[0].Value = m_BlankImage;
-            dspTestSeqGrid.Rows[m_CurrStep].Cells[0].Value = m_BlankImage;
+            dspCurrTestGrid.Rows[(int)Row.Value].Cells[(int)Column.Status].Value = m_BlankImage;
+            dspTestSeqGrid.Rows[m_CurrStep].Cells[(int)Column.Status].Value = m_BlankImage;
         }
 
         // Run the current selected test step 
