@@ -565,7 +565,7 @@ namespace AllBenchEUI
         {
             char ch = e.KeyChar;
             // Enter is consumed and turned into navigation instead of being passed on.
-            if (ch == (char)13)
+            if (ch == (char)Keys.Enter)
             {
                 e.Handled = true;
                 InjectorInfo ij = AppDat.GetInjInfo(1);
