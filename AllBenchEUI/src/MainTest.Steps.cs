@@ -901,13 +901,9 @@ namespace AllBenchEUI
         /// <returns>True if valid.</returns>
         private bool IsValidStep(int sI)
         {
-            bool res = false;
-
             TestDataTypes.TPlanStep stepPLAN = AppDat.GetTPlanStep(sI);
             // A step counts as valid only with a non-negative number and a non-empty name.
-            res = ((stepPLAN.StepNum >= 0) && (stepPLAN.StepName != string.Empty));
-
-            return res;
+            return ((stepPLAN.StepNum >= 0) && (stepPLAN.StepName != string.Empty));
         }
     }
 }
