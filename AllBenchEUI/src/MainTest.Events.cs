@@ -58,24 +58,21 @@ namespace AllBenchEUI
                     case (int)Column.Act1PulseWdtDMD:
                         if (row == (int)Row.Value)
                         {
-                            Time InjPulse1WidthDMD = new Time(value, Time.Units.MicroSeconds);
-                            tpStep.Act1PulseWdtDMD = InjPulse1WidthDMD;
+                            tpStep.Act1PulseWdtDMD = new Time(value, Time.Units.MicroSeconds);
 
                         }
                         break;
                     case (int)Column.Act2PulseWdtDMD:
                         if (row == (int)Row.Value)
                         {
-                            Time InjPulse2WidthDMD = new Time(value, Time.Units.MicroSeconds);
-                            tpStep.Act2PulseWdtDMD = InjPulse2WidthDMD;
+                            tpStep.Act2PulseWdtDMD = new Time(value, Time.Units.MicroSeconds);
 
                         }
                         break;
                     case (int)Column.PulseDelayDMD:
                         if (row == (int)Row.Value)
                         {
-                            Time IPDelayDMD = new Time(value, Time.Units.MicroSeconds);
-                            tpStep.PulseDelayDMD = IPDelayDMD;
+                            tpStep.PulseDelayDMD = new Time(value, Time.Units.MicroSeconds);
                         }
                         break;
 
