@@ -462,29 +462,29 @@ namespace AllBenchEUI
                 plStep.DriveSpeedDAQLimits = CalculateSpeedLimits(plStep.DriveSpeedDMD);
 
                 double daqP2time = daqStep.P2ResponseTimeDAQ.GetValueAs(Time.Units.MicroSeconds);
-                CalcTolerance(out lower, out upper, daqP2time);
+                CalcTolerance(out upper, out lower, daqP2time);
                 plStep.P2ResponseTimeDAQLimits =
                     new SIBounds<Time>(
-                        new Time(lower, Time.Units.MicroSeconds),
-                        new Time(upper, Time.Units.MicroSeconds));
+                        new Time(upper, Time.Units.MicroSeconds),
+                        new Time(lower, Time.Units.MicroSeconds));
 
                 double daqSpeed = daqStep.DriveSpeedDAQ.GetValueAs(Speed.Units.rpm);
                 daqInjQ = daqStep.InjQuantityDAQ.GetValueAs(Delivery.Units.mm3perst, daqSpeed);
                 // Each limit is derived from this step's own measured value, so a step that has
                 // not run yields bounds from whatever the cleared readback holds.
-                CalcTolerance(out lower, out upper, daqInjQ);
+                CalcTolerance(out upper, out lower, daqInjQ);
                 plStep.InjQuantityDAQLimits =
                     new SIBounds<Delivery>(
-                        new Delivery(lower, daqSpeed, Delivery.Units.mm3perst),
-                        new Delivery(upper, daqSpeed, Delivery.Units.mm3perst));
+                        new Delivery(upper, daqSpeed, Delivery.Units.mm3perst),
+                        new Delivery(lower, daqSpeed, Delivery.Units.mm3perst));
 
                 daqSpeed = daqStep.DriveSpeedDAQ.GetValueAs(Speed.Units.rpm);
                 daqInjQ = daqStep.CalInjQuantityDAQ.GetValueAs(Delivery.Units.mm3perst, daqSpeed);
-                CalcTolerance(out lower, out upper, daqInjQ);
+                CalcTolerance(out upper, out lower, daqInjQ);
                 plStep.CalInjQuantityDAQLimits =
                     new SIBounds<Delivery>(
-                        new Delivery(lower, daqSpeed, Delivery.Units.mm3perst),
-                        new Delivery(upper, daqSpeed, Delivery.Units.mm3perst));
+                        new Delivery(upper, daqSpeed, Delivery.Units.mm3perst),
+                        new Delivery(lower, daqSpeed, Delivery.Units.mm3perst));
 
             }
             // Update grids
@@ -495,8 +495,7 @@ namespace AllBenchEUI
         }
 
         /// <summary>
-        /// The out parameters are declared (upper, lower) but callers pass (out lower, out upper),
-        /// so the first argument receives value plus the percentage and the second value minus it;
+        /// upper receives value plus the percentage and lower value minus it;
         /// the sum is value * (1 ± percentage / 100), then the minus side is clamped at
         /// zero.
         /// </summary>
