@@ -233,7 +233,7 @@ namespace AllBenchEUI
         private bool StoreResistLimits()
         {
             InjectorInfo    d2 = AppDat.GetInjInfo(1);
-            TPlanStep		tmpstep = AppDat.GetTPlanStep(0);
+            TPlanStep		step0 = AppDat.GetTPlanStep(0);
             double			v;
             double			vmax;
             bool            success = false;
@@ -244,10 +244,10 @@ namespace AllBenchEUI
                 if (double.TryParse(this.dspResistMax1.Text, out vmax) && 
 					double.TryParse(this.dspResistMin1.Text, out v))
                 {   //Injector 1 Actuator 1 Resistance 
-                    tmpstep.Act1ResistDAQLimits = new SIBounds<Resistance>(new Resistance(vmax, Resistance.Units.ohms),
+                    step0.Act1ResistDAQLimits = new SIBounds<Resistance>(new Resistance(vmax, Resistance.Units.ohms),
                                                                            new Resistance(v,    Resistance.Units.ohms)
                                                                         );
-                    dspResist1.ResistanceLimits = tmpstep.Act1ResistDAQLimits;
+                    dspResist1.ResistanceLimits = step0.Act1ResistDAQLimits;
 					success = true;
                 }
                 // Actuator 2 limits are taken only when the second actuator is enabled. Its text
@@ -256,10 +256,10 @@ namespace AllBenchEUI
                     double.TryParse(this.dspResistMax2.Text, out vmax) && 
 					double.TryParse(this.dspResistMin2.Text, out v))
                 {   //Injector 1 Actuator 2 Resistance 
-                    tmpstep.Act2ResistDAQLimits = new SIBounds<Resistance>(new Resistance(vmax, Resistance.Units.ohms),
+                    step0.Act2ResistDAQLimits = new SIBounds<Resistance>(new Resistance(vmax, Resistance.Units.ohms),
                                                                            new Resistance(v,    Resistance.Units.ohms)
                                                                         );
-                   dspResist2.ResistanceLimits = tmpstep.Act2ResistDAQLimits;                    
+                   dspResist2.ResistanceLimits = step0.Act2ResistDAQLimits;                    
                    success = true;
                 }
                 // This runs even when neither pair parsed, so step 0's existing limits are still
