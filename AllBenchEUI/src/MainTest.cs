@@ -754,20 +754,20 @@ namespace AllBenchEUI
 		private void CopyResist1LimitsAllSteps()
 		{
 			int	StepNo;
-			TestDataTypes.TPlanStep Coerrectionstep = null;
+			TestDataTypes.TPlanStep step = null;
 			int StepsLoop = m_MaxSteps;
 			int CopyLoop = 1;
 
-			Coerrectionstep = AppDat.GetTPlanStep(0);	// Next step needs so correction
+			step = AppDat.GetTPlanStep(0);	// Next step needs so correction
 
 			// Steps 1 to m_MaxSteps-1 take both resistance limit sets from step 0. Step 0 itself
 			// is left as it is.
 			for (CopyLoop = 1; CopyLoop < StepsLoop; ++CopyLoop)
 			{
 				StepNo = CopyLoop;
-				Coerrectionstep = AppDat.GetTPlanStep(StepNo);
-				Coerrectionstep.Act1ResistDAQLimits = AppDat.GetTPlanStep(0).Act1ResistDAQLimits;
-				Coerrectionstep.Act2ResistDAQLimits = AppDat.GetTPlanStep(0).Act2ResistDAQLimits;
+				step = AppDat.GetTPlanStep(StepNo);
+				step.Act1ResistDAQLimits = AppDat.GetTPlanStep(0).Act1ResistDAQLimits;
+				step.Act2ResistDAQLimits = AppDat.GetTPlanStep(0).Act2ResistDAQLimits;
 			}
 		}
 
