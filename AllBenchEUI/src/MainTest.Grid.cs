@@ -17,8 +17,8 @@ namespace AllBenchEUI
         /// </summary>
         public void ReadTestStep(DataGridView g, TStepDAQ tstep, int index)
         {
-            InjectorInfo    d1 = AppDat.GetInjInfo(0);
-            InjectorInfo    d2 = AppDat.GetInjInfo(1);
+            InjectorInfo    injInfo1 = AppDat.GetInjInfo(0);
+            InjectorInfo    injInfo2 = AppDat.GetInjInfo(1);
 
 			// ensure valid row is being defined
             if (0 <= index && index < g.RowCount)
@@ -61,7 +61,7 @@ namespace AllBenchEUI
                     // is read only when the second actuator is enabled, so with one actuator the
                     // step keeps its earlier Act2 value.
                     tstep.Act1ResistDAQ = dspResist1.getResistanceValue;
-                    if (d2.ActEnabled)
+                    if (injInfo2.ActEnabled)
                         tstep.Act2ResistDAQ = dspResist2.getResistanceValue;
 
                     value = g_row.Cells[(int)Column.P2ResponseTimeDAQ].Value;		// converted to μsec
@@ -105,8 +105,8 @@ namespace AllBenchEUI
             DataGridViewRow gmax_row = dspCurrTestGrid.Rows[0];
             DataGridViewRow gmin_row = dspCurrTestGrid.Rows[2];
 
-            InjectorInfo    d1 = AppDat.GetInjInfo(0);
-            InjectorInfo    d2 = AppDat.GetInjInfo(1);
+            InjectorInfo    injInfo1 = AppDat.GetInjInfo(0);
+            InjectorInfo    injInfo2 = AppDat.GetInjInfo(1);
 
             try
             {
@@ -232,7 +232,7 @@ namespace AllBenchEUI
         /// </summary>
         private bool StoreResistLimits()
         {
-            InjectorInfo    d2 = AppDat.GetInjInfo(1);
+            InjectorInfo    injInfo2 = AppDat.GetInjInfo(1);
             TPlanStep		step0 = AppDat.GetTPlanStep(0);
             double			v;
             double			vmax;
@@ -252,7 +252,7 @@ namespace AllBenchEUI
                 }
                 // Actuator 2 limits are taken only when the second actuator is enabled. Its text
                 // boxes are emptied and disabled otherwise.
-                if (d2.ActEnabled && 
+                if (injInfo2.ActEnabled && 
                     double.TryParse(this.dspResistMax2.Text, out vmax) && 
 					double.TryParse(this.dspResistMin2.Text, out v))
                 {   //Injector 1 Actuator 2 Resistance 
@@ -553,7 +553,7 @@ namespace AllBenchEUI
             this.dspNCVPulseLabel.Text = Localise.Translate("@Pulse");
             this.dspNCVDelayLabel.Text = Localise.Translate("@Delay");
             // A null second info counts as single actuator here, but SelectEditCells reads
-            // d2.ActEnabled with no null check.
+            // injInfo2.ActEnabled with no null check.
             if (ini1 != null && ini1.ActEnabled)
             {
                 this.dspResistLabel1.Enabled = true;
@@ -735,13 +735,13 @@ namespace AllBenchEUI
             dspCurrTestGrid.Rows[1].Cells[6].Style.BackColor = System.Drawing.Color.LightGray;
 
             // dead duration depends on number of actuators
-            InjectorInfo    d1 = AppDat.GetInjInfo(0);
-            InjectorInfo    d2 = AppDat.GetInjInfo(1);
+            InjectorInfo    injInfo1 = AppDat.GetInjInfo(0);
+            InjectorInfo    injInfo2 = AppDat.GetInjInfo(1);
             dspTestSeqGrid.Columns[4].HeaderText =
-            dspTestSeqGrid.Columns[5].HeaderText = d2.ActEnabled ? "μs" : string.Empty;
+            dspTestSeqGrid.Columns[5].HeaderText = injInfo2.ActEnabled ? "μs" : string.Empty;
             // With one actuator, the second pulse width and the delay have no meaning. They are
             // locked and blanked in every row of both grids.
-            if (!d2.ActEnabled)
+            if (!injInfo2.ActEnabled)
             {
                 if (bGridEditUpdate)
                 {
