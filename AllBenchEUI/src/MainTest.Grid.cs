@@ -737,8 +737,8 @@ namespace AllBenchEUI
             // dead duration depends on number of actuators
             InjectorInfo    injInfo1 = AppDat.GetInjInfo(0);
             InjectorInfo    injInfo2 = AppDat.GetInjInfo(1);
-            dspTestSeqGrid.Columns[4].HeaderText =
-            dspTestSeqGrid.Columns[5].HeaderText = injInfo2.ActEnabled ? "μs" : string.Empty;
+            dspTestSeqGrid.Columns[(int)Column.Act2PulseWdtDMD].HeaderText =
+            dspTestSeqGrid.Columns[(int)Column.PulseDelayDMD].HeaderText = injInfo2.ActEnabled ? "μs" : string.Empty;
             // With one actuator, the second pulse width and the delay have no meaning. They are
             // locked and blanked in every row of both grids.
             if (!injInfo2.ActEnabled)
