@@ -176,7 +176,7 @@ namespace Torvomex.Library
                     // The element is created with empty text so the attribute has a host; the path
                     // is then queried again to get the node that was inserted.
                     this.CreateXMLElement(Id, string.Empty);
-                    m_HasChanged = true; ;
+                    m_HasChanged = true;
                     w = xDoc.SelectSingleNode(Id);
                 }
 
