@@ -30,7 +30,7 @@ namespace AllBenchEUI
          InjQuantityDAQ,
          CalInjQuantityDAQ,
          /// <summary>
-         /// Must stay last: its value (11) is the number of columns before it, so new columns go
+         /// Must stay last: its value (12) is the number of columns before it, so new columns go
          /// above it.
          /// </summary>
          MaxColumns
