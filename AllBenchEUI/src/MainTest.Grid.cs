@@ -101,9 +101,9 @@ namespace AllBenchEUI
 
             // The current-test grid always has three rows: row 0 holds the maxima, row 1 the
             // demands or actuals, and row 2 the minima. Callers rely on this fixed layout.
-            DataGridViewRow g_row   = dspCurrTestGrid.Rows[1];
-            DataGridViewRow gmax_row = dspCurrTestGrid.Rows[0];
-            DataGridViewRow gmin_row = dspCurrTestGrid.Rows[2];
+            DataGridViewRow g_row   = dspCurrTestGrid.Rows[(int)Row.Value];
+            DataGridViewRow gmax_row = dspCurrTestGrid.Rows[(int)Row.MaxLimit];
+            DataGridViewRow gmin_row = dspCurrTestGrid.Rows[(int)Row.MinLimit];
 
             InjectorInfo    injInfo1 = AppDat.GetInjInfo(0);
             InjectorInfo    injInfo2 = AppDat.GetInjInfo(1);
@@ -285,9 +285,9 @@ namespace AllBenchEUI
             InjectorInfo ini1 = AppDat.GetInjInfo(0);
             InjectorInfo ini2 = AppDat.GetInjInfo(1);
 
-            DataGridViewRow g_row    = dspCurrTestGrid.Rows[1];
-            DataGridViewRow g2_row   = dspCurrTestGrid.Rows[2];
-            DataGridViewRow gmax_row = dspCurrTestGrid.Rows[0];
+            DataGridViewRow g_row    = dspCurrTestGrid.Rows[(int)Row.Value];
+            DataGridViewRow g2_row   = dspCurrTestGrid.Rows[(int)Row.MinLimit];
+            DataGridViewRow gmax_row = dspCurrTestGrid.Rows[(int)Row.MaxLimit];
             DataGridViewRow g_trow   = dspTestSeqGrid.Rows[stepId];
 
             double dmin;
