@@ -374,10 +374,10 @@ namespace AllBenchEUI
         /// </summary>
         private void AssignCurrToTestGrid()
         {
-            DataGridViewRow g   = dspCurrTestGrid.Rows[1];
+            DataGridViewRow g   = dspCurrTestGrid.Rows[(int)Row.Value];
             DataGridViewRow tst = dspTestSeqGrid.Rows[m_CurrStep];
 
-            for (int col = 1; col < 12; col++)
+            for (int col = (int)Column.Description; col < (int)Column.MaxColumns; col++)
             {
                 tst.Cells[col].Value = g.Cells[col].Value;
                 tst.Cells[col].Style.ForeColor =  g.Cells[col].Style.ForeColor;
