@@ -468,18 +468,18 @@ namespace AllBenchEUI
         {
             int i = 0;
             dspCurrTestGrid.ReadOnly = false;
-            for (i = 0; i < 3; i++)
+            for (i = 0; i < (int)Row.MaxRows; i++)
                 dspCurrTestGrid.Rows[i].ReadOnly = false;
-            for (i = 0; i < 12; i++)
+            for (i = 0; i < (int)Column.MaxColumns; i++)
                 dspCurrTestGrid.Columns[i].ReadOnly = false;
         }
         void DefaultCellColours()
         {
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < (int)Column.MaxColumns; i++)
             {
-                dspCurrTestGrid.Rows[2].Cells[i].Style.BackColor = System.Drawing.Color.LightGray;
-                dspCurrTestGrid.Rows[0].Cells[i].Style.BackColor = System.Drawing.Color.LightGray;
-                dspCurrTestGrid.Rows[1].Cells[i].Style.BackColor = LiteLiteGrey;
+                dspCurrTestGrid.Rows[(int)Row.MinLimit].Cells[i].Style.BackColor = System.Drawing.Color.LightGray;
+                dspCurrTestGrid.Rows[(int)Row.MaxLimit].Cells[i].Style.BackColor = System.Drawing.Color.LightGray;
+                dspCurrTestGrid.Rows[(int)Row.Value].Cells[i].Style.BackColor = LiteLiteGrey;
             }
         }
         public void SetRowState(int rowID, bool active)
