@@ -485,8 +485,8 @@ namespace AllBenchEUI
         public void SetRowState(int rowID, bool active)
         {
             dspTestSeqGrid.Rows[rowID].DefaultCellStyle.BackColor = active ? LiteLiteGrey : Color.LightGray;
-            dspTestSeqGrid.Rows[rowID].Cells[1].Selected = active;
-            dspCurrTestGrid.Rows[1].DefaultCellStyle.BackColor = LiteLiteGrey;
+            dspTestSeqGrid.Rows[rowID].Cells[(int)Column.Description].Selected = active;
+            dspCurrTestGrid.Rows[(int)Row.Value].DefaultCellStyle.BackColor = LiteLiteGrey;
         }
         public bool LoadTestToGrid()
         {
@@ -510,18 +510,18 @@ namespace AllBenchEUI
                r.Cells[(int)Column.Act1PulseWdtDMD].Value = (valid ? step.Act1PulseWdtDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0")   : "");
                r.Cells[(int)Column.Act2PulseWdtDMD].Value = (valid ? step.Act2PulseWdtDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0")   : "");
                r.Cells[(int)Column.PulseDelayDMD].Value = (valid? step.PulseDelayDMD.GetValueAs(Time.Units.MicroSeconds).ToString("F0")     : "");
-               for (j = 7; j < 12; j++)
+               for (j = (int)Column.DriveSpeedDAQ; j < (int)Column.MaxColumns; j++)
                    r.Cells[j].Value = "";
                // calculate speed limits for each step
                step.DriveSpeedDAQLimits = CalculateSpeedLimits(step.DriveSpeedDMD);
             }
 
             // clear all rows of the Current Test grid
-            for (i = 0; i < 3; i++)
+            for (i = 0; i < (int)Row.MaxRows; i++)
             {
                 r = dspCurrTestGrid.Rows[i];
                 r.Cells[(int)Column.Status].Value = m_BlankImage;
-                for (j = 1; j < 12; j++)
+                for (j = (int)Column.Description; j < (int)Column.MaxColumns; j++)
                     r.Cells[j].Value = "";
             }
             dspCurrTestGrid.Rows[(int)Row.MaxLimit].Cells[(int)Column.Description].Value = Localise.Translate("@Maximum");
