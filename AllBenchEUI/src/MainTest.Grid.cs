@@ -616,34 +616,34 @@ namespace AllBenchEUI
                 // first set all editable
                 this.ResetEditableCells();
                 // force the limit rows of the demand columns and the actual row of the feedback columns to read only
-                for (i = 0; i < 12; i++)
+                for (i = 0; i < (int)Column.MaxColumns; i++)
                 {
                     // Demand columns have no limits, and shot count limits are not editable.
                     // Measured speed and response time are never typed into the middle row.
                     switch (i)
                     {
-                        case 0:
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5: 
-                        case 9:
+                        case (int)Column.Status:
+                        case (int)Column.Description:
+                        case (int)Column.DriveSpeedDMD:
+                        case (int)Column.Act1PulseWdtDMD:
+                        case (int)Column.Act2PulseWdtDMD:
+                        case (int)Column.PulseDelayDMD: 
+                        case (int)Column.InjShotCountDAQ:
                             // appropriate rows/cells
-                            dspCurrTestGrid.Rows[2].Cells[i].ReadOnly = true;
-                            dspCurrTestGrid.Rows[0].Cells[i].ReadOnly = true;
+                            dspCurrTestGrid.Rows[(int)Row.MinLimit].Cells[i].ReadOnly = true;
+                            dspCurrTestGrid.Rows[(int)Row.MaxLimit].Cells[i].ReadOnly = true;
                             break;
-                        case 7:
-                        case 8:
-                            dspCurrTestGrid.Rows[1].Cells[i].ReadOnly = true;
+                        case (int)Column.DriveSpeedDAQ:
+                        case (int)Column.P2ResponseTimeDAQ:
+                            dspCurrTestGrid.Rows[(int)Row.Value].Cells[i].ReadOnly = true;
                             break;
                         default:
                             // cells not affected
                             break;
                     }
                 }
-                dspCurrTestGrid.Columns[0].ReadOnly =       // prog/dds flag
-                dspCurrTestGrid.Columns[6].ReadOnly = true; // blank column
+                dspCurrTestGrid.Columns[(int)Column.Status].ReadOnly =       // prog/dds flag
+                dspCurrTestGrid.Columns[(int)Column.DummyDivider].ReadOnly = true; // blank column
             }
             // Logged out, the limit rows are wholly locked and measured speed and response time
             // are locked too. Only the user-entry cells below can then become editable again.
