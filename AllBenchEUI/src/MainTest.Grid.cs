@@ -652,13 +652,13 @@ namespace AllBenchEUI
                 // all bottom row to be read only
                 if (bGridEditUpdate)
                 {
-                    dspCurrTestGrid.Rows[2].ReadOnly = true;
-                    dspCurrTestGrid.Rows[0].ReadOnly = true;
-                    dspCurrTestGrid.Rows[1].Cells[7].ReadOnly = 
-                    dspCurrTestGrid.Rows[1].Cells[8].ReadOnly = true;
+                    dspCurrTestGrid.Rows[(int)Row.MinLimit].ReadOnly = true;
+                    dspCurrTestGrid.Rows[(int)Row.MaxLimit].ReadOnly = true;
+                    dspCurrTestGrid.Rows[(int)Row.Value].Cells[(int)Column.DriveSpeedDAQ].ReadOnly = 
+                    dspCurrTestGrid.Rows[(int)Row.Value].Cells[(int)Column.P2ResponseTimeDAQ].ReadOnly = true;
                 }
-                dspCurrTestGrid.Rows[1].Cells[7].Style.BackColor = 
-                    dspCurrTestGrid.Rows[1].Cells[8].Style.BackColor = LiteLiteGrey;
+                dspCurrTestGrid.Rows[(int)Row.Value].Cells[(int)Column.DriveSpeedDAQ].Style.BackColor = 
+                    dspCurrTestGrid.Rows[(int)Row.Value].Cells[(int)Column.P2ResponseTimeDAQ].Style.BackColor = LiteLiteGrey;
             }
 
             dspFuelSupplyPress.Enabled = 
