@@ -664,40 +664,40 @@ namespace AllBenchEUI
             dspFuelSupplyPress.Enabled = 
             dspFuelSupplyTemp.Enabled = LogOn.LoggedIn;
 
-            for (i = 0; i < 12; i++)
+            for (i = 0; i < (int)Column.MaxColumns; i++)
             {
                 switch (i)
                 {
-                    case 0:
-                    case 1:
-                    case 2:
-                    case 3:
-                    case 4:
-                    case 5:
+                    case (int)Column.Status:
+                    case (int)Column.Description:
+                    case (int)Column.DriveSpeedDMD:
+                    case (int)Column.Act1PulseWdtDMD:
+                    case (int)Column.Act2PulseWdtDMD:
+                    case (int)Column.PulseDelayDMD:
                         // Demands can be edited only while logged in and with no step active.
                         if (bGridEditUpdate)
-                            dspCurrTestGrid.Rows[1].Cells[i].ReadOnly =    !LogOn.LoggedIn      || 
+                            dspCurrTestGrid.Rows[(int)Row.Value].Cells[i].ReadOnly =    !LogOn.LoggedIn      || 
                                                                             StepStage != StageStepDefn.NotActive;
-                        dspCurrTestGrid.Rows[1].Cells[i].Style.BackColor = (LogOn.LoggedIn && StepStage == StageStepDefn.NotActive)
+                        dspCurrTestGrid.Rows[(int)Row.Value].Cells[i].Style.BackColor = (LogOn.LoggedIn && StepStage == StageStepDefn.NotActive)
                                                                         ? Color.White 
                                                                         : LiteLiteGrey;
                         break;
-                    case 7:
+                    case (int)Column.DriveSpeedDAQ:
                         // Speed limits are always read-only because LoadTestToGrid computes them
                         // from the demanded speed.
-                        dspCurrTestGrid.Rows[2].Cells[i].ReadOnly =  
-                        dspCurrTestGrid.Rows[0].Cells[i].ReadOnly = true;
-                        dspCurrTestGrid.Rows[2].Cells[i].Style.BackColor = 
-                        dspCurrTestGrid.Rows[0].Cells[i].Style.BackColor = Color.LightGray;
+                        dspCurrTestGrid.Rows[(int)Row.MinLimit].Cells[i].ReadOnly =  
+                        dspCurrTestGrid.Rows[(int)Row.MaxLimit].Cells[i].ReadOnly = true;
+                        dspCurrTestGrid.Rows[(int)Row.MinLimit].Cells[i].Style.BackColor = 
+                        dspCurrTestGrid.Rows[(int)Row.MaxLimit].Cells[i].Style.BackColor = Color.LightGray;
                         break;
-                    case 8:
-                    case 10:
-                    case 11:
+                    case (int)Column.P2ResponseTimeDAQ:
+                    case (int)Column.InjQuantityDAQ:
+                    case (int)Column.CalInjQuantityDAQ:
                         if (bGridEditUpdate)
-                            dspCurrTestGrid.Rows[2].Cells[i].ReadOnly =  
-                            dspCurrTestGrid.Rows[0].Cells[i].ReadOnly = !LogOn.LoggedIn;
-                        dspCurrTestGrid.Rows[2].Cells[i].Style.BackColor = 
-                        dspCurrTestGrid.Rows[0].Cells[i].Style.BackColor = LogOn.LoggedIn 
+                            dspCurrTestGrid.Rows[(int)Row.MinLimit].Cells[i].ReadOnly =  
+                            dspCurrTestGrid.Rows[(int)Row.MaxLimit].Cells[i].ReadOnly = !LogOn.LoggedIn;
+                        dspCurrTestGrid.Rows[(int)Row.MinLimit].Cells[i].Style.BackColor = 
+                        dspCurrTestGrid.Rows[(int)Row.MaxLimit].Cells[i].Style.BackColor = LogOn.LoggedIn 
                                                                         ? Color.White 
                                                                         : Color.LightGray;
                         break;
