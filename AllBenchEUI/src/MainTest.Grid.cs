@@ -710,16 +710,16 @@ namespace AllBenchEUI
             // Shot count, quantity and calibrated quantity actuals can be entered only during user
             // entry, whatever the login state.
             bool sel = StepStage == StageStepDefn.UserEntry;
-            for (i = 0; i < 12; i++)
+            for (i = 0; i < (int)Column.MaxColumns; i++)
             {
                 switch (i)
                 {
-                    case 9:
-                    case 10:
-                    case 11:
+                    case (int)Column.InjShotCountDAQ:
+                    case (int)Column.InjQuantityDAQ:
+                    case (int)Column.CalInjQuantityDAQ:
                         if (bGridEditUpdate)
-                            dspCurrTestGrid.Rows[1].Cells[i].ReadOnly = !sel;
-                        dspCurrTestGrid.Rows[1].Cells[i].Style.BackColor = sel ? Color.White : LiteLiteGrey;
+                            dspCurrTestGrid.Rows[(int)Row.Value].Cells[i].ReadOnly = !sel;
+                        dspCurrTestGrid.Rows[(int)Row.Value].Cells[i].Style.BackColor = sel ? Color.White : LiteLiteGrey;
                         break;
                     default:
                         break;
@@ -732,7 +732,7 @@ namespace AllBenchEUI
                 DefaultCellColours();
             }
             // column 6 of current test grid is a gap - for visual only
-            dspCurrTestGrid.Rows[1].Cells[6].Style.BackColor = System.Drawing.Color.LightGray;
+            dspCurrTestGrid.Rows[(int)Row.Value].Cells[(int)Column.DummyDivider].Style.BackColor = System.Drawing.Color.LightGray;
 
             // dead duration depends on number of actuators
             InjectorInfo    injInfo1 = AppDat.GetInjInfo(0);
