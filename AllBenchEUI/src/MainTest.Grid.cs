@@ -745,22 +745,22 @@ namespace AllBenchEUI
             {
                 if (bGridEditUpdate)
                 {
-                    dspCurrTestGrid.Columns[4].ReadOnly = true;
-                    dspCurrTestGrid.Columns[5].ReadOnly = true;
+                    dspCurrTestGrid.Columns[(int)Column.Act2PulseWdtDMD].ReadOnly = true;
+                    dspCurrTestGrid.Columns[(int)Column.PulseDelayDMD].ReadOnly = true;
                 }
                 for (i = 0; i < m_MaxSteps; i++)
                 {
-                    dspTestSeqGrid.Rows[i].Cells[4].Value = string.Empty;
-                    dspTestSeqGrid.Rows[i].Cells[5].Value = string.Empty;
-                    dspTestSeqGrid.Rows[i].Cells[4].Style.BackColor = 
-                    dspTestSeqGrid.Rows[i].Cells[5].Style.BackColor = System.Drawing.Color.LightGray;
+                    dspTestSeqGrid.Rows[i].Cells[(int)Column.Act2PulseWdtDMD].Value = string.Empty;
+                    dspTestSeqGrid.Rows[i].Cells[(int)Column.PulseDelayDMD].Value = string.Empty;
+                    dspTestSeqGrid.Rows[i].Cells[(int)Column.Act2PulseWdtDMD].Style.BackColor = 
+                    dspTestSeqGrid.Rows[i].Cells[(int)Column.PulseDelayDMD].Style.BackColor = System.Drawing.Color.LightGray;
                 }
-                for (i = 0; i < 3; i++)
+                for (i = 0; i < (int)Row.MaxRows; i++)
                 {
-                    dspCurrTestGrid.Rows[i].Cells[4].Value = 
-                    dspCurrTestGrid.Rows[i].Cells[5].Value = string.Empty;
-                    dspCurrTestGrid.Rows[i].Cells[4].Style.BackColor = 
-                    dspCurrTestGrid.Rows[i].Cells[5].Style.BackColor = System.Drawing.Color.LightGray;
+                    dspCurrTestGrid.Rows[i].Cells[(int)Column.Act2PulseWdtDMD].Value = 
+                    dspCurrTestGrid.Rows[i].Cells[(int)Column.PulseDelayDMD].Value = string.Empty;
+                    dspCurrTestGrid.Rows[i].Cells[(int)Column.Act2PulseWdtDMD].Style.BackColor = 
+                    dspCurrTestGrid.Rows[i].Cells[(int)Column.PulseDelayDMD].Style.BackColor = System.Drawing.Color.LightGray;
                 }
             }
             else
@@ -768,13 +768,13 @@ namespace AllBenchEUI
                 // dual actuation needed for these columns
                 for (i = 0; i < m_MaxSteps; i++)
                 {
-                    dspTestSeqGrid.Rows[i].Cells[4].Style.BackColor = 
-                    dspTestSeqGrid.Rows[i].Cells[5].Style.BackColor = Color.LightGray;
+                    dspTestSeqGrid.Rows[i].Cells[(int)Column.Act2PulseWdtDMD].Style.BackColor = 
+                    dspTestSeqGrid.Rows[i].Cells[(int)Column.PulseDelayDMD].Style.BackColor = Color.LightGray;
                 }
                 if (m_StepSelected)
                 {
-                    dspTestSeqGrid.Rows[m_CurrStep].Cells[4].Style.BackColor = 
-                    dspTestSeqGrid.Rows[m_CurrStep].Cells[5].Style.BackColor = LiteLiteGrey;
+                    dspTestSeqGrid.Rows[m_CurrStep].Cells[(int)Column.Act2PulseWdtDMD].Style.BackColor = 
+                    dspTestSeqGrid.Rows[m_CurrStep].Cells[(int)Column.PulseDelayDMD].Style.BackColor = LiteLiteGrey;
                 }
             }
             dspGenLimtsPanel.Visible = LogOn.LoggedIn;
