@@ -217,7 +217,7 @@ namespace AllBenchEUI
 			}
 			// Row 0 is the maximum, row 1 the measured value and row 2 the minimum. Row 1 is the
 			// one written by the feedback updates.
-			dspCurrTestGrid.RowCount = 3;
+			dspCurrTestGrid.RowCount = (int)Row.MaxRows;
 			foreach (DataGridViewColumn dgvc in dspCurrTestGrid.Columns)
 			{
 				dgvc.DefaultCellStyle.Font = new Font("Arial", 12.5F, GraphicsUnit.Pixel);
@@ -395,9 +395,9 @@ namespace AllBenchEUI
 						if (bGridEditUpdate)
 						{
 							dspCurrTestGrid.ReadOnly = true;
-							dspCurrTestGrid.Rows[1].ReadOnly = true;
-							dspCurrTestGrid.Rows[2].ReadOnly = true;
-							dspCurrTestGrid.Rows[0].ReadOnly = true;
+							dspCurrTestGrid.Rows[(int)Row.Value].ReadOnly = true;
+							dspCurrTestGrid.Rows[(int)Row.MinLimit].ReadOnly = true;
+							dspCurrTestGrid.Rows[(int)Row.MaxLimit].ReadOnly = true;
 						}
 						break;
 
@@ -803,7 +803,7 @@ namespace AllBenchEUI
 		private void ResetResponseTimeSDParams()
 		{
 			DataGridViewRow	gridRow     = dspTestSeqGrid.Rows[m_CurrStep];
-			DataGridViewRow	gridRow1    = dspCurrTestGrid.Rows[1];
+			DataGridViewRow	gridRow1    = dspCurrTestGrid.Rows[(int)Row.Value];
 			DataGridViewCell	cell        = gridRow.Cells[(int)Column.P2ResponseTimeDAQ];
 			DataGridViewCell	cell1	   = gridRow1.Cells[(int)Column.P2ResponseTimeDAQ];
 			TestDataTypes.TStepDAQ DAQStep;
@@ -865,7 +865,7 @@ namespace AllBenchEUI
 		private void GridFeedbackUpdate(TestDataTypes.TStepDAQ tstep)
 		{
 			DataGridViewRow	gridRow       = dspTestSeqGrid.Rows[m_CurrStep];
-			DataGridViewRow	gridRow1      = dspCurrTestGrid.Rows[1];
+			DataGridViewRow	gridRow1      = dspCurrTestGrid.Rows[(int)Row.Value];
 			InjectorInfo InjInfo0 = AppDat.GetInjInfo(0);
 			InjectorInfo InjInfo1 = AppDat.GetInjInfo(1);
 
