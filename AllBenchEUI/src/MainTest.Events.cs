@@ -251,7 +251,7 @@ namespace AllBenchEUI
             char dp = numberFormatInfo.NumberDecimalSeparator.ToCharArray()[0];
 
             e.Handled = false;
-            // Columns from InjectorNum onward accept only digits, the decimal separator and
+            // Columns from DriveSpeedDMD onward accept only digits, the decimal separator and
             // Backspace, so minus signs and exponents cannot be typed.
             if (col >= (int)Column.DriveSpeedDMD)
             {
@@ -317,7 +317,7 @@ namespace AllBenchEUI
                         { 
                             InjPPD = value; //us
                             // The shot count is read back from the displayed text of the
-                            // P2ResponseTime column on the demand row, so it is only as current as
+                            // InjShotCountDAQ column on the demand row, so it is only as current as
                             // the last value written to that cell.
                             var ShotCountStr = dspCurrTestGrid.Rows[(int)Row.Value].Cells[(int)Column.InjShotCountDAQ].Value as string;
                             ExpInjQStepCalc = Double.TryParse(ShotCountStr, out ShotCount) && (ShotCount>0);
@@ -325,7 +325,7 @@ namespace AllBenchEUI
                         if(col == (int)Column.InjShotCountDAQ)
                         {
                             InjPPD = 0.0;
-                            // The P2ResponseTime column on the demand row carries the shot count,
+                            // The InjShotCountDAQ column on the demand row carries the shot count,
                             // so the newly entered value is used directly and InjQuantity is
                             // re-read from its cell.
                             ShotCount = value;
