@@ -99,7 +99,7 @@ namespace Torvomex.Library
             {
                 // The row is the stored unit and the column is the target unit. For example, 10
                 // mmA as DPA is slope[0,1] × 10 = 12.658.
-                double ff = slope[(int)m_units, (int)u];
+                double ff = slope[fromIx, toIx];
                 return ff * m_value;
             }
             return m_value;

@@ -85,7 +85,7 @@ namespace Torvomex.Library
 			// value is returned unchanged.
 			if (toIx != fromIx)
 			{
-				double ff = slope[(int)m_units, (int)u];
+				double ff = slope[fromIx, toIx];
 				return ff * m_value;
 			}
 			return m_value;

@@ -87,7 +87,7 @@ namespace Torvomex.Library
 				// The row is the stored unit and the column is the target unit. For example, 2.5
 				// Volts as millivolts is 1000 × 2.5 = 2500, and 2500 millivolts as Volts is 0.001
 				// × 2500 = 2.5.
-				double ff = slope[(int)m_units, (int)u];
+				double ff = slope[fromIx, toIx];
 				return ff * m_value;
 			}
 			return m_value;
